@@ -1,0 +1,12 @@
+using Ralnebex.Web;
+
+namespace Ralnebex.Data
+{
+    public class TokenProvider : ITokenProvider
+    {
+        /// <summary>
+        /// Null until UserCache.Instance() has created the user.
+        /// </summary>
+        public string Token => UserCache.Data?.Token;
+    }
+}

@@ -1,0 +1,17 @@
+using System.Windows.Controls;
+using System.Windows;
+
+namespace Cynebex.Resource.Resources.Controls
+{
+    public partial class SpeakBar : UserControl
+    {
+
+        public SpeakBar(UIElement element)
+        {
+            InitializeComponent();
+
+            // DataContext is copied once. It is null for a non-FrameworkElement.
+            this.DataContext = (element as FrameworkElement)?.DataContext;
+        }
+    }
+}

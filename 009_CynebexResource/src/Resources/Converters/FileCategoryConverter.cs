@@ -1,0 +1,38 @@
+using System;
+using System.Windows.Data;
+using Cynebex.Data.Model;
+
+namespace Cynebex.Resource.Resources.Converters
+{
+    public class FileCategoryConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) 
+        {
+            // Any other value type, including null, yields an empty string rather than a label.
+            if (value is FileItemCategory itemCategory)
+            {
+                switch (itemCategory)
+                {
+                    // Labels are shown directly in the UI; unknown enum values fall back to the
+                    // same "其他" label as Other.
+                    case FileItemCategory.Directory: return "文件夹";
+                    case FileItemCategory.Image: return "图片";
+                    case FileItemCategory.Video: return "视频";
+                    case FileItemCategory.PlainText: return "文本";
+                    case FileItemCategory.Audio: return "音频";
+                    case FileItemCategory.Word: return "Word";
+                    case FileItemCategory.Excel: return "Excel";
+                    case FileItemCategory.PowerPoint: return "PPT";
+                    case FileItemCategory.Archive: return "压缩包";
+                    case FileItemCategory.Other: return "其他";
+                    default: return "其他";
+                }
+            }
+            return string.Empty;
+        }
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture) 
+        {
+            throw new NotImplementedException();
+        }
+    }
+}

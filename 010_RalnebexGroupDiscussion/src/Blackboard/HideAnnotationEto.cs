@@ -1,0 +1,10 @@
+namespace Ralnebex.GroupDiscussion.Blackboard
+{
+    /// <summary>
+    /// 隐藏批注事件
+    /// </summary>
+    public class HideAnnotationEto
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Ralnebex.GroupDiscussion
+{
+    /// <summary>
+    /// 事件处理方法异步执行委托
+    /// </summary>
+    internal delegate Task EventHandlerMethodExecutorAsync(IEventHandler target, object parameter);
+}

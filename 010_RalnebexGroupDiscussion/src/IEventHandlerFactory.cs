@@ -1,0 +1,10 @@
+namespace Ralnebex.GroupDiscussion
+{
+    internal interface IEventHandlerFactory
+    {
+        /// <summary>
+        /// Returns a handler instance each time it is asked for one.
+        /// </summary>
+        IEventHandler GetHandler();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Ralnebex.GroupDiscussion
+{
+    internal interface IEventHandlerMethodExecutor
+    {
+        /// <summary>
+        /// Delegate that runs a handler method asynchronously for a target and one parameter.
+        /// </summary>
+        EventHandlerMethodExecutorAsync ExecutorAsync { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Ralnebex.GroupDiscussion.Models;
+
+/// <summary>
+/// Request to show the timer notice; it carries no data.
+/// </summary>
+public class ShowTimerEto
+{
+   
+}

@@ -1,0 +1,11 @@
+namespace WriteBoard.Common.HID
+{
+	/// <summary>
+	/// Marks whether a reported text is an ordinary message or an error.
+	/// </summary>
+	public enum MessagesType
+	{
+		Message,
+		Error
+	}
+}

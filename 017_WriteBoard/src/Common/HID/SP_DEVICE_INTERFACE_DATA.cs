@@ -1,0 +1,16 @@
+using System;
+
+namespace WriteBoard.Common.HID
+{
+	/// <summary>
+	/// cbSize must hold the struct's marshalled size before the first native call, or the call is
+	/// rejected.
+	/// </summary>
+	public struct SP_DEVICE_INTERFACE_DATA
+	{
+		public int cbSize;
+		public Guid interfaceClassGuid;
+		public int flags;
+		public int reserved;
+	}
+}

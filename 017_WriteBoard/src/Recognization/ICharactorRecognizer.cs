@@ -1,0 +1,14 @@
+using System.Windows.Ink;
+
+namespace WriteBoard.Recognization
+{
+	/// <summary>
+	/// Recognize returns candidate strings, and Name identifies the recognizer.
+	/// </summary>
+	public interface ICharactorRecognizer
+	{
+		string Name { get; }
+
+		string[] Recognize(StrokeCollection strokes);
+	}
+}

@@ -1,0 +1,17 @@
+using System.Linq;
+using System.Windows.Ink;
+
+namespace WriteBoard.Recognization
+{
+    class RecognizationService
+    {
+        public string RecognizeGhapical(StrokeCollection strokes)
+        {
+            RecognizationCore.Instance.Recognize(strokes);
+            // First() throws if the recognizer produced no alternates.
+            return RecognizationCore.Instance.Alternates.First();
+        }
+    }
+
+
+}

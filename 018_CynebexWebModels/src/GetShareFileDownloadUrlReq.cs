@@ -1,0 +1,68 @@
+namespace Cynebex.Web.Models
+{
+    using Microsoft.Rest;
+    using Newtonsoft.Json;
+
+    public partial class GetShareFileDownloadUrlReq
+    {
+        /// <summary>
+        /// Initializes a new instance of the GetShareFileDownloadUrlReq
+        /// class.
+        /// </summary>
+        public GetShareFileDownloadUrlReq()
+        {
+            // Used by Json.NET; ShareId can be null here, which only Validate catches.
+            CustomInit();
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the GetShareFileDownloadUrlReq
+        /// class.
+        /// </summary>
+        public GetShareFileDownloadUrlReq(string shareId, string fileId = default(string), string pwd = default(string))
+        {
+            // The constructor requires a shareId argument but does not check it; a null value
+            // passes through until Validate is called.
+            FileId = fileId;
+            Pwd = pwd;
+            ShareId = shareId;
+            // CustomInit runs after the assignments and before any validation.
+            CustomInit();
+        }
+
+        /// <summary>
+        /// An initialization method that performs custom operations like setting defaults
+        /// </summary>
+        partial void CustomInit();
+
+        [JsonProperty(PropertyName = "fileId")]
+        public string FileId { get; set; }
+
+        /// <summary>
+        /// Pwd is optional and may stay null; it is not validated.
+        /// </summary>
+        [JsonProperty(PropertyName = "pwd")]
+        public string Pwd { get; set; }
+
+        [JsonProperty(PropertyName = "shareId")]
+        public string ShareId { get; set; }
+
+        /// <summary>
+        /// Validate the object.
+        /// </summary>
+        /// <exception cref="ValidationException">
+        /// Thrown if validation fails
+        /// </exception>
+        public virtual void Validate()
+        {
+            // Only a null ShareId fails; an empty string passes, and FileId and Pwd are never
+            // checked.
+            if (ShareId == null)
+            {
+                // This throws the Microsoft.Rest ValidationException with the CannotBeNull rule
+                // and the name "ShareId".
+                throw new ValidationException(ValidationRules.CannotBeNull, "ShareId");
+            }
+        }
+    }
+}
