@@ -42,6 +42,11 @@ namespace Ralnebex.GroupDiscussion.Common
 
         private int _delay = 100;
 
+        /// <summary>
+        /// 广播目标地址（默认255.255.255.255，本机运行时可设为127.0.0.1）
+        /// </summary>
+        public static IPAddress BroadcastAddress { get; set; } = IPAddress.Broadcast;
+
         #endregion 字段
 
         #region 构造
@@ -124,7 +129,7 @@ namespace Ralnebex.GroupDiscussion.Common
             {
                 using (UdpClient client = new UdpClient(new IPEndPoint(_ip == IPAddress.Broadcast ? IPAddress.Any : _ip, 0)))
                 {
-                    IPEndPoint ep = new IPEndPoint(IPAddress.Broadcast, _port);
+                    IPEndPoint ep = new IPEndPoint(BroadcastAddress, _port);
 
                     byte[] buf1 = BitConverter.GetBytes((ushort)OperateEnum.TONGPING);
 

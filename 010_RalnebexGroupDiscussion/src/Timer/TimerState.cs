@@ -11,6 +11,9 @@ namespace Ralnebex.GroupDiscussion.Timer
         Suspended, //悬置
         Stopped, // 关闭闹铃
         Closed,
-        Reset
+        Reset,
+        Start,
+        Stop, // 倒计时到零
+        Timeout = Stop // 倒计时结束：教师端以Stop发送，小组端按Timeout判断
     }
 }

@@ -1,9 +1,7 @@
 using MQTTnet;
-using MQTTnet.Client;
-using MQTTnet.Client.Connecting;
-using MQTTnet.Client.Options;
 using Ralnebex.GroupDiscussion.Client;
 using System;
+using System.Buffers;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
@@ -12,7 +10,7 @@ namespace Ralnebex.GroupDiscussion.Common.Mqtt
 {
     public class MqttClientService : IMqttService
     {
-        private MQTTnet.Client.IMqttClient client;
+        private MQTTnet.IMqttClient client;
         private string clientId;
         private string remoteip;
         private int remoteport;
@@ -58,38 +56,27 @@ namespace Ralnebex.GroupDiscussion.Common.Mqtt
             MqttClientConnectResult result = null;
             try
             {
-                var options = new MqttClientOptions
-                {
-                    ClientId = clientId,
+                var options = new MqttClientOptionsBuilder()
+                    .WithClientId(clientId)
 
-                    ProtocolVersion = MQTTnet.Formatter.MqttProtocolVersion.V311,
+                    .WithProtocolVersion(MQTTnet.Formatter.MqttProtocolVersion.V311)
 
-                    ChannelOptions = new MqttClientTcpOptions
-                    {
-                        //IP地址
-                        Server = remoteip,
-
-                        //端口号
-                        Port = remoteport
-                    },
+                    //IP地址，端口号
+                    .WithTcpServer(remoteip, remoteport)
 
                     //凭据
-                    Credentials = new MqttClientCredentials
-                    {
-                        Username = user,
-                        Password = System.Text.Encoding.UTF8.GetBytes(pwd)
-                    }
-                };
+                    .WithCredentials(user, System.Text.Encoding.UTF8.GetBytes(pwd))
+                    .Build();
                 options.CleanSession = true;
 
                 //MQTT协议发送心跳周期 KeepAlivePeriod设置为5秒
                 options.KeepAlivePeriod = TimeSpan.FromSeconds(5);
 
-                var mqttClient = new MqttFactory().CreateMqttClient();
+                var mqttClient = new MqttClientFactory().CreateMqttClient();
 
-                mqttClient.ConnectedHandler = new MqttClientConnectedHandlerDelegate(HandleMqttClientConnected);
-                mqttClient.DisconnectedHandler = new MQTTnet.Client.Disconnecting.MqttClientDisconnectedHandlerDelegate(HandleMqttClientDisconnected);
-                mqttClient.ApplicationMessageReceivedHandler = new MQTTnet.Client.Receiving.MqttApplicationMessageReceivedHandlerDelegate(HandleMqttApplicationMessageReceived);
+                mqttClient.ConnectedAsync += HandleMqttClientConnected;
+                mqttClient.DisconnectedAsync += HandleMqttClientDisconnected;
+                mqttClient.ApplicationMessageReceivedAsync += HandleMqttApplicationMessageReceived;
 
                 client = mqttClient;
                 try
@@ -119,9 +106,9 @@ namespace Ralnebex.GroupDiscussion.Common.Mqtt
             {
                 if (client != null)
                 {
-                    client.ConnectedHandler = null;
-                    client.DisconnectedHandler = null;
-                    client.ApplicationMessageReceivedHandler = null;
+                    client.ConnectedAsync -= HandleMqttClientConnected;
+                    client.DisconnectedAsync -= HandleMqttClientDisconnected;
+                    client.ApplicationMessageReceivedAsync -= HandleMqttApplicationMessageReceived;
                     client?.DisconnectAsync();
                     (client as IDisposable)?.Dispose();
                     client = null;
@@ -158,7 +145,7 @@ namespace Ralnebex.GroupDiscussion.Common.Mqtt
                 var message = new MQTTnet.MqttApplicationMessage
                 {
                     Topic = topic,
-                    Payload = System.Text.Encoding.UTF8.GetBytes(payload)
+                    Payload = new ReadOnlySequence<byte>(System.Text.Encoding.UTF8.GetBytes(payload))
                 };
                 await client.PublishAsync(message);
             }
@@ -171,7 +158,7 @@ namespace Ralnebex.GroupDiscussion.Common.Mqtt
         #region 客户端事件处理
 
         //客户端连接事件处理
-        private async void HandleMqttClientConnected(MqttClientConnectedEventArgs e)
+        private async Task HandleMqttClientConnected(MqttClientConnectedEventArgs e)
         {
             try
             {
@@ -197,7 +184,7 @@ namespace Ralnebex.GroupDiscussion.Common.Mqtt
         }
 
         //客户端断开事件处理
-        private async void HandleMqttClientDisconnected(MQTTnet.Client.Disconnecting.MqttClientDisconnectedEventArgs e)
+        private async Task HandleMqttClientDisconnected(MQTTnet.MqttClientDisconnectedEventArgs e)
         {
             try
             {
@@ -230,11 +217,11 @@ namespace Ralnebex.GroupDiscussion.Common.Mqtt
         }
 
         //客户端消息接收处理
-        private void HandleMqttApplicationMessageReceived(MQTTnet.MqttApplicationMessageReceivedEventArgs e)
+        private async Task HandleMqttApplicationMessageReceived(MQTTnet.MqttApplicationMessageReceivedEventArgs e)
         {
             try
             {
-                MessageReceived?.Invoke(new MqttMessageEventArgs(e.ClientId, e.ApplicationMessage.Topic, e.ApplicationMessage.Payload));
+                MessageReceived?.Invoke(new MqttMessageEventArgs(e.ClientId, e.ApplicationMessage.Topic, e.ApplicationMessage.Payload.ToArray()));
             }
             catch (Exception ex)
             {
@@ -261,7 +248,7 @@ namespace Ralnebex.GroupDiscussion.Common.Mqtt
                 var message = new MQTTnet.MqttApplicationMessage
                 {
                     Topic = topic,
-                    Payload = payload,
+                    Payload = new ReadOnlySequence<byte>(payload),
                     Retain = retain
                 };
                 await client.PublishAsync(message);
@@ -305,7 +292,7 @@ namespace Ralnebex.GroupDiscussion.Common.Mqtt
                         Topics.Remove(topic);
                     }
                 }
-                await client.UnsubscribeAsync(new string[] { topic });
+                await client.UnsubscribeAsync(topic);
             }
             catch (Exception ex)
             {

@@ -2,6 +2,7 @@ using MQTTnet;
 using MQTTnet.Server;
 using Ralnebex.GroupDiscussion.Client;
 using System;
+using System.Buffers;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 
@@ -11,7 +12,7 @@ namespace Ralnebex.GroupDiscussion.Common.Mqtt
     {
         private static readonly string serverId = Guid.NewGuid().ToString("N");
 
-        private IMqttServer server;
+        private MqttServer server;
 
         /// <summary>
         /// 接收到的消息
@@ -56,13 +57,14 @@ namespace Ralnebex.GroupDiscussion.Common.Mqtt
                 //获取MQTT服务配置
                 MqttServerOptionsBuilder optionsBuilder = new MqttServerOptionsBuilder()
                 .WithDefaultEndpoint() // 启用默认的TCP服务
-                .WithClientId(serverId)//服务端也映射为客户端
-                .WithDefaultEndpointPort(MqttConfiguration.Port) // 这是连接服务端的端口
-                .WithConnectionValidator((c) =>
+                .WithDefaultEndpointPort(MqttConfiguration.Port); // 这是连接服务端的端口
+                // Build()返回构建器自身的选项对象，下面修改端口后服务重启即使用新端口
+                MqttServer mqttServer = new MqttServerFactory().CreateMqttServer(optionsBuilder.Build());
+                mqttServer.ValidatingConnectionAsync += (c) =>
                 {//用户名授权
                     string username = MqttConfiguration.Username;
                     string password = MqttConfiguration.Password;
-                    if (c.Username != username || c.Password != password)
+                    if (c.UserName != username || c.Password != password)
                     {
                         c.ReasonCode = MQTTnet.Protocol.MqttConnectReasonCode.BadUserNameOrPassword;
                     }
@@ -71,31 +73,21 @@ namespace Ralnebex.GroupDiscussion.Common.Mqtt
                         c.ReasonCode = MQTTnet.Protocol.MqttConnectReasonCode.Success;
                     }
                     //此方法客户端连接的时候自动调用（在HandlerMqttServerClientConnected之前）
-                })
-                .WithSubscriptionInterceptor(c =>
-                {
-                    //此方法在客户端订阅的时候自动调用
-                    c.AcceptSubscription = true;
-                })
-                .WithApplicationMessageInterceptor(c =>
-                {
-                    //在客户端发送消息的时候自动调用
-                    c.AcceptPublish = true;
-                });
-                IMqttServer mqttServer = new MqttFactory().CreateMqttServer();
-                
-                mqttServer.ClientSubscribedTopicHandler = new MqttServerClientSubscribedTopicHandlerDelegate(HandleMqttServerClientSubscribedTopic);
-                mqttServer.ApplicationMessageReceivedHandler = new MQTTnet.Client.Receiving.MqttApplicationMessageReceivedHandlerDelegate(HandleMqttApplicationMessageReceived);
-                mqttServer.ClientDisconnectedHandler = new MqttServerClientDisconnectedHandlerDelegate(HandlerMqttServerClientDisconnected);
-                mqttServer.ClientConnectedHandler = new MqttServerClientConnectedHandlerDelegate(HandlerMqttServerClientConnected);
-                
+                    return Task.CompletedTask;
+                };
+
+                mqttServer.ClientSubscribedTopicAsync += HandleMqttServerClientSubscribedTopic;
+                mqttServer.InterceptingPublishAsync += HandleMqttApplicationMessageReceived;
+                mqttServer.ClientDisconnectedAsync += HandlerMqttServerClientDisconnected;
+                mqttServer.ClientConnectedAsync += HandlerMqttServerClientConnected;
+
                 server = mqttServer;
                 while (true)
                 {
                     try
                     {
                         //启动服务
-                        await mqttServer.StartAsync(optionsBuilder.Build());
+                        await mqttServer.StartAsync();
                         MqttConfiguration.Save();
                         break;
                     }
@@ -117,10 +109,10 @@ namespace Ralnebex.GroupDiscussion.Common.Mqtt
         {
             try
             {
-                server.ClientSubscribedTopicHandler = null;
-                server.ApplicationMessageReceivedHandler = null;
-                server.ClientDisconnectedHandler = null;
-                server.ClientConnectedHandler = null;
+                server.ClientSubscribedTopicAsync -= HandleMqttServerClientSubscribedTopic;
+                server.InterceptingPublishAsync -= HandleMqttApplicationMessageReceived;
+                server.ClientDisconnectedAsync -= HandlerMqttServerClientDisconnected;
+                server.ClientConnectedAsync -= HandlerMqttServerClientConnected;
 
                 await server.StopAsync();
             }
@@ -132,7 +124,7 @@ namespace Ralnebex.GroupDiscussion.Common.Mqtt
 
         #region 服务端事件处理
         //订阅消息被订阅处理
-        private void HandleMqttServerClientSubscribedTopic(MqttServerClientSubscribedTopicEventArgs e)
+        private async Task HandleMqttServerClientSubscribedTopic(ClientSubscribedTopicEventArgs e)
         {
             try
             {
@@ -164,9 +156,9 @@ namespace Ralnebex.GroupDiscussion.Common.Mqtt
                 var message = new MQTTnet.MqttApplicationMessage
                 {
                     Topic = topic,
-                    Payload = System.Text.Encoding.UTF8.GetBytes(payload)
+                    Payload = new ReadOnlySequence<byte>(System.Text.Encoding.UTF8.GetBytes(payload))
                 };
-                await server.PublishAsync(message);
+                await server.InjectApplicationMessage(new InjectedMqttApplicationMessage(message) { SenderClientId = serverId });
             }
             catch (Exception ex)
             {
@@ -175,14 +167,14 @@ namespace Ralnebex.GroupDiscussion.Common.Mqtt
         }
 
         //客户端消息接收处理
-        private void HandleMqttApplicationMessageReceived(MQTTnet.MqttApplicationMessageReceivedEventArgs e)
+        private async Task HandleMqttApplicationMessageReceived(InterceptingPublishEventArgs e)
         {
             try
             {
-                Console.WriteLine($"客户端[{e.ClientId}]>> 主题：{e.ApplicationMessage.Topic} 负荷：{System.Text.Encoding.UTF8.GetString(e.ApplicationMessage.Payload)} {string.Format("Qos：{0} ", e.ApplicationMessage.QualityOfServiceLevel)}{string.Format("保留：{0}", e.ApplicationMessage.Retain)}");
+                Console.WriteLine($"客户端[{e.ClientId}]>> 主题：{e.ApplicationMessage.Topic} 负荷：{e.ApplicationMessage.ConvertPayloadToString()} {string.Format("Qos：{0} ", e.ApplicationMessage.QualityOfServiceLevel)}{string.Format("保留：{0}", e.ApplicationMessage.Retain)}");
                 if (e.ClientId != serverId)
                 {
-                    MessageReceived?.Invoke(new MqttMessageEventArgs(e.ClientId, e.ApplicationMessage.Topic, e.ApplicationMessage.Payload));
+                    MessageReceived?.Invoke(new MqttMessageEventArgs(e.ClientId, e.ApplicationMessage.Topic, e.ApplicationMessage.Payload.ToArray()));
                 }
             }
             catch (Exception ex)
@@ -191,7 +183,7 @@ namespace Ralnebex.GroupDiscussion.Common.Mqtt
             }
         }
 
-        private void HandlerMqttServerClientConnected(MqttServerClientConnectedEventArgs e)
+        private async Task HandlerMqttServerClientConnected(ClientConnectedEventArgs e)
         {
             try
             {
@@ -203,7 +195,7 @@ namespace Ralnebex.GroupDiscussion.Common.Mqtt
             }
         }
 
-        private void HandlerMqttServerClientDisconnected(MqttServerClientDisconnectedEventArgs e)
+        private async Task HandlerMqttServerClientDisconnected(ClientDisconnectedEventArgs e)
         {
             try
             {
@@ -234,12 +226,12 @@ namespace Ralnebex.GroupDiscussion.Common.Mqtt
                 var message = new MQTTnet.MqttApplicationMessage
                 {
                     Topic = topic,
-                    Payload = payload,
+                    Payload = new ReadOnlySequence<byte>(payload),
                     Retain = retain
                 };
-                var result = await server.PublishAsync(message);
-                
-                Logger.Debug("PublishAsync:" + topic + ": " + result.ReasonCode);
+                await server.InjectApplicationMessage(new InjectedMqttApplicationMessage(message) { SenderClientId = serverId });
+
+                Logger.Debug("PublishAsync:" + topic);
             }
             catch (Exception ex)
             {
