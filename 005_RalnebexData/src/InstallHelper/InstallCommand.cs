@@ -158,14 +158,14 @@ namespace InstallHelper
             if (Environment.Is64BitProcess)
             {
                 runtimeDirectory64 =
-                    System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory();
+                    Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Windows), @"Microsoft.NET\Framework64\v4.0.30319\");
                 runtimeDirectory32 =
                     runtimeDirectory64.Replace(@"\Framework64\", @"\Framework\");
             }
             else
             {
                 runtimeDirectory32 =
-                    System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory();
+                    Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Windows), @"Microsoft.NET\Framework\v4.0.30319\");
                 runtimeDirectory64 =
                     runtimeDirectory32.Replace(@"\Framework\", @"\Framework64\");
             }

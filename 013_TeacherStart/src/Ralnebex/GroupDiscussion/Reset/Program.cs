@@ -11,17 +11,7 @@ namespace Ralnebex.GroupDiscussion.Reset
         {
             try
             {
-                INIFile read = new INIFile("IniFile");
-                string Version = read.IniReadValue("StartUp", "CurrentVersion");
-                if (string.IsNullOrEmpty(Version))
-                {
-                    // With no CurrentVersion in the ini file, this tool's own assembly version
-                    // picks the app folder.
-                    Version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
-                }
-                // A malformed version string throws here and is logged by the catch below; nothing
-                // is killed.
-                DirectoryInfo Dir = new Version(Version).GetDirectory();
+                DirectoryInfo Dir = GetAppDirectory();
                 // Each program is checked first and then killed, one instance per name, in this
                 // fixed order.
                 if (ProcessHelper.IsExistProcess("Ralnebex.GroupDiscussion.GroupApp", Dir + "\\Ralnebex.GroupDiscussion.GroupApp.exe") > 0)
@@ -52,6 +42,22 @@ namespace Ralnebex.GroupDiscussion.Reset
             {
                 Logger.Error(e);
             }
+            Logger.Flush();
+        }
+
+        internal static DirectoryInfo GetAppDirectory()
+        {
+            INIFile read = new INIFile("IniFile");
+            string Version = read.IniReadValue("StartUp", "CurrentVersion");
+            if (string.IsNullOrEmpty(Version))
+            {
+                // With no CurrentVersion in the ini file, this tool's own assembly version
+                // picks the app folder.
+                Version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
+            }
+            // A malformed version string throws here and is logged by Main's catch; nothing
+            // is killed.
+            return new Version(Version).GetDirectory();
         }
     }
 }
