@@ -153,6 +153,8 @@ namespace Cynebex.Web
             var httpRequest = new HttpRequestMessage();
             httpRequest.Method = new HttpMethod(method);
             httpRequest.RequestUri = new Uri(url);
+            // A call without a token falls back to the client's token provider, if any.
+            token = token ?? TokenProvider?.Token;
             if (token != null)
             {
                 // Any existing "token" header is removed first so exactly one value is sent.

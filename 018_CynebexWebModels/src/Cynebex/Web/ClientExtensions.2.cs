@@ -574,5 +574,13 @@ namespace Cynebex.Web
             // GetChapterQuestionListUsingGETAsync, so that method must keep this parameter order.
             return System.Threading.Tasks.Task.Factory.StartNew(s => ((IClient)s).GetChapterQuestionListUsingGETAsync(chapterId, degreeId, page, pageSize, sourceId, token, typeId, yearId), operations, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default).Unwrap().GetAwaiter().GetResult();
         }
+
+        public static async System.Threading.Tasks.Task<Cynebex.Web.Models.ResultGetQuestionListRsp> GetChapterQuestionListUsingGETAsync(this IClient operations, int chapterId, int? degreeId = default(int?), int? page = 1, int? pageSize = 10, int? sourceId = default(int?), string token = default(string), int? typeId = default(int?), int? yearId = default(int?), CancellationToken cancellationToken = default(CancellationToken))
+        {
+            using (var _result = await operations.GetChapterQuestionListUsingGETWithHttpMessagesAsync(chapterId, degreeId, page, pageSize, sourceId, token, typeId, yearId, null, cancellationToken).ConfigureAwait(false))
+            {
+                return _result.Body;
+            }
+        }
     }
 }
