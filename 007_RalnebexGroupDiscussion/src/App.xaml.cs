@@ -1,10 +1,6 @@
 using GalaSoft.MvvmLight.Messaging;
 using Ralnebex.GroupDiscussion.Common;
 using Ralnebex.GroupDiscussion.ScreenShare;
-using Ralnebex.GroupDiscussion.Settings;
-using Ralnebex.GroupDiscussion.Shared;
-using Ralnebex.GroupDiscussion.Shared.Models;
-using Ralnebex.GroupDiscussion.Teacher.ViewModel;
 using Ralnebex.GroupDiscussion.Views;
 using System;
 using System.Diagnostics;
@@ -63,7 +59,7 @@ namespace Ralnebex.GroupDiscussion
                 // and it is started only if it is not already running.
                 var updatePath = System.IO.Path.Combine(Directory.GetParent(AppDomain.CurrentDomain.BaseDirectory).Parent.FullName, "Update.exe");
                 Logger.Info("更新程序：" + updatePath);
-                if (ProcessHelper.IsExistProcess(updatePath) == false)
+                if (ProcessHelper.IsExistProcess(System.IO.Path.GetFileNameWithoutExtension(updatePath)) == false)
                 {
                     Logger.Info("启动更新程序");
                     var info = new ProcessStartInfo

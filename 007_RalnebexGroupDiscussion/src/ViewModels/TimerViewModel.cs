@@ -1,6 +1,5 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Threading;
-using Microsoft.Practices.ServiceLocation;
 using Ralnebex.GroupDiscussion.Timer;
 using Ralnebex.GroupDiscussion.Views;
 using System.Threading.Tasks;

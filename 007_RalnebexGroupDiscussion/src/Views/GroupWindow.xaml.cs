@@ -97,17 +97,17 @@ namespace Ralnebex.GroupDiscussion.Views
             {
                 // The menu is rebuilt on every mouse down on the tray icon and replaces the
                 // previous one.
-                System.Windows.Forms.ContextMenu notifyMenu = new System.Windows.Forms.ContextMenu();
-                System.Windows.Forms.MenuItem Quit = new System.Windows.Forms.MenuItem();
+                System.Windows.Forms.ContextMenuStrip notifyMenu = new System.Windows.Forms.ContextMenuStrip();
+                System.Windows.Forms.ToolStripMenuItem Quit = new System.Windows.Forms.ToolStripMenuItem();
                 // Removing the handler before adding it keeps exactly one Click subscription
                 // despite repeated mouse downs.
                 notifyIcon.Click -= NotifyIcon_Click;
                 notifyIcon.Click += NotifyIcon_Click;
-                Quit = new System.Windows.Forms.MenuItem();
+                Quit = new System.Windows.Forms.ToolStripMenuItem();
                 Quit.Text = "退出";
                 Quit.Click += new System.EventHandler(Quit_Click);
-                notifyMenu.MenuItems.Add(Quit);
-                notifyIcon.ContextMenu = notifyMenu;
+                notifyMenu.Items.Add(Quit);
+                notifyIcon.ContextMenuStrip = notifyMenu;
             }
             catch (System.Exception ex)
             {

@@ -1,6 +1,6 @@
 using System.Windows;
 using GalaSoft.MvvmLight.Threading;
-using Ralnebex.GroupDiscussion.Models;
+using Ralnebex.GroupDiscussion.Timer;
 
 namespace Ralnebex.GroupDiscussion.EventHandlers;
 
