@@ -5,7 +5,6 @@ using Ralnebex.GroupDiscussion.Contracts.ScreenShare;
 using Ralnebex.GroupDiscussion.EventHandlers;
 using Ralnebex.GroupDiscussion.Models;
 using Ralnebex.GroupDiscussion.ScreenShare;
-using Ralnebex.GroupDiscussion.ScreenShare.Helper;
 using Ralnebex.GroupDiscussion.Timer;
 using Ralnebex.GroupDiscussion.Views;
 using System.Windows;

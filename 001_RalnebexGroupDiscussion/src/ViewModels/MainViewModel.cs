@@ -1126,7 +1126,7 @@ namespace Ralnebex.GroupDiscussion.ViewModels
 								Directory.CreateDirectory(RalnebexShared.RecordPath);
 							}
 
-							Process.Start(RalnebexShared.RecordPath);
+							Process.Start(new ProcessStartInfo(RalnebexShared.RecordPath) { UseShellExecute = true });
 						}
 						catch (Exception e)
 						{

@@ -1,7 +1,4 @@
 using Ralnebex.GroupDiscussion.EventHandlers;
-using Ralnebex.GroupDiscussion.FileTran;
-using Ralnebex.GroupDiscussion.FileTran.Events;
-using Ralnebex.GroupDiscussion.FileTran.EventsHandler;
 using Ralnebex.GroupDiscussion.Models;
 using Ralnebex.GroupDiscussion.ViewModels;
 using System;
@@ -10,9 +7,7 @@ using System.Windows.Input;
 using Microsoft.Win32;
 using System.Windows.Controls.Primitives;
 using Ralnebex.GroupDiscussion.ScreenShare;
-using Ralnebex.GroupDiscussion.ScreenShare.Helper;
 using Ralnebex.GroupDiscussion.Blackboard;
-using Ralnebex.GroupDiscussion.Validation;
 
 namespace Ralnebex.GroupDiscussion.Views
 {
@@ -275,13 +270,13 @@ namespace Ralnebex.GroupDiscussion.Views
         {
             try
             {
-                System.Windows.Forms.ContextMenu m_Menu = new System.Windows.Forms.ContextMenu();
-                System.Windows.Forms.MenuItem Quit = new System.Windows.Forms.MenuItem();
-                Quit = new System.Windows.Forms.MenuItem();
+                System.Windows.Forms.ContextMenuStrip m_Menu = new System.Windows.Forms.ContextMenuStrip();
+                System.Windows.Forms.ToolStripMenuItem Quit = new System.Windows.Forms.ToolStripMenuItem();
+                Quit = new System.Windows.Forms.ToolStripMenuItem();
                 Quit.Text = "退出";
                 Quit.Click += new EventHandler(Quit_Click);
-                m_Menu.MenuItems.Add(Quit);
-                notifyIcon.ContextMenu = m_Menu;
+                m_Menu.Items.Add(Quit);
+                notifyIcon.ContextMenuStrip = m_Menu;
             }
             catch (Exception ex) { Logger.Error(ex); }
         }

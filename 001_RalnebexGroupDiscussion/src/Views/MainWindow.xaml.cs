@@ -1,10 +1,8 @@
 using Ralnebex.GroupDiscussion.Blackboard;
 using Ralnebex.GroupDiscussion.Contracts.ScreenShare;
 using Ralnebex.GroupDiscussion.EventHandlers;
-using Ralnebex.GroupDiscussion.FileTran.Events;
 using Ralnebex.GroupDiscussion.Models;
 using Ralnebex.GroupDiscussion.ScreenShare;
-using Ralnebex.GroupDiscussion.ScreenShare.Helper;
 using Ralnebex.GroupDiscussion.ViewModels;
 using System;
 using System.Runtime.InteropServices;
