@@ -52,7 +52,7 @@ namespace CloudBackend
 
         private static readonly JsonSerializer SeedSerializer = JsonSerializer.Create(new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
 
-        private readonly HttpListener _listener = new HttpListener();
+        private readonly HttpListener _listener;
         private readonly Dictionary<string, List<JObject>> _store = new Dictionary<string, List<JObject>>();
         private readonly Dictionary<string, JObject> _tokens = new Dictionary<string, JObject>();
         private readonly Dictionary<string, string> _phoneTokens = new Dictionary<string, string>();
@@ -62,13 +62,25 @@ namespace CloudBackend
 
         public CloudBackendServer()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            BaseUri = new Uri($"http://127.0.0.1:{port}/");
-            _listener.Prefixes.Add(BaseUri.AbsoluteUri);
-            _listener.Start();
+            // Asks the system for a free port; should another listener take it first, asks again.
+            for (int attempt = 1; ; attempt++)
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                BaseUri = new Uri($"http://127.0.0.1:{port}/");
+                _listener = new HttpListener();
+                _listener.Prefixes.Add(BaseUri.AbsoluteUri);
+                try
+                {
+                    _listener.Start();
+                    break;
+                }
+                catch (HttpListenerException) when (attempt < 5)
+                {
+                }
+            }
             Task.Run(AcceptLoop);
         }
 
@@ -206,6 +218,7 @@ namespace CloudBackend
                     return user;
                 case "PUT user/info":
                     user.Merge(body);
+                    user["member"] = false; // membership is never granted here
                     return null;
                 case "PUT user/phone":
                     user["phone"] = VerifiedPhone(body);
