@@ -1,21 +1,17 @@
 // Stand-in for RalnebexRecord, the native DXGI desktop-capture recorder (not in the repository):
-// it records nothing. LoadDXGI/UnLoadDXGI only track whether capture is loaded; StartRecord
-// reports that no capture is available.
+// it records nothing. LoadDXGI only logs that there is no capture device; StartRecord reports
+// that no capture is available.
 namespace Ralnebex.GroupDiscussion
 {
     public static class RalnebexRecord
     {
-        public static bool IsLoaded { get; private set; }
-
         public static void LoadDXGI()
         {
-            IsLoaded = true;
             Logger.Info("DXGI录制：无捕获设备（替代实现）");
         }
 
         public static void UnLoadDXGI()
         {
-            IsLoaded = false;
         }
 
         /// <summary>Returns false: there is no capture device, so no file is written.</summary>

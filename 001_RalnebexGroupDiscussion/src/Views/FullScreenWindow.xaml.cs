@@ -8,17 +8,12 @@ namespace Ralnebex.GroupDiscussion.Views
     /// </summary>
     public partial class FullScreenWindow : Window
     {
-        private readonly IDistributedEventBus distributedEventBus;
-        private readonly int showType;
-
         public string ClientId { get; }
 
         public FullScreenWindow(IDistributedEventBus distributedEventBus, string clientId, int showType)
         {
             InitializeComponent();
-            this.distributedEventBus = distributedEventBus;
             ClientId = clientId;
-            this.showType = showType;
         }
 
         /// <summary>

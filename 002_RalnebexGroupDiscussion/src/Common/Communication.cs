@@ -17,7 +17,8 @@ namespace Ralnebex.GroupDiscussion
         public static int UdpPort { get; set; } = 6669;
 
         /// <summary>
-        /// 小组端：监听教师端UDP广播，连接所发现教师端的MQTT服务，注册IMqttService和IClient
+        /// 小组端：注册IMqttService和IClient，IClient发现的第一个教师端即连接其MQTT服务
+        /// （监听由小组端MainViewModel订阅连接事件后以IClient.StartGroup启动）
         /// </summary>
         public static void InitGroup()
         {
@@ -35,7 +36,6 @@ namespace Ralnebex.GroupDiscussion
                     client.ConnectTeacher(teachers.First().Ip);
                 }
             };
-            client.StartGroup(IPHelper.GetLocalIP());
         }
     }
 }

@@ -3,6 +3,7 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Threading;
 using Ralnebex.GroupDiscussion.Blackboard;
 using Ralnebex.GroupDiscussion.Client;
+using Ralnebex.GroupDiscussion.Common;
 using Ralnebex.GroupDiscussion.Contracts.Group;
 using Ralnebex.GroupDiscussion.Contracts.ScreenShare;
 using Ralnebex.GroupDiscussion.Group;
@@ -62,6 +63,9 @@ namespace Ralnebex.GroupDiscussion.ViewModels
             distributedEventBus.Subscribe<ReScreenShareEto>(this);
             distributedEventBus.Subscribe<RadioEto>(this);
             distributedEventBus.Subscribe<DismissGroupEto>(this);
+            // Listening starts once ClientConnect is hooked, so the connection (and its ClientId)
+            // to the first teacher heard is never missed.
+            client.StartGroup(IPHelper.GetLocalIP());
         }
 
         /// <summary>

@@ -15,9 +15,7 @@ namespace Ralnebex.GroupDiscussion.Utils
         /// </summary>
         public string GetMNum()
         {
-            string info = OperatingSystem.IsWindows()
-                ? GetWmiValue("Win32_Processor", "ProcessorId") + GetWmiValue("Win32_BaseBoard", "SerialNumber")
-                : Environment.MachineName;
+            string info = GetWmiValue("Win32_Processor", "ProcessorId") + GetWmiValue("Win32_BaseBoard", "SerialNumber");
             using (MD5 md5 = MD5.Create())
             {
                 byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(info));

@@ -89,6 +89,9 @@ namespace Program.Tests.GroupApp
 
             RalnebexGroupDiscussion.Initialize();
             Communication.InitGroup();
+            // The window starts while the teacher keeps announcing: the group must not join before
+            // its view model can take the connection.
+            await Task.Delay(300);
             var group = new ViewModelLocator().Main;
 
             teacher.Group = await teacher.Connected.Task.WaitAsync(Timeout);
