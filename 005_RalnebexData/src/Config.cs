@@ -7,9 +7,9 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Text;
-using Ralnebex.Data.Model;
+using Cynebex.Data.Model;
 
-namespace Ralnebex.Data
+namespace Cynebex.Data
 {
     /// <summary>
     /// 配置类

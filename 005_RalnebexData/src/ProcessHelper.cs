@@ -10,8 +10,9 @@ using System.Management;
 using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Threading;
+using Ralnebex.GroupDiscussion.Utils;
 
-namespace Ralnebex.Data
+namespace Cynebex.Data
 {
     /// <summary>
     /// Starts, finds, brings forward and closes the suite's processes. Lookups that fail on one

@@ -1,7 +1,7 @@
 using System.IO;
 
 
-namespace Ralnebex.Data
+namespace Cynebex.Data
 {
     /// <summary>
     /// 桌面快捷方式辅助类

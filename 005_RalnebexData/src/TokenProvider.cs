@@ -1,6 +1,6 @@
-using Ralnebex.Web;
+using Cynebex.Web;
 
-namespace Ralnebex.Data
+namespace Cynebex.Data
 {
     public class TokenProvider : ITokenProvider
     {

@@ -1,7 +1,7 @@
 using System.IO.Compression;
-using Ralnebex.Data.Model;
+using Cynebex.Data.Model;
 
-namespace Ralnebex.Data
+namespace Cynebex.Data
 {
     /// <summary>
     /// Holds the single current user for the process.

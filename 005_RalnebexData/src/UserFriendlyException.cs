@@ -1,6 +1,6 @@
 using System;
 
-namespace Ralnebex.Data
+namespace Cynebex.Data
 {
     /// <summary>
     /// Exception whose message is meant for showing to the user.

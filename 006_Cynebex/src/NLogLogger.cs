@@ -7,6 +7,7 @@ namespace Cynebex
     using NLog.Config;
     using NLog.Layouts;
     using NLog.Targets;
+    using ILogger = Ralnebex.GroupDiscussion.ILogger;
 
     /// <summary>
     /// Adapts an NLog logger to this library's ILogger.

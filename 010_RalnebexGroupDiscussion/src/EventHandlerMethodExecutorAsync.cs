@@ -5,5 +5,5 @@ namespace Ralnebex.GroupDiscussion
     /// <summary>
     /// 事件处理方法异步执行委托
     /// </summary>
-    internal delegate Task EventHandlerMethodExecutorAsync(IEventHandler target, object parameter);
+    public delegate Task EventHandlerMethodExecutorAsync(IEventHandler target, object parameter);
 }

@@ -1,6 +1,6 @@
 namespace Ralnebex.GroupDiscussion
 {
-    internal interface IEventHandlerFactory
+    public interface IEventHandlerFactory
     {
         /// <summary>
         /// Returns a handler instance each time it is asked for one.

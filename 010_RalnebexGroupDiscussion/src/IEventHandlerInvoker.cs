@@ -6,7 +6,7 @@ namespace Ralnebex.GroupDiscussion
     /// <summary>
     /// 事件处理器调用接口
     /// </summary>
-    internal interface IEventHandlerInvoker
+    public interface IEventHandlerInvoker
     {
         /// <summary>
         /// The event type is passed separately so the handler can be chosen by type rather than

@@ -1,6 +1,6 @@
 namespace Ralnebex.GroupDiscussion
 {
-    internal interface IEventHandlerMethodExecutor
+    public interface IEventHandlerMethodExecutor
     {
         /// <summary>
         /// Delegate that runs a handler method asynchronously for a target and one parameter.

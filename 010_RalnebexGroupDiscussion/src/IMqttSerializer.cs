@@ -1,6 +1,6 @@
 namespace Ralnebex.GroupDiscussion
 {
-    internal interface IMqttSerializer
+    public interface IMqttSerializer
     {
         byte[] Serialize(object obj);
 

@@ -5,7 +5,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Ralnebex.GroupDiscussion
 {
-    internal class Utf8JsonMqttSerializer : IMqttSerializer
+    public class Utf8JsonMqttSerializer : IMqttSerializer
     {
         private static readonly JsonSerializerSettings settings;
 

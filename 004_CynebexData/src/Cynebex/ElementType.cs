@@ -105,5 +105,12 @@ namespace Cynebex
         /// 词典卡片
         /// </summary>
         DicCard,
+        FromText,
+        ToText,
+        TTS,
+        TTSTransfer,
+        Deformation,
+        Explode,
+        RotateAbout,
     }
 }

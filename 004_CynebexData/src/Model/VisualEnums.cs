@@ -32,6 +32,7 @@ namespace Cynebex.Data.Model
         W16H9,
         [Description("4:3")]
         W4H3,
+        None,
     }
 
     /// <summary>
@@ -53,6 +54,7 @@ namespace Cynebex.Data.Model
         DashDot,
         DashLine,
         DashDotLine,
+        None,
     }
 
     public enum ShapeType

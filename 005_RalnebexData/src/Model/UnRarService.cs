@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-namespace Ralnebex.Data.Model
+namespace Cynebex.Data.Model
 {
     public static class UnRarService
     {

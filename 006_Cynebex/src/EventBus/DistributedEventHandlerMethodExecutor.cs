@@ -12,7 +12,7 @@ namespace Cynebex.EventBus
         public EventHandlerMethodExecutorAsync ExecutorAsync 
             => ((IEventHandler target, object parameter) =>
             {
-                return ((Distributed.IDistributedEventHandler<TEvent>)target).HandleEventAsync((TEvent)parameter);
+                return ((IDistributedEventHandler<TEvent>)target).HandleEventAsync((TEvent)parameter);
             });
         public Task ExecuteAsync(IEventHandler target, TEvent parameters) 
             => ExecutorAsync(target, parameters);

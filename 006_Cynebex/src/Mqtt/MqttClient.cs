@@ -1,11 +1,10 @@
 namespace Cynebex.Mqtt
 {
     using MQTTnet;
-    using MQTTnet.Client;
-    using MQTTnet.Client.Connecting;
-    using MQTTnet.Client.Disconnecting;
     using System;
+    using System.Buffers;
     using System.Collections.Generic;
+    using System.Threading;
     using System.Threading.Tasks;
 
     /// <summary>
@@ -13,6 +12,11 @@ namespace Cynebex.Mqtt
     /// </summary>
     public class MqttClient : IMqttClient
     {
+        /// <summary>
+        /// The broker is MqttServer, run by a program of the suite on this machine.
+        /// </summary>
+        private const string BrokerHost = "127.0.0.1";
+
         private readonly string clientId;
 
         public static IMqttClient Instance { get; private set; }
@@ -23,7 +27,7 @@ namespace Cynebex.Mqtt
         }
 
         protected MqttConfiguration MqttConfiguration { get; private set; }
-        private MQTTnet.Client.IMqttClient mqttClient;
+        private MQTTnet.IMqttClient mqttClient;
         public event Action Connected;
         public event Action Disconnected;
         public event Func<MqttMessageEventArgs, Task> MessageReceived;
@@ -38,10 +42,35 @@ namespace Cynebex.Mqtt
             this.MqttConfiguration = new MqttConfiguration();
         }
 
+        /// <summary>
+        /// Connects to the broker on the port it saved; a failed connect is logged, and the
+        /// disconnect handler tries again.
+        /// </summary>
         public async Task StartAsync()
         {
-            // Only yields; it makes no connection, so mqttClient stays null.
-            await Task.Delay(1);
+            this.MqttConfiguration.Load();
+            var options = new MqttClientOptionsBuilder()
+                .WithClientId(this.clientId)
+                .WithProtocolVersion(MQTTnet.Formatter.MqttProtocolVersion.V311)
+                .WithTcpServer(BrokerHost, this.MqttConfiguration.Port)
+                .WithCredentials(this.MqttConfiguration.Username, this.MqttConfiguration.Password)
+                .WithCleanSession()
+                .WithKeepAlivePeriod(TimeSpan.FromSeconds(5))
+                .Build();
+            var client = new MqttClientFactory().CreateMqttClient();
+            client.ConnectedAsync += HandleMqttClientConnected;
+            client.DisconnectedAsync += HandleMqttClientDisconnected;
+            client.ApplicationMessageReceivedAsync += HandleMqttApplicationMessageReceived;
+            this.mqttClient = client;
+            try
+            {
+                var result = await client.ConnectAsync(options, CancellationToken.None);
+                Log.Info($"MqttClient connect {BrokerHost}:{this.MqttConfiguration.Port} {result.ResultCode}");
+            }
+            catch (Exception ex)
+            {
+                Log.Error(ex, $"MqttClient connect {BrokerHost}:{this.MqttConfiguration.Port}");
+            }
         }
 
         public async Task PublishAsync(string topic, byte[] payload, bool retain = false)
@@ -62,7 +91,7 @@ namespace Cynebex.Mqtt
             await this.mqttClient.PublishAsync(new MqttApplicationMessage()
             {
                 Topic = topic,
-                Payload = payload,
+                Payload = new ReadOnlySequence<byte>(payload),
                 Retain = retain,
             });
         }
@@ -86,10 +115,7 @@ namespace Cynebex.Mqtt
             }
         }
 
-        /// <summary>
-        /// async void: exceptions escaping here are not observed by any caller.
-        /// </summary>
-        private async void HandleMqttClientConnected(MqttClientConnectedEventArgs e)
+        private async Task HandleMqttClientConnected(MqttClientConnectedEventArgs e)
         {
             // 订阅主题，等待任务结束
             try
@@ -120,7 +146,7 @@ namespace Cynebex.Mqtt
             }
         }
 
-        private async void HandleMqttClientDisconnected(MqttClientDisconnectedEventArgs e)
+        private async Task HandleMqttClientDisconnected(MqttClientDisconnectedEventArgs e)
         {
             // 重新连接MQTT客户端
             try
@@ -143,13 +169,13 @@ namespace Cynebex.Mqtt
             }
         }
 
-        private async void HandleMqttApplicationMessageReceived(MQTTnet.MqttApplicationMessageReceivedEventArgs e)
+        private async Task HandleMqttApplicationMessageReceived(MQTTnet.MqttApplicationMessageReceivedEventArgs e)
         {
             // Throws when no MessageReceived handler is attached.
             await this.MessageReceived.Invoke(new MqttMessageEventArgs(
                 e.ClientId,
                 e.ApplicationMessage.Topic,
-                e.ApplicationMessage.Payload));
+                e.ApplicationMessage.Payload.ToArray()));
         }
     }
 }

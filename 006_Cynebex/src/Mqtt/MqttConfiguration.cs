@@ -48,7 +48,8 @@ namespace Cynebex.Mqtt
 
         public void Save()
         {
-            // Overwrites the file with the port only.
+            // Overwrites the file with the port only, creating its folder on first use.
+            Directory.CreateDirectory(Path.GetDirectoryName(configurationPath));
             File.WriteAllLines(configurationPath, new string[]
             {
                 $"Port={this.Port}",

@@ -4,6 +4,7 @@ namespace Cynebex.Mqtt
     using MQTTnet.Protocol;
     using MQTTnet.Server;
     using System;
+    using System.Buffers;
     using System.Threading.Tasks;
 
     /// <summary>
@@ -11,7 +12,7 @@ namespace Cynebex.Mqtt
     /// </summary>
     public class MqttServer : IMqttServer
     {
-        private MQTTnet.Server.IMqttServer server;
+        private MQTTnet.Server.MqttServer server;
 
         public static IMqttServer Instance { get; private set; }
         static MqttServer()
@@ -39,44 +40,39 @@ namespace Cynebex.Mqtt
             // 1、创建MQTT服务端配置选项
             var optionsBuilder = new MqttServerOptionsBuilder()
                 .WithDefaultEndpoint()
-                .WithDefaultEndpointPort(this.MqttConfiguration.Port)
-                .WithConnectionValidator(c =>
-                {
-                    string username = this.MqttConfiguration.Username;
-                    string password = this.MqttConfiguration.Password;
-                    // Exact, case-sensitive match of both username and password.
-                    if (c.Username != username || c.Password != password)
-                    {
-                        c.ReasonCode = MqttConnectReasonCode.BadUserNameOrPassword;
-                        return;
-                    }
-                    c.ReasonCode = MqttConnectReasonCode.Success;
-                })
-                .WithSubscriptionInterceptor(c =>
-                {
-                    // Every authenticated client may subscribe and publish to any topic.
-                    c.AcceptSubscription = true;
-                })
-                .WithApplicationMessageInterceptor(c =>
-                {
-                    c.AcceptPublish = true;
-                });
+                .WithDefaultEndpointPort(this.MqttConfiguration.Port);
 
-            // 1、创建MqttServer对象实例
-            var mqttServer = new MqttFactory().CreateMqttServer();
+            // 1、创建MqttServer对象实例 (Build() hands out the builder's own options, so a port
+            // changed on the builder below is the one the next start binds)
+            var mqttServer = new MqttServerFactory().CreateMqttServer(optionsBuilder.Build());
+            mqttServer.ValidatingConnectionAsync += c =>
+            {
+                string username = this.MqttConfiguration.Username;
+                string password = this.MqttConfiguration.Password;
+                // Exact, case-sensitive match of both username and password.
+                if (c.UserName != username || c.Password != password)
+                {
+                    c.ReasonCode = MqttConnectReasonCode.BadUserNameOrPassword;
+                    return Task.CompletedTask;
+                }
+                c.ReasonCode = MqttConnectReasonCode.Success;
+                return Task.CompletedTask;
+            };
+            // Every authenticated client may subscribe and publish to any topic (the broker's
+            // default, so no interceptor is needed).
             // Server正式启动之前，在这里添加相关事件的处理
-            mqttServer.ClientConnectedHandler = new MqttServerClientConnectedHandlerDelegate(HandleMqttServerClientConnected);
-            mqttServer.ClientDisconnectedHandler = new MqttServerClientDisconnectedHandlerDelegate(HandleMqttServerClientDisconnected);
-            mqttServer.ClientSubscribedTopicHandler = new MqttServerClientSubscribedTopicHandlerDelegate(HandleMqttServerClientSubscribedTopic);
-            mqttServer.ClientUnsubscribedTopicHandler = new MqttServerClientUnsubscribedTopicHandlerDelegate(HandleMqttServerClientUnsubscribedTopic);
-            mqttServer.ApplicationMessageReceivedHandler = new MQTTnet.Client.Receiving.MqttApplicationMessageReceivedHandlerDelegate(HandleMqttApplicationMessageReceived);
+            mqttServer.ClientConnectedAsync += HandleMqttServerClientConnected;
+            mqttServer.ClientDisconnectedAsync += HandleMqttServerClientDisconnected;
+            mqttServer.ClientSubscribedTopicAsync += HandleMqttServerClientSubscribedTopic;
+            mqttServer.ClientUnsubscribedTopicAsync += HandleMqttServerClientUnsubscribedTopic;
+            mqttServer.InterceptingPublishAsync += HandleMqttApplicationMessageReceived;
             server = mqttServer;
             // 启动MQTT-Server服务端
             while (true)
             {
                 try
                 {
-                    await mqttServer.StartAsync(optionsBuilder.Build());
+                    await mqttServer.StartAsync();
                     Log.Info($"MqttServer is running: {this.MqttConfiguration.Port}");
                     // The port actually bound is saved so clients loading the file find the
                     // broker.
@@ -108,14 +104,14 @@ namespace Cynebex.Mqtt
             {
                 return;
             }
-            await this.server.PublishAsync(new MqttApplicationMessage()
+            await this.server.InjectApplicationMessage(new InjectedMqttApplicationMessage(new MqttApplicationMessage()
             {
                 Topic = topic,
-                Payload = payload,
-            });
+                Payload = new ReadOnlySequence<byte>(payload),
+            }));
         }
 
-        private void HandleMqttServerClientConnected(MqttServerClientConnectedEventArgs e)
+        private Task HandleMqttServerClientConnected(ClientConnectedEventArgs e)
         {
             Log.Info("ClientConnected: ClientId=" + e.ClientId);
             if (this.ClientConnected != null)
@@ -132,25 +128,30 @@ namespace Cynebex.Mqtt
                     }
                 });
             }
+            return Task.CompletedTask;
         }
 
-        private void HandleMqttServerClientDisconnected(MqttServerClientDisconnectedEventArgs e)
+        private Task HandleMqttServerClientDisconnected(ClientDisconnectedEventArgs e)
         {
             Log.Info("ClientDisconnected: ClientId=" + e.ClientId);
+            return Task.CompletedTask;
         }
 
-        private void HandleMqttServerClientSubscribedTopic(MqttServerClientSubscribedTopicEventArgs e)
+        private Task HandleMqttServerClientSubscribedTopic(ClientSubscribedTopicEventArgs e)
         {
             Log.Info("ClientSubscribedTopic: ClientId=" + e.ClientId + ", Topic=" + e.TopicFilter.Topic);
+            return Task.CompletedTask;
         }
 
-        private void HandleMqttServerClientUnsubscribedTopic(MqttServerClientUnsubscribedTopicEventArgs e)
+        private Task HandleMqttServerClientUnsubscribedTopic(ClientUnsubscribedTopicEventArgs e)
         {
             Log.Info("ClientUnsubscribedTopic: ClientId=" + e.ClientId + ", Topic=" + e.TopicFilter);
+            return Task.CompletedTask;
         }
 
-        private void HandleMqttApplicationMessageReceived(MqttApplicationMessageReceivedEventArgs e)
+        private Task HandleMqttApplicationMessageReceived(InterceptingPublishEventArgs e)
         {
+            return Task.CompletedTask;
         }
     }
 }

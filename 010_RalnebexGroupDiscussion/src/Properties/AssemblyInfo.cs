@@ -1,4 +1,3 @@
 using System.Runtime.CompilerServices;
 
 [assembly: InternalsVisibleTo("Program.Tests")]
-[assembly: InternalsVisibleTo("Cynebex")]

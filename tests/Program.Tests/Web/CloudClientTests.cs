@@ -345,7 +345,7 @@ namespace Program.Tests.Web
             Assert.Equal(0L, provided.GetUserDiskSpaceUsingGET().Data.UsedSize);
         }
 
-        private sealed class Provider : Cynebex.Web.ITokenProvider
+        private sealed class Provider : global::Cynebex.Web.ITokenProvider
         {
             public string Token { get; set; }
         }

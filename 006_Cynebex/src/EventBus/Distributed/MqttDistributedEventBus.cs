@@ -62,6 +62,26 @@ namespace Cynebex.EventBus.Distributed
         {
         }
 
+        /// <summary>
+        /// Removes that handler instance; the topic stays subscribed, and its events find no
+        /// handler.
+        /// </summary>
+        public void Unsubscribe<TEvent>(IDistributedEventHandler<TEvent> handler) where TEvent : class
+        {
+            if (this.handlerFactories.TryGetValue(typeof(TEvent), out var factories))
+            {
+                factories.RemoveAll(x => (x as SingleInstanceHandlerFactory)?.HandlerInstance == handler);
+            }
+        }
+
+        public void UnsubscribeAll<TEvent>()
+        {
+            if (this.handlerFactories.TryGetValue(typeof(TEvent), out var factories))
+            {
+                factories.Clear();
+            }
+        }
+
         private async Task OnMessageReceived(Mqtt.MqttMessageEventArgs e)
         {
             // 反序列化

@@ -1,0 +1,54 @@
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using CloudBackend;
+using Cynebex.Data.Model;
+using Cynebex.Web;
+using Cynebex.Web.Models;
+using Xunit;
+
+namespace Program.Tests.Cynebex
+{
+    [Collection("Cynebex settings")]
+    public class CynebexProfileTests
+    {
+        [Fact]
+        public void ProfileLoadsFromTheBackendAndIsKeptForOfflineStarts()
+        {
+            _ = CynebexAppData.Root;
+            using (var server = new CloudBackendServer { DiskQuota = 5L << 30 })
+            {
+                IClient client = new Client((ITokenProvider)null) { BaseUri = server.BaseUri };
+                const string phone = "13800000001";
+                client.SendSmsCodeUsingGET(1, phone);
+                string phoneToken = client.VerifySmsCodeUsingPOST(new VerifySmsCodeReq(server.SentCodes[phone], 1, phone)).Data.PhoneToken;
+                string token = client.WechatRegisterUsingPOST(new WechatRegisterReq("李雷", "wx-1", phone, phoneToken)).Data.Token;
+                client.AddUserFileUsingPOST(new AddUserFileReq("课件.pptx", 1536L << 20, 1), token);
+
+                var user = NewUserInfo(client);
+                user.SetToken(token);
+                Assert.True(user.LoadUserInfo());
+                Assert.Equal("李雷", user.UserName);
+                Assert.Equal("1.50G/5G", user.UserSpaceDetail);
+                Assert.Equal(0.3, user.UserSpace, 3);
+                Assert.True(user.IsBindWechat);
+                Assert.False(user.IsBindDingtalk);
+
+                var offline = NewUserInfo(client);
+                Assert.True(offline.Load());
+                Assert.Equal(token, offline.Token);
+                Assert.Equal(phone, offline.PhoneNumber);
+            }
+        }
+
+        /// <summary>
+        /// UserInfo's constructor starts WPF's dispatcher (DispatcherHelper), which needs Windows:
+        /// the object is made without it, holding the client the constructor would create.
+        /// </summary>
+        private static UserInfo NewUserInfo(IClient client)
+        {
+            var user = (UserInfo)RuntimeHelpers.GetUninitializedObject(typeof(UserInfo));
+            typeof(UserInfo).GetField("<Client>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(user, client);
+            return user;
+        }
+    }
+}
