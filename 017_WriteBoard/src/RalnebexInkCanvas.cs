@@ -15,19 +15,16 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 using System.Windows.Threading;
-using WriteBoard.Common;
-using WriteBoard.Common.AttributeClass;
-using WriteBoard.Common.DB.Model;
-using WriteBoard.Common.DB.Utility;
-using WriteBoard.Common.Utility;
-using WriteBoard.Controls;
-using WriteBoard.Controls.AlertWindows;
-using WriteBoard.Controls.CustomControls;
-using WriteBoard.Controls.PaintControls.PenVisual;
-using WriteBoard.Controls.SubjectTools;
-using WriteBoard.Controls.UserControls;
+using Cynebex.Drawing.Common;
+using Cynebex.Drawing.Common.AttributeClass;
+using Cynebex.Drawing.Common.Utility;
+using Cynebex.Drawing.Controls;
+using Cynebex.Drawing.Controls.CustomControls;
+using Cynebex.Drawing.Controls.PaintControls.PenVisual;
+using Cynebex.Drawing.Controls.SubjectTools;
+using Cynebex.Drawing.Controls.UserControls;
 
-namespace WriteBoard
+namespace Cynebex.Drawing
 {
     /// <summary>
     /// RalnebexInkCanvas.xaml 的交互逻辑
@@ -153,140 +150,140 @@ namespace WriteBoard
 
                 // Generic.xaml is merged before RalnebexFontFly is looked up, because FindResource
                 // needs that dictionary to find ralnebexFml.
-                Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("pack://application:,,,/Ralnebex.Drawing;component/Themes/Generic.xaml", UriKind.RelativeOrAbsolute) });
+                Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("pack://application:,,,/Cynebex.Drawing;component/Themes/Generic.xaml", UriKind.RelativeOrAbsolute) });
                 RalnebexFontFly = Application.Current.FindResource("ralnebexFml") as FontFamily;
 
                 //语言设定
-                var langid = (int)global::WriteBoard.Common.Utility.NativeMethods.GetUserDefaultUILanguage();
+                var langid = (int)global::Cynebex.Drawing.Common.Utility.NativeMethods.GetUserDefaultUILanguage();
                 // The system UI language decides the file only when the config asks to follow the
                 // system or holds no language. Otherwise the saved path is used as is.
                 if (AppConfigHelper.curCfg.LanguageWidthSystem||String.IsNullOrEmpty(AppConfigHelper.curCfg.Language))
                 {
-                    switch ((global::WriteBoard.Common.Utility.NativeMethods.LanguageID)langid)
+                    switch ((global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID)langid)
                     {
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Chinese:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Chinese:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/zh-CN.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Chinese_Taiwan:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Chinese_HK:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Chinese_Singapore:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Chinese_Taiwan:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Chinese_HK:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Chinese_Singapore:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/zh-TW.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Arabic:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Arabic_Iraq:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Arabic_Egypt:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Arabic_Libya:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Arabic_Algeria:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Arabic_Morocco:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Arabic_Tunisia:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Arabic_Oman:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Arabic_Yemen:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Arabic_Syria:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Arabic_Jordan:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Arabic_Lebanon:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Arabic_Kuwait:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Arabic_UAE:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Arabic_Bahrain:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Arabic_Qatar:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Arabic:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Arabic_Iraq:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Arabic_Egypt:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Arabic_Libya:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Arabic_Algeria:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Arabic_Morocco:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Arabic_Tunisia:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Arabic_Oman:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Arabic_Yemen:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Arabic_Syria:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Arabic_Jordan:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Arabic_Lebanon:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Arabic_Kuwait:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Arabic_UAE:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Arabic_Bahrain:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Arabic_Qatar:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/Arabic.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Danish:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Danish:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/Danish.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Dutch:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Dutch_Belgian:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Dutch:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Dutch_Belgian:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/Dutch.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.English_US:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.English_UK:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.English_Australian:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.English_Canadian:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.English_NewZealand:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.English_Ireland:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.English_SouthAfrica:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.English_Jamaica:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.English_Caribbean:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.English_Belize:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.English_Trinidad:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.English_US:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.English_UK:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.English_Australian:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.English_Canadian:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.English_NewZealand:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.English_Ireland:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.English_SouthAfrica:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.English_Jamaica:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.English_Caribbean:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.English_Belize:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.English_Trinidad:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/en-US.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.German:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.German_Swiss:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.German_Austrian:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.German_Luxembourg:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.German_Liechtenstein:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.German:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.German_Swiss:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.German_Austrian:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.German_Luxembourg:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.German_Liechtenstein:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/German.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Greek:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Greek:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/Greek.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Hebrew:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Hebrew:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/Hebrew.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Hungarian:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Hungarian:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/Hungary.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Indonesian:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Indonesian:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/Indonesian.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Italian:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Italian_Swiss:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Italian:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Italian_Swiss:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/Italian.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Japanese:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Japanese:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/Japanese.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Korean:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Korean_Johab:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Korean:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Korean_Johab:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/Korean.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Norwegian_Bokmal:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Norwegian_Nynorsk:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Norwegian_Bokmal:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Norwegian_Nynorsk:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/Norwegian.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Polish:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Polish:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/Polish.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Portuguese_Brazilian:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Portuguese:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Portuguese_Brazilian:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Portuguese:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/Portuguese.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Russian:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Russian:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/Russian.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Spanish_TraditionalSort:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Spanish_Mexican:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Spanish_ModernSort:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Spanish_Guatemala:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Spanish_CostaRica:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Spanish_Panama:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Spanish_DominicanRepublic:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Spanish_Venezuela:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Spanish_Colombia:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Spanish_Peru:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Spanish_Argentina:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Spanish_Ecuador:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Spanish_Chile:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Spanish_Uruguay:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Spanish_Paraguay:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Spanish_Bolivia:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Spanish_El_Salvador:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Spanish_Honduras:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Spanish_Nicaragua:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Spanish_PuertoRico:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Spanish_TraditionalSort:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Spanish_Mexican:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Spanish_ModernSort:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Spanish_Guatemala:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Spanish_CostaRica:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Spanish_Panama:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Spanish_DominicanRepublic:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Spanish_Venezuela:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Spanish_Colombia:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Spanish_Peru:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Spanish_Argentina:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Spanish_Ecuador:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Spanish_Chile:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Spanish_Uruguay:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Spanish_Paraguay:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Spanish_Bolivia:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Spanish_El_Salvador:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Spanish_Honduras:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Spanish_Nicaragua:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Spanish_PuertoRico:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/Spanish.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Swedish:
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Swedish_Finland:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Swedish:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Swedish_Finland:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/Swedish.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Thai:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Thai:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/Thai.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Turkish:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Turkish:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/Turkish.xaml";
                             break;
-                        case global::WriteBoard.Common.Utility.NativeMethods.LanguageID.Ukrainian:
+                        case global::Cynebex.Drawing.Common.Utility.NativeMethods.LanguageID.Ukrainian:
                             AppConfigHelper.curCfg.Language = "/Resources/Language/Ukrainian.xaml";
                             break;
                         // Any language with no dictionary of its own falls back to English.
@@ -297,7 +294,7 @@ namespace WriteBoard
                 }
                 // The language path begins with "/", so it is appended directly to the component
                 // prefix.
-                Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("pack://application:,,,/Ralnebex.Drawing;component" + AppConfigHelper.curCfg.Language, UriKind.RelativeOrAbsolute) });
+                Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("pack://application:,,,/Cynebex.Drawing;component" + AppConfigHelper.curCfg.Language, UriKind.RelativeOrAbsolute) });
 
                 //设置默认画笔主题
                 Uri uri = null;
@@ -305,12 +302,12 @@ namespace WriteBoard
                 // theme.
                 switch (AppConfigHelper.curCfg.ColorType)
                 {
-                    case 1: uri = new Uri("pack://application:,,,/Ralnebex.Drawing;component/Resources/ColorOrange.xaml", UriKind.RelativeOrAbsolute); break;
-                    case 2: uri = new Uri("pack://application:,,,/Ralnebex.Drawing;component/Resources/ColorGreen.xaml", UriKind.RelativeOrAbsolute); break;
-                    case 3: uri = new Uri("pack://application:,,,/Ralnebex.Drawing;component/Resources/ColorCyan.xaml", UriKind.RelativeOrAbsolute); break;
-                    case 4: uri = new Uri("pack://application:,,,/Ralnebex.Drawing;component/Resources/ColorViolet.xaml", UriKind.RelativeOrAbsolute); break;
-                    case 5: uri = new Uri("pack://application:,,,/Ralnebex.Drawing;component/Resources/ColorDarkOrange.xaml", UriKind.RelativeOrAbsolute); break;
-                    default: uri = new Uri("pack://application:,,,/Ralnebex.Drawing;component/Resources/ColorBlue.xaml", UriKind.RelativeOrAbsolute); break;
+                    case 1: uri = new Uri("pack://application:,,,/Cynebex.Drawing;component/Resources/ColorOrange.xaml", UriKind.RelativeOrAbsolute); break;
+                    case 2: uri = new Uri("pack://application:,,,/Cynebex.Drawing;component/Resources/ColorGreen.xaml", UriKind.RelativeOrAbsolute); break;
+                    case 3: uri = new Uri("pack://application:,,,/Cynebex.Drawing;component/Resources/ColorCyan.xaml", UriKind.RelativeOrAbsolute); break;
+                    case 4: uri = new Uri("pack://application:,,,/Cynebex.Drawing;component/Resources/ColorViolet.xaml", UriKind.RelativeOrAbsolute); break;
+                    case 5: uri = new Uri("pack://application:,,,/Cynebex.Drawing;component/Resources/ColorDarkOrange.xaml", UriKind.RelativeOrAbsolute); break;
+                    default: uri = new Uri("pack://application:,,,/Cynebex.Drawing;component/Resources/ColorBlue.xaml", UriKind.RelativeOrAbsolute); break;
                 }
                 // Merged dictionaries added later win key lookups, so this theme overrides
                 // matching keys from Generic.xaml and the language file.
@@ -329,6 +326,8 @@ namespace WriteBoard
         /// </summary>
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
+            if (InkElement == null)
+                InkElement = InkPanel;
             try
             {
                 // The DPI is read through GDI from the host window handle and stored for the
@@ -453,7 +452,7 @@ namespace WriteBoard
             BitmapImage image = new BitmapImage();
 
             image.BeginInit();
-            image.StreamSource = new MemoryStream(Ralnebex.Drawing.Properties.Resources.brushpng);
+            image.StreamSource = new MemoryStream(Cynebex.Drawing.Properties.Resources.brushpng);
             image.EndInit();
             image.Freeze();
             // One 32×32 image at 4 bytes per pixel is 4096 bytes, with a stride of 128 bytes per
@@ -531,11 +530,11 @@ namespace WriteBoard
             switch (eraserType)
             {
                 case EraserType.OBJECT:
-                    WinBoardPara.EraserType = EraserType.OBJECT; break;
+                    WinBoardPara.EraserType = EraserType.Obj; break;
                 case EraserType.POINT:
-                    WinBoardPara.EraserType = EraserType.POINT; break;
+                    WinBoardPara.EraserType = EraserType.Point; break;
                 case EraserType.STROKE:
-                    WinBoardPara.EraserType = EraserType.STROKE; break;
+                    WinBoardPara.EraserType = EraserType.Obj; break;
                 default: break;
             }
             WinBoardPara.EraserThickness = eraserThickness;
@@ -782,7 +781,7 @@ namespace WriteBoard
             // widened to IntPtr.
             int[] largeIcons = new int[1];
             int[] smallIcons = new int[1];
-            global::WriteBoard.Common.Utility.NativeMethods.ExtractIconEx(fileName, 0, largeIcons, smallIcons, 1);
+            global::Cynebex.Drawing.Common.Utility.NativeMethods.ExtractIconEx(fileName, 0, largeIcons, smallIcons, 1);
             IntPtr hIcon = new IntPtr(isLarge ? largeIcons[0] : smallIcons[0]);
             return System.Drawing.Icon.FromHandle(hIcon);
         }
@@ -1041,7 +1040,7 @@ namespace WriteBoard
         [Custom("TriRuler", "等腰三角板")]
         public void TriRuler()
         {
-            ControlTool TriangleTool = new ControlTool(ToolType.TriRuler)
+            ControlTool TriangleTool = new ControlTool(Common.ToolType.TriRuler)
             {
                 ToolWidth = 300
             };
@@ -1061,7 +1060,7 @@ namespace WriteBoard
         [Custom("RightTriRuler", "等腰三角板")]
         public void RightTriRuler()
         {
-            ControlTool TriangleTool2 = new ControlTool(ToolType.TriRuler2)
+            ControlTool TriangleTool2 = new ControlTool(Common.ToolType.TriRuler2)
             {
                 ToolWidth = 300
             };
@@ -1078,7 +1077,7 @@ namespace WriteBoard
         [Custom("Ruler", "直尺")]
         public void Ruler()
         {
-            ControlTool SrangeRuler = new ControlTool(ToolType.StrangeRuler)
+            ControlTool SrangeRuler = new ControlTool(Common.ToolType.StrangeRuler)
             {
                 Height = 105
             };
@@ -1138,7 +1137,7 @@ namespace WriteBoard
         /// </summary>
         public FrameworkElement GetRuler()
         {
-            ControlTool SrangeRuler = new ControlTool(ToolType.StrangeRuler)
+            ControlTool SrangeRuler = new ControlTool(Common.ToolType.StrangeRuler)
             {
                 Height = 105
             };
@@ -1154,7 +1153,7 @@ namespace WriteBoard
 
         public FrameworkElement GetRightTriRuler()
         {
-            ControlTool TriangleTool2 = new ControlTool(ToolType.TriRuler2)
+            ControlTool TriangleTool2 = new ControlTool(Common.ToolType.TriRuler2)
             {
                 ToolWidth = 300
             };
@@ -1170,7 +1169,7 @@ namespace WriteBoard
 
         public FrameworkElement GetTriRuler()
         {
-            ControlTool TriangleTool = new ControlTool(ToolType.TriRuler)
+            ControlTool TriangleTool = new ControlTool(Common.ToolType.TriRuler)
             {
                 ToolWidth = 300
             };

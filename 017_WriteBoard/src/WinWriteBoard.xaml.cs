@@ -6,15 +6,14 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using WriteBoard.Common;
-using WriteBoard.Common.Utility;
-using WriteBoard.Controls.PaintControls.PenVisual;
-using WriteBoard.Controls.SubjectTools;
-using WriteBoard.Controls.UserControls;
-using Microsoft.Ink;
+using Cynebex.Drawing.Common;
+using Cynebex.Drawing.Common.Utility;
+using Cynebex.Drawing.Controls.PaintControls.PenVisual;
+using Cynebex.Drawing.Controls.SubjectTools;
+using Cynebex.Drawing.Controls.UserControls;
 using Image = System.Windows.Controls.Image;
 
-namespace WriteBoard
+namespace Cynebex.Drawing
 {
     /// <summary>
     /// WinWriteBoard.xaml 的交互逻辑
@@ -32,7 +31,7 @@ namespace WriteBoard
                 _InkElement = value;
                 // Every assignment of InkElement replaces the undo manager, so history recorded
                 // against the previous panel is dropped.
-                undoManager = new WriteBoard.Common.RedoUndoManager(value);
+                undoManager = new Cynebex.Drawing.Common.RedoUndoManager(value);
             }
         }
         public RedoUndoManager undoManager;
@@ -591,7 +590,7 @@ namespace WriteBoard
         /// </summary>
         public int GetZindex()
         {
-            var canvas = InkElement as Ralnebex.Resource.Resources.Controls.IDesignerCanvas;
+            var canvas = InkElement as Cynebex.Resource.Resources.Controls.IDesignerCanvas;
             if (canvas != null)
             {
                 return canvas.CanvasIndex();

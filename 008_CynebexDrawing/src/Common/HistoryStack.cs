@@ -5,9 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Microsoft.Ink;
 using System.Windows;
-using Cynebex.Data.Service;
 
 namespace Cynebex.Drawing.Common
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Cynebex.Data.Model;
-using Cynebex.Data.Service;
 using Cynebex.Drawing.Controls.PaintControls.PenVisual;
 using Cynebex.Drawing.Common.Utility;
 

@@ -1,9 +1,5 @@
 using Cynebex.Data.Model;
 using Cynebex.Drawing.Controls.PaintControls.PenVisual;
-using Cynebex.Drawing.Controls.PaintControls.PenVisual.PerformanceVisual;
-using Cynebex.Drawing.Controls.PaintControls.PenVisual.Sub;
-using Cynebex.Drawing.Controls.PaintControls.UndoAndRedo;
-using Cynebex.Whiteboard.Shared.Drawing.Bean;
 using System;
 using System.Windows;
 using System.Windows.Media;

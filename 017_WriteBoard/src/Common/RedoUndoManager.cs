@@ -5,9 +5,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
-using WriteBoard.Common.Utility;
+using Cynebex.Drawing.Common.Utility;
 
-namespace WriteBoard.Common
+namespace Cynebex.Drawing.Common
 {
     /// <summary>
     /// 历史记录管理类

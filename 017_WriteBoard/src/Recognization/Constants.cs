@@ -1,4 +1,4 @@
-namespace WriteBoard.Recognization
+namespace Cynebex.Drawing.Recognization
 {
     static class Constants
     {

@@ -4,7 +4,7 @@ using System.Windows.Ink;
 
 
 
-namespace WriteBoard.Recognization
+namespace Cynebex.Drawing.Recognization
 {
     public class DefaultRecognizer : ICharactorRecognizer
     {

@@ -1,6 +1,6 @@
 using System.Windows.Ink;
 
-namespace WriteBoard.Recognization
+namespace Cynebex.Drawing.Recognization
 {
 	/// <summary>
 	/// Recognize returns candidate strings, and Name identifies the recognizer.

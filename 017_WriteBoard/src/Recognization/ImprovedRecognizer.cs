@@ -2,7 +2,7 @@ using System.Linq;
 using System.Windows.Input;
 using System.Windows.Ink;
 
-namespace WriteBoard.Recognization
+namespace Cynebex.Drawing.Recognization
 {
     public class ImprovedRecognizer : ICharactorRecognizer
     {

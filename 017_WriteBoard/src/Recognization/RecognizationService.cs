@@ -1,7 +1,7 @@
 using System.Linq;
 using System.Windows.Ink;
 
-namespace WriteBoard.Recognization
+namespace Cynebex.Drawing.Recognization
 {
     class RecognizationService
     {

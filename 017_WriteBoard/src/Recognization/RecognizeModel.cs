@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace WriteBoard.Recognization
+namespace Cynebex.Drawing.Recognization
 {
     /// <summary>
     /// Not System.Windows.Ink.DrawingAttributes: inside this namespace the name resolves to this

@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Serialization;
-using Cynebex.Core.Helper;
 using Cynebex.Data.Model;
 
 namespace Cynebex.Drawing.Common.Utility

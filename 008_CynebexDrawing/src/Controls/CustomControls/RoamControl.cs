@@ -183,6 +183,10 @@ namespace Cynebex.Drawing.Controls.CustomControls
             PreviewVisualBorder = this.GetTemplateChild(PreviewVisualBorderTemplate) as Border;
             GridRoam = this.GetTemplateChild(GridRoamTemplate) as Grid;
             PreviewVisualImg = this.GetTemplateChild(PreviewVisualImgTemplate) as VisualBrush;
+            // The drag over the overview runs through the three commands.
+            GridRoam.MouseDown += (s, e) => MouseDownCommand.Execute(this);
+            GridRoam.MouseMove += (s, e) => MouseMoveCommand.Execute(this);
+            GridRoam.MouseUp += (s, e) => MouseUpCommand.Execute(this);
         }
     }
 }

@@ -5,8 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using Cynebex.Drawing.Common.Utility;
-using Cynebex.Resource.Shared;
-using Cynebex.Whiteboard.Shared.UserModel;
 
 namespace Cynebex.Drawing.Controls.SubjectTools
 {

@@ -4,10 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using Cynebex.Core.Util;
 using Cynebex.Drawing.Common.Utility;
-using Cynebex.Resource.Shared;
-using Cynebex.Whiteboard.Shared.UserModel;
 
 namespace Cynebex.Drawing.Controls.SubjectTools
 {

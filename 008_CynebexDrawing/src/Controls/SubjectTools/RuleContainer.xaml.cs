@@ -1,6 +1,5 @@
 using Cynebex.Drawing.Controls.PaintControls.PenVisual;
 using Cynebex.Drawing.Common;
-using Cynebex.Drawing.Common.HistoryTTransactions;
 using Cynebex.Drawing.Common.Utility;
 using System;
 using System.Collections.Generic;

@@ -1,10 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Cynebex.Core;
-using Cynebex.Messages;
-using Cynebex.Whiteboard.Shared;
-using Cynebex.Whiteboard.Shared.Domain;
 
 namespace Cynebex.Drawing.Controls.UserControls
 {

@@ -1,13 +1,10 @@
-using Cynebex.Core.Common;
 using Cynebex.Drawing.Common;
 using Cynebex.Drawing.Controls.CustomControls;
-using Cynebex.Drawing.ViewModels;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using WhiteboardShared = Cynebex.Whiteboard.Shared;
 
 namespace Cynebex.Drawing.Controls.UserControls
 {

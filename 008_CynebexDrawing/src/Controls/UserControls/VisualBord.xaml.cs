@@ -1,6 +1,5 @@
 using GalaSoft.MvvmLight.Messaging;
 using Cynebex.Drawing.Controls.CustomControls;
-using Cynebex.Messages;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace WriteBoard.Common.HID
+namespace Cynebex.Drawing.Common.HID
 {
 	/// <summary>
 	/// Field order and sizes follow the Win32 device-broadcast header, so nothing may be reordered

@@ -1,6 +1,6 @@
 using System;
 
-namespace WriteBoard.Common.HID
+namespace Cynebex.Drawing.Common.HID
 {
 	//
 	// 摘要:

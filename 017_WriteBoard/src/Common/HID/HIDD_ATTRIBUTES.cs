@@ -1,6 +1,6 @@
 using System;
 
-namespace WriteBoard.Common.HID
+namespace Cynebex.Drawing.Common.HID
 {
 	/// <summary>
 	/// Size must be set to the struct's byte size before the struct is passed to native code.

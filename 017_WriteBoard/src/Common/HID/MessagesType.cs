@@ -1,4 +1,4 @@
-namespace WriteBoard.Common.HID
+namespace Cynebex.Drawing.Common.HID
 {
 	/// <summary>
 	/// Marks whether a reported text is an ordinary message or an error.

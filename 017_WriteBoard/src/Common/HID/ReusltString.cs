@@ -1,4 +1,4 @@
-namespace WriteBoard.Common.HID
+namespace Cynebex.Drawing.Common.HID
 {
 	/// <summary>
 	/// Result carries success, and message carries the text that goes with it.

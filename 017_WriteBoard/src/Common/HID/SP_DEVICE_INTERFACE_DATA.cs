@@ -1,6 +1,6 @@
 using System;
 
-namespace WriteBoard.Common.HID
+namespace Cynebex.Drawing.Common.HID
 {
 	/// <summary>
 	/// cbSize must hold the struct's marshalled size before the first native call, or the call is

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace WriteBoard.Common.HID
+namespace Cynebex.Drawing.Common.HID
 {
 	/// <summary>
 	/// Pack = 2 keeps devicePath at the native offset; devicePath is only the first character of a

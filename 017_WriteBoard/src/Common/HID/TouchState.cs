@@ -1,4 +1,4 @@
-namespace WriteBoard.Common.HID
+namespace Cynebex.Drawing.Common.HID
 {
 	/// <summary>
 	/// The values are raw codes, not a sequence; Up is 4, below Down and Move.

@@ -1,4 +1,4 @@
-namespace WriteBoard.Common.HID
+namespace Cynebex.Drawing.Common.HID
 {
 	/// <summary>
 	/// Numeric values are fixed codes, so renumbering changes how incoming values map.

@@ -1,4 +1,4 @@
-namespace WriteBoard.Common.InfraredData
+namespace Cynebex.Drawing.Common.InfraredData
 {
 	/// <summary>
 	/// Values start at 4 and map directly to received key codes.

@@ -3,9 +3,9 @@ using System.Threading;
 using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Controls;
-using WriteBoard.Common.Utility;
+using Cynebex.Drawing.Common.Utility;
 
-namespace WriteBoard.Common.InfraredData
+namespace Cynebex.Drawing.Common.InfraredData
 {
     public class InfraredTouchData
     {

@@ -6,7 +6,7 @@ using System.Windows.Interop;
 using System.Windows.Forms;
 using Forms = System.Windows.Forms;
 
-namespace WriteBoard.Common.Utility
+namespace Cynebex.Drawing.Common.Utility
 {
     /// <summary>
     /// Window placement across monitors. Screen bounds are kept in 96-DPI units: device pixels

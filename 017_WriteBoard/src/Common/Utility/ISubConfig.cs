@@ -1,4 +1,4 @@
-namespace WriteBoard.Common.Utility
+namespace Cynebex.Drawing.Common.Utility
 {
 	/// <summary>
 	/// WriteConfig receives the module the string belongs to.

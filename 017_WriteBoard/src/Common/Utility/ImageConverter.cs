@@ -1,5 +1,4 @@
 using System;
-using RalnebexWpfControl;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -8,7 +7,7 @@ using System.Windows.Media.Imaging;
 using System.IO;
 
 
-namespace WriteBoard.Common.Utility
+namespace Cynebex.Drawing.Common.Utility
 {
     /// <summary>
     /// Binding converter that loads an image file from the Img folder under the application base

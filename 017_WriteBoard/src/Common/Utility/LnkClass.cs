@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Serialization;
 
-namespace WriteBoard.Common.Utility
+namespace Cynebex.Drawing.Common.Utility
 {
     /// <summary>
     /// Shortcut entry with icon, target path and display name, serializable for saving.

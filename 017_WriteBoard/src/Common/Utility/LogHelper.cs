@@ -1,4 +1,4 @@
-namespace WriteBoard.Common.Utility
+namespace Cynebex.Drawing.Common.Utility
 {
     /// <summary>
     /// Logging entry points that currently do nothing.

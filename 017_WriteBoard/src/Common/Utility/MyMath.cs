@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 
-namespace WriteBoard.Common.Utility
+namespace Cynebex.Drawing.Common.Utility
 {
     public static class MyMath
     {

@@ -1,4 +1,4 @@
-namespace WriteBoard.Common.Utility
+namespace Cynebex.Drawing.Common.Utility
 {
 	/// <summary>
 	/// Member order sets the numeric values, so inserting or reordering changes any stored value.

@@ -2,7 +2,7 @@ using System.Windows.Controls;
 
 
 
-namespace WriteBoard.Controls.UserControls
+namespace Cynebex.Drawing.Controls.UserControls
 {
     /// <summary>
     /// BoardPage.xaml 的交互逻辑

@@ -8,14 +8,14 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using GalaSoft.MvvmLight.Messaging;
 using System.Diagnostics;
-using WriteBoard.Controls.PaintControls.PenVisual;
-using WriteBoard.Common;
-using WriteBoard.Common.Utility;
-using WriteBoard.Common.HID;
+using Cynebex.Drawing.Controls.PaintControls.PenVisual;
+using Cynebex.Drawing.Common;
+using Cynebex.Drawing.Common.Utility;
+using Cynebex.Drawing.Common.HID;
 using System.Threading.Tasks;
 using System.Threading;
 
-namespace WriteBoard.Controls.UserControls
+namespace Cynebex.Drawing.Controls.UserControls
 {
 	/// <summary>
 	/// Live drawing layer. It keeps its own visual tree, rooted at rootdv, holding only in-progress
@@ -37,6 +37,10 @@ namespace WriteBoard.Controls.UserControls
             // therefore what this control renders.
             visuals = new VisualCollection(this); 
             visuals.Add(rootdv); 
+
+            // Capture changes are forwarded to the shared board handlers.
+            GotMouseCapture += (s, e) => { WinBoardPara.OnGotMouseCaptureEventHandler(this, e); };
+            LostMouseCapture += (s, e) => { WinBoardPara.OnLostMouseCaptureEventHandler(this, e); };
 		}
 
         public static readonly DependencyProperty WriteParentProperty =
@@ -51,7 +55,7 @@ namespace WriteBoard.Controls.UserControls
         void RenderCanvas_Loaded(object sender, RoutedEventArgs e)
 		{
             
-            if (WriteBoard.Common.Utility.AppConfigHelper.Config.MemoryBlackBoard)
+            if (Cynebex.Drawing.Common.Utility.AppConfigHelper.Config.MemoryBlackBoard)
             {
                 // The infrared feed only starts when the MemoryBlackBoard setting is on. It is
                 // sized from WriteParent, so WriteParent must be bound and laid out by the time

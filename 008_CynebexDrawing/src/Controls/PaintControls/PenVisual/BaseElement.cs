@@ -10,7 +10,6 @@ using Cynebex.Drawing.Common.Utility;
 using Cynebex.Resource.Resources.Controls;
 using Cynebex.Whiteboard.ViewModel;
 using Cynebex.Data.Model;
-using Cynebex.Core.Utility;
 
 namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
 {

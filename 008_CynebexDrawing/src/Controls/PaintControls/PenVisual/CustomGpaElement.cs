@@ -1,9 +1,7 @@
 namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
 {
     using Cynebex.Drawing.Common;
-    using Cynebex.Drawing.Common.Model;
     using Cynebex.Drawing.Common.Utility;
-    using Cynebex.Whiteboard.Shared.Model;
     using System.Collections.Generic;
     using System.Windows;
     using System.Windows.Media;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;
-using Cynebex.Drawing.Controls.PaintControls.PenStyle;
 using Window = System.Windows.Window;
 
 namespace Cynebex.Drawing.Controls.PaintControls.PenVisual

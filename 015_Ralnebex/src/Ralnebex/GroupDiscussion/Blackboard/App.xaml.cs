@@ -89,7 +89,7 @@ namespace Ralnebex.GroupDiscussion.Blackboard
             _logger.Debug($"接收消息：{e}");
             // The branches are checked in order and only the first matching flag runs, so a value
             // combining flags acts on the highest-priority one only.
-            if ((MemoryShareMessageTypes.OpenAnnotation & e) == MemoryShareMessageTypes.OpenAnnotation)
+            if ((MemoryShareMessageTypes.ShowAnnotation & e) == MemoryShareMessageTypes.ShowAnnotation)
             {
                 _logger.Debug("打开批注");
                 // A closed window cannot be shown again, so a new one is made once the old one is
@@ -113,12 +113,12 @@ namespace Ralnebex.GroupDiscussion.Blackboard
                     }
                 };
             }
-            else if ((MemoryShareMessageTypes.CloseAnnotation & e) == MemoryShareMessageTypes.CloseAnnotation)
+            else if ((MemoryShareMessageTypes.HideAnnotation & e) == MemoryShareMessageTypes.HideAnnotation)
             {
                 _logger.Debug("关闭批注");
                 _annotationWindow?.Close();
             }
-            else if ((MemoryShareMessageTypes.OpenBoard & e) == MemoryShareMessageTypes.OpenBoard)
+            else if ((MemoryShareMessageTypes.ShowBlackboard & e) == MemoryShareMessageTypes.ShowBlackboard)
             {
                 _logger.Debug("打开黑板");
                 // Forced to maximised and topmost so the board comes to the front.
@@ -131,7 +131,7 @@ namespace Ralnebex.GroupDiscussion.Blackboard
                 // 解决挡住了Teacher Tools的问题，现象到时老师工具栏消失的问题
                 Task.Delay(1000).ContinueWith(_ => _blackboardWindow.Topmost = false, TaskScheduler.FromCurrentSynchronizationContext());
             }
-            else if ((MemoryShareMessageTypes.HideBoard & e) == MemoryShareMessageTypes.HideBoard)
+            else if ((MemoryShareMessageTypes.HideBlackboard & e) == MemoryShareMessageTypes.HideBlackboard)
             {
                 _logger.Debug("隐藏黑板");
                 _blackboardWindow?.Hide();

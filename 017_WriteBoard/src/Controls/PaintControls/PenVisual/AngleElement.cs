@@ -4,10 +4,10 @@ using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using WriteBoard.Common;
-using WriteBoard.Common.Utility;
+using Cynebex.Drawing.Common;
+using Cynebex.Drawing.Common.Utility;
 
-namespace WriteBoard.Controls.PaintControls.PenVisual
+namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
 {
     public class AngleElement : BaseElement
     {

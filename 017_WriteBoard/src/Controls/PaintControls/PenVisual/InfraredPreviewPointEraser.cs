@@ -6,7 +6,7 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media;
 
-namespace WriteBoard.Controls.PaintControls.PenVisual
+namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
 {
     public class InfraredPreviewPointEraser : PreviewDrawingVisual
     {

@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media;
 
-namespace WriteBoard.Controls.PaintControls.PenVisual
+namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
 {
     public class PreviewAreaEraser : PreviewDrawingVisual
     {

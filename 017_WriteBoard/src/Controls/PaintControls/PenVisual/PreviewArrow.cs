@@ -1,9 +1,9 @@
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using WriteBoard.Common.Utility;
+using Cynebex.Drawing.Common.Utility;
 
-namespace WriteBoard.Controls.PaintControls.PenVisual
+namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
 {
     /// <summary>
     /// Live arrow preview from the drag start to the latest pointer position, redrawn on every

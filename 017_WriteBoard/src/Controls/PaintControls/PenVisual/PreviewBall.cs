@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using WriteBoard.Common.Utility;
+using Cynebex.Drawing.Common.Utility;
 
-namespace WriteBoard.Controls.PaintControls.PenVisual
+namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
 {
     /// <summary>
     /// Live ball preview: an ellipse in the box from StartPoint to the pointer, with a horizontal

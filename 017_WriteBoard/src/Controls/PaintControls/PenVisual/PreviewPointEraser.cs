@@ -3,9 +3,9 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
-using WriteBoard.Common.Utility;
+using Cynebex.Drawing.Common.Utility;
 
-namespace WriteBoard.Controls.PaintControls.PenVisual
+namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
 {
     public class PreviewPointEraser : PreviewDrawingVisual
     {

@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using WriteBoard.Common.Utility;
+using Cynebex.Drawing.Common.Utility;
 
-namespace WriteBoard.Controls.PaintControls.PenVisual
+namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
 {
     /// <summary>
     /// Live straight-line preview from the drag start to the latest point, solid or dashed.

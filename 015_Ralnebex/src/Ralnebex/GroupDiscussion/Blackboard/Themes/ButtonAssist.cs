@@ -140,10 +140,9 @@ namespace Ralnebex.GroupDiscussion.Blackboard.Themes
         }
 
         /// <summary>
-        /// Metadata default is null for a struct type, so reading it without setting it first may
-        /// fail.
+        /// Default is a zero radius, i.e. square corners.
         /// </summary>
         public static readonly DependencyProperty CornerRadiusProperty =
-            DependencyProperty.RegisterAttached("CornerRadius", typeof(CornerRadius), typeof(ButtonAssist), new PropertyMetadata(null));
+            DependencyProperty.RegisterAttached("CornerRadius", typeof(CornerRadius), typeof(ButtonAssist), new PropertyMetadata(default(CornerRadius)));
     }
 }

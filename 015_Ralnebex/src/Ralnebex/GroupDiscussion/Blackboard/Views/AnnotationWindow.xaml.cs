@@ -20,7 +20,7 @@ namespace Ralnebex.GroupDiscussion.Blackboard.Views
             base.OnContentRendered(e);
             // Announces that annotation is open once the content is first drawn. This app also
             // listens on the same channel, so it may receive its own message.
-            MemoryShareMessageHelper.SendMessage(MemoryShareMessageTypes.OpenAnnotation);
+            MemoryShareMessageHelper.SendMessage(MemoryShareMessageTypes.ShowAnnotation);
         }
 
         protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
@@ -28,7 +28,7 @@ namespace Ralnebex.GroupDiscussion.Blackboard.Views
             base.OnClosing(e);
             // Sent even when closing is cancelled, because the base call runs first and the flag
             // is not checked.
-            MemoryShareMessageHelper.SendMessage(MemoryShareMessageTypes.CloseAnnotation);
+            MemoryShareMessageHelper.SendMessage(MemoryShareMessageTypes.HideAnnotation);
         }
     }
 }

@@ -48,7 +48,7 @@ namespace Ralnebex.GroupDiscussion.Blackboard.Views
             // a hide.
             if (this.IsLoaded && !this.IsVisible)
             {
-                MemoryShareMessageHelper.SendMessage(MemoryShareMessageTypes.HideBoard);
+                MemoryShareMessageHelper.SendMessage(MemoryShareMessageTypes.HideBlackboard);
             }
         }
 
@@ -69,7 +69,7 @@ namespace Ralnebex.GroupDiscussion.Blackboard.Views
                 RootGrid.Visibility = Visibility.Visible;
             }
             Show();
-            MemoryShareMessageHelper.SendMessage(MemoryShareMessageTypes.OpenBoard);
+            MemoryShareMessageHelper.SendMessage(MemoryShareMessageTypes.ShowBlackboard);
         }
     }
 }
