@@ -7,6 +7,7 @@ using System.Windows;
 using Cynebex.Resource.Resources.Controls;
 using Cynebex.Resource.ViewModel;
 using GalaSoft.MvvmLight.Threading;
+using Ralnebex.GroupDiscussion.Utils;
 
 namespace Cynebex.Resource
 {

@@ -17,7 +17,7 @@ namespace Cynebex.Resource.Animation
         {
             // Dictionary.Add throws on a duplicate key, so registering the same animation type
             // twice fails when the service is constructed.
-            Resolvers = new Dictionary<Data.Model.AnimationTypes, Resolvers.IResolver>();
+            Resolvers = new Dictionary<Cynebex.Data.Model.AnimationTypes, Resolvers.IResolver>();
             Resolvers.Add(AnimationTypes.Drop, new DropResolver());
             Resolvers.Add(AnimationTypes.FadeIn, new FadeInResolver());
             Resolvers.Add(AnimationTypes.ZoomIn, new ZoomInResolver());
@@ -27,7 +27,7 @@ namespace Cynebex.Resource.Animation
             Resolvers.Add(AnimationTypes.ZoomOut, new ZoomOutResolver());
             Resolvers.Add(AnimationTypes.HeartBeat,new HeartBeatResolver());
             Resolvers.Add(AnimationTypes.MoveIn,new MoveInResolver());
-            Resolvers.Add(AnimationTypes.HelixIn,new HelixInResolver());
+            Resolvers.Add(AnimationTypes.HelexIn,new HelixInResolver());
             Resolvers.Add(AnimationTypes.JumpOut, new JumpOutResolver());
             Resolvers.Add(AnimationTypes.FloatOut, new FloatOutResolver());
             Resolvers.Add(AnimationTypes.MoveOut, new MoveOutResolver());
@@ -36,12 +36,12 @@ namespace Cynebex.Resource.Animation
             Resolvers.Add(AnimationTypes.Swirl, new SwirlResovler());
             Resolvers.Add(AnimationTypes.Wave, new WaveResolver());
             Resolvers.Add(AnimationTypes.WaveOut, new WaveOutResolver());
-            Resolvers.Add(AnimationTypes.Dissovle, new DissovleResolver());
+            Resolvers.Add(AnimationTypes.DisolveIn, new DissovleResolver());
             Resolvers.Add(AnimationTypes.FlyOut, new FlyOutResolver());
-            Resolvers.Add(AnimationTypes.DissovleOut, new DissovleOutResolver());
+            Resolvers.Add(AnimationTypes.DisolveOut, new DissovleOutResolver());
             Resolvers.Add(AnimationTypes.PointIn, new PointInResolver());
-            Resolvers.Add(AnimationTypes.Rotate, new RotateResolver());
-            Resolvers.Add(AnimationTypes.HelixOut, new HelixOutResolver());
+            Resolvers.Add(AnimationTypes.RotateIn, new RotateResolver());
+            Resolvers.Add(AnimationTypes.HelexOut, new HelixOutResolver());
             Resolvers.Add(AnimationTypes.Fly, new FlyResolver());
             Resolvers.Add(AnimationTypes.LineIn, new LineInResolver());
             Resolvers.Add(AnimationTypes.Line, new LineResolver());
@@ -51,7 +51,7 @@ namespace Cynebex.Resource.Animation
             Resolvers.Add(AnimationTypes.Shake, new ShakeResolver());
             Resolvers.Add(AnimationTypes.Flip, new FlipResolver());
             Resolvers.Add(AnimationTypes.Bounce, new BounceResolver());
-            Resolvers.Add(AnimationTypes.Zoom, new ZoomResolver());
+            Resolvers.Add(AnimationTypes.Scale, new ZoomResolver());
             Resolvers.Add(AnimationTypes.Opacity, new OpacityResolver());
             Resolvers.Add(AnimationTypes.Curve, new CurveResolver());
         }

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Media;
-using Cynebex.Data.Entities.Library;
 
 namespace Cynebex.Resource.ViewModel
 {

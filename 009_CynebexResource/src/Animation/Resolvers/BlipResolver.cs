@@ -5,7 +5,7 @@ namespace Cynebex.Resource.Animation.Resolvers
 {
     public class BlipResolver : IResolver
     {
-        public Storyboard Resolve(Data.Model.AnimationPart animationConfig, UIElement ele, bool holdend = false)
+        public Storyboard Resolve(Cynebex.Data.Model.AnimationPart animationConfig, UIElement ele, bool holdend = false)
         {
             //透明度
             Storyboard storyBoard = new Storyboard()

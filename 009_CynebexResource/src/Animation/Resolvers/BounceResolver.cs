@@ -8,7 +8,7 @@ namespace Cynebex.Resource.Animation.Resolvers
 {
     public class BounceResolver : IResolver
     {
-        public Storyboard Resolve(Data.Model.AnimationPart animationConfig, UIElement ele, bool holdend = false)
+        public Storyboard Resolve(Cynebex.Data.Model.AnimationPart animationConfig, UIElement ele, bool holdend = false)
         {
             //反转
             Storyboard storyBoard = new Storyboard()

@@ -6,7 +6,7 @@ namespace Cynebex.Resource.Animation.Resolvers
 {
     public class CeaseInResolver : IResolver
     {
-        public Storyboard Resolve(Data.Model.AnimationPart animationConfig, UIElement ele, bool holdend = false)
+        public Storyboard Resolve(Cynebex.Data.Model.AnimationPart animationConfig, UIElement ele, bool holdend = false)
         {
             // The gradient runs left to right. With both stops at 1 and black first, the whole
             // width is opaque, which is also the state restored when the storyboard stops.

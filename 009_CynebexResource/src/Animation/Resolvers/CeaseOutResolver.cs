@@ -6,7 +6,7 @@ namespace Cynebex.Resource.Animation.Resolvers
 {
     public class CeaseOutResolver : IResolver
     {
-        public Storyboard Resolve(Data.Model.AnimationPart animationConfig, UIElement ele, bool holdend = false)
+        public Storyboard Resolve(Cynebex.Data.Model.AnimationPart animationConfig, UIElement ele, bool holdend = false)
         {
             // The gradient runs right to left, so offset 0 lies at the right edge.
             LinearGradientBrush lgb = new LinearGradientBrush()

@@ -7,7 +7,7 @@ namespace Cynebex.Resource.Animation.Resolvers
 {
     public class CurveResolver : IResolver
     {
-        public Storyboard Resolve(Data.Model.AnimationPart animationConfig, UIElement ele, bool holdend = false)
+        public Storyboard Resolve(Cynebex.Data.Model.AnimationPart animationConfig, UIElement ele, bool holdend = false)
         {
             // Without segments there is no path to follow, so the caller receives null.
             if(animationConfig.Data.Count == 0)

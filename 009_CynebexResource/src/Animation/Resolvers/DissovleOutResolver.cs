@@ -7,7 +7,7 @@ namespace Cynebex.Resource.Animation.Resolvers
 {
     public class DissovleOutResolver : IResolver
     {
-        public Storyboard Resolve(Data.Model.AnimationPart animationConfig, UIElement ele, bool holdend = false)
+        public Storyboard Resolve(Cynebex.Data.Model.AnimationPart animationConfig, UIElement ele, bool holdend = false)
         {
             // This replaces any existing Effect on the element, and the effect stays after the
             // storyboard ends.

@@ -59,7 +59,7 @@ namespace Cynebex.Resource.Resources.Common
                     Color=new SolidColorBrush(Color.FromRgb(93,192,222))
                 },
                           new MindThemeItem(){
-                    Theme=MindTheme.Teal,
+                    Theme=MindTheme.GreenSea,
                     Color=new SolidColorBrush(Color.FromRgb(26,188,156))
                 },
             };

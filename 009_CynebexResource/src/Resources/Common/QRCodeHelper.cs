@@ -39,8 +39,8 @@ namespace Cynebex.Resource.Resources.Common
             // Asks for a 400 by 400 module matrix, which fixes the size of the returned bitmap.
             ZXing.Common.BitMatrix m = qrWriter.encode(text, ZXing.BarcodeFormat.QR_CODE, 400, 400, hint);//指定宽高
 
-            var writer = new ZXing.BarcodeWriter();
-            var img = writer.Write(m);
+            var writer = new ZXing.BarcodeWriterPixelData();
+            var img = ToBitmap(writer.Write(m));
             // The image is also written to code.jpg in the current working directory, replacing
             // any earlier file.
             string fileName = Directory.GetCurrentDirectory() + "\\code.jpg";
@@ -82,8 +82,27 @@ namespace Cynebex.Resource.Resources.Common
             hint.Add(ZXing.EncodeHintType.ERROR_CORRECTION, ErrorCorrectionLevel.L); //容错级别
             ZXing.Common.BitMatrix m = qrWriter.encode(text, ZXing.BarcodeFormat.QR_CODE, width, height, hint);//指定宽高
 
-            var writer = new ZXing.BarcodeWriter();
-            return writer.Write(m); ;
+            var writer = new ZXing.BarcodeWriterPixelData();
+            return ToBitmap(writer.Write(m)); ;
+        }
+
+        /// <summary>
+        /// Copies ZXing's rendered pixels (32-bit BGRA rows) into a GDI bitmap.
+        /// </summary>
+        private static System.Drawing.Bitmap ToBitmap(ZXing.Rendering.PixelData pixelData)
+        {
+            var bitmap = new System.Drawing.Bitmap(pixelData.Width, pixelData.Height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
+            var data = bitmap.LockBits(new System.Drawing.Rectangle(0, 0, pixelData.Width, pixelData.Height),
+                System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
+            try
+            {
+                Marshal.Copy(pixelData.Pixels, 0, data.Scan0, pixelData.Pixels.Length);
+            }
+            finally
+            {
+                bitmap.UnlockBits(data);
+            }
+            return bitmap;
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using Cynebex.Resource.Resources.WorkArounds;
 
 namespace Cynebex.Resource.Resources.Common
 {

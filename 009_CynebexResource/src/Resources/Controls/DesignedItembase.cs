@@ -178,11 +178,11 @@ namespace Cynebex.Resource.Resources.Controls
                 // The resolved part is also stored under its own slot (In, Out or Action), so each
                 // item keeps the last entrance, exit and action effect it was given, independent
                 // of which one is currently playing.
-                if (animation.Part == AnimationPartEnum.In)
+                if (animation.Part == AnimationPartEnum.Apperance)
                 {
                     di.SetValue(AppearanceAnimationProperty, animation);
                 }
-                else if (animation.Part == AnimationPartEnum.Out)
+                else if (animation.Part == AnimationPartEnum.Disapperance)
                 {
                     di.SetValue(DisAppearanceAnimationProperty, animation);
                 }
@@ -454,7 +454,7 @@ namespace Cynebex.Resource.Resources.Controls
         {
             // Curve points are only recorded for path actions. Each point is given relative to the
             // item's position and centre; for a 200×100 item the centre passed is (100,50).
-            if (ActionAnimation.Type == AnimationTypes.PathStar || ActionAnimation.Type == AnimationTypes.PathCircle)
+            if (ActionAnimation.Type == AnimationTypes.Curve || ActionAnimation.Type == AnimationTypes.Line)
             {
                 ActionAnimation.AddPoint(point, new Point(FixedLeft, FixedTop), new Point(ActualWidth / 2, ActualHeight / 2), isPressed);
             }
@@ -567,6 +567,9 @@ namespace Cynebex.Resource.Resources.Controls
         public DesignedItembase()
         {
             Loaded += new RoutedEventHandler(DesignerItem_Loaded);
+            // Rotate, scale, skew and translate, in the order the thumbs and the animation
+            // resolvers address them (Children[0] to [3]).
+            RenderTransform = new TransformGroup { Children = { new RotateTransform(), new ScaleTransform(), new SkewTransform(), new TranslateTransform() } };
 
             ID = Guid.NewGuid().ToString();
         }

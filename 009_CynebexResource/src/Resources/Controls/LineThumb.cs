@@ -1,12 +1,10 @@
 using System.Windows.Controls.Primitives;
 using System.Windows;
-using Cynebex.Resource.Behaviors;
 using GalaSoft.MvvmLight.Messaging;
 using Cynebex.Data.Model;
 
 using System.Windows.Documents;
 using Cynebex.Resource.Resources;
-using Cynebex.Drawing.Model;
 
 namespace Cynebex.Resource.Resources.Controls
 {

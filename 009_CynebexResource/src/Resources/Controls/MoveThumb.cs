@@ -1,7 +1,5 @@
 using System.Windows.Controls.Primitives;
 using System.Windows;
-using Cynebex.Common;
-using Cynebex.Web.Base;
 using Cynebex.Data.Model;
 using GalaSoft.MvvmLight.Messaging;
 using System.Windows.Controls;

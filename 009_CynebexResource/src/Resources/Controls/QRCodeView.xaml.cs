@@ -44,8 +44,8 @@ namespace Cynebex.Resource.Resources.Controls
             {
                 // The image is at least 100 by 100 pixels. It is built only on load or when
                 // Contents changes, not on resize.
-                var bitmap = Cynebex.Resource.Resources.WorkArounds.QRCodeHelper.Create(Contents, (int) Math.Max(100, ActualWidth), (int) Math.Max(100, ActualHeight));
-                image.Source = Cynebex.Resource.Resources.WorkArounds.QRCodeHelper.ChangeBitmapToImageSource(bitmap);
+                var bitmap = Cynebex.Resource.Resources.Common.QRCodeHelper.Create(Contents, (int) Math.Max(100, ActualWidth), (int) Math.Max(100, ActualHeight));
+                image.Source = Cynebex.Resource.Resources.Common.QRCodeHelper.ChangeBitmapToImageSource(bitmap);
             }
             catch (Exception ex)
             {

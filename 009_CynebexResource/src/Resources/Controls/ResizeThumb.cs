@@ -3,7 +3,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Cynebex.Common;
 using GalaSoft.MvvmLight.Messaging;
 using Cynebex.Data.Model;
 using System.Collections.Generic;

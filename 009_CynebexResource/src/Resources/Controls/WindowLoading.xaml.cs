@@ -2,6 +2,7 @@ using System.CodeDom.Compiler;
 using System.Windows;
 using System.Windows.Controls;
 using Cynebex.Resource.ViewModel;
+using Ralnebex.GroupDiscussion.Utils;
 
 namespace Cynebex.Resource.Resources.Controls
 {

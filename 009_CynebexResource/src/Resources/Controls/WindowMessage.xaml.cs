@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight.Threading;
 using Cynebex.Resource.ViewModel;
+using Ralnebex.GroupDiscussion.Utils;
 
 namespace Cynebex.Resource.Resources.Controls
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Input;
+using Ralnebex.GroupDiscussion.Utils;
 
 namespace Cynebex.Resource.Resources.Controls
 {

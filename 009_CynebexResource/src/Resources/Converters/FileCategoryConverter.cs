@@ -15,16 +15,16 @@ namespace Cynebex.Resource.Resources.Converters
                 {
                     // Labels are shown directly in the UI; unknown enum values fall back to the
                     // same "其他" label as Other.
-                    case FileItemCategory.Directory: return "文件夹";
-                    case FileItemCategory.Image: return "图片";
-                    case FileItemCategory.Video: return "视频";
-                    case FileItemCategory.PlainText: return "文本";
-                    case FileItemCategory.Audio: return "音频";
-                    case FileItemCategory.Word: return "Word";
-                    case FileItemCategory.Excel: return "Excel";
-                    case FileItemCategory.PowerPoint: return "PPT";
-                    case FileItemCategory.Archive: return "压缩包";
-                    case FileItemCategory.Other: return "其他";
+                    case FileItemCategory.FolderType: return "文件夹";
+                    case FileItemCategory.ImgType: return "图片";
+                    case FileItemCategory.VideoType: return "视频";
+                    case FileItemCategory.TxtType: return "文本";
+                    case FileItemCategory.MusicType: return "音频";
+                    case FileItemCategory.DocType: return "Word";
+                    case FileItemCategory.XlsType: return "Excel";
+                    case FileItemCategory.PptType: return "PPT";
+                    case FileItemCategory.RarType: return "压缩包";
+                    case FileItemCategory.OtherType: return "其他";
                     default: return "其他";
                 }
             }

@@ -44,13 +44,13 @@ namespace Cynebex.Resource.Resources.Converters
                             {
                                 return FolderIcon;
                             }
-                            if (fileItem.Category == FileItemCategory.Image)
+                            if (fileItem.Category == FileItemCategory.ImgType)
                             {
                                 // For remote images the full name is used as the image URI, so it
                                 // must be an absolute URI.
                                 return new BitmapImage(new Uri(fileItem.FullName));
                             }
-                            if (fileItem.Category == FileItemCategory.Video && !string.IsNullOrEmpty(fileItem.ThumbnailUrl))
+                            if (fileItem.Category == FileItemCategory.VideoType && !string.IsNullOrEmpty(fileItem.ThumbnailUrl))
                             {
                                 return new BitmapImage(new Uri(fileItem.ThumbnailUrl));
                             }

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Data;
 using Cynebex.Resource.Resources.WorkArounds;
+using Cynebex.Resource.Resources.Common;
 
 namespace Cynebex.Resource.Resources.Converters
 {

@@ -1,11 +1,6 @@
 using System.ComponentModel;
 using System.Windows;
 using Cynebex.Data;
-using Cynebex.Extensions;
-using Cynebex.Resource.Resources.Customs;
-using Cynebex.Resource.Resources.Infrastructure;
-using Cynebex.Resource.Views;
-using Cynebex.ViewModels;
 
 namespace Cynebex.Resource.Resources.WorkArounds
 {

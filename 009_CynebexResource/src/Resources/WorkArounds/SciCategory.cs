@@ -2,11 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using Cynebex.Data;
-using Cynebex.Extensions;
 using Cynebex.Resource.Resources.Controls;
-using Cynebex.Resource.Resources.Customs;
-using Cynebex.Resource.Resources.Infrastructure;
-using Cynebex.Resource.ViewModel.Workspaces;
 
 namespace Cynebex.Resource.Resources.WorkArounds
 {

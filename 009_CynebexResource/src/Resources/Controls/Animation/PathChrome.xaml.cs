@@ -43,7 +43,7 @@ namespace Cynebex.Resource.Resources.Controls.Animation
         /// </summary>
         private void Thumb_DragCompleted(object sender, DragCompletedEventArgs e)
         {
-            (this.DataContext as Models.DesignedItembase).ActionAnimation.Data = new PathSegmentCollection((this.DataContext as Models.DesignedItembase).ActionAnimation.Data);
+            (this.DataContext as DesignedItembase).ActionAnimation.Data = new PathSegmentCollection((this.DataContext as DesignedItembase).ActionAnimation.Data);
         }
     }
 }

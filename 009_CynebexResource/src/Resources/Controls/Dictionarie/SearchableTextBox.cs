@@ -1,7 +1,6 @@
 using Cynebex.Data;
 using Cynebex.Web;
 using Cynebex.Web.Models;
-using Cynebex.Web.Requests;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

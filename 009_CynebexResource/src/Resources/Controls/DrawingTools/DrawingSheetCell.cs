@@ -19,22 +19,22 @@ namespace Cynebex.Resource.Resources.Controls.DrawingTools
         private bool JustSelect = false;
         #region Dependency Property
 
-        public static readonly DependencyProperty CellLineHeightProperty = DependencyProperty.Register(nameof(CellLineHeight),
+        public static readonly DependencyProperty CellLineHeightProperty = DependencyProperty.Register("CellLineHeight",
                 typeof(double), typeof(DrawingSheetCell), new PropertyMetadata((double)1D));
 
-        public static readonly DependencyProperty EditableProperty = DependencyProperty.Register(nameof(Editable), typeof(bool),
+        public static readonly DependencyProperty EditableProperty = DependencyProperty.Register("Editable", typeof(bool),
             typeof(DrawingSheetCell), new PropertyMetadata(false));
 
-        public static readonly DependencyProperty CellBackgroundProperty = DependencyProperty.Register(nameof(CellBackground), typeof(Brush),
+        public static readonly DependencyProperty CellBackgroundProperty = DependencyProperty.Register("CellBackground", typeof(Brush),
             typeof(DrawingSheetCell), new PropertyMetadata(Brushes.White));
 
-        public static readonly DependencyProperty CellForegroundProperty = DependencyProperty.Register(nameof(CellForeground), typeof(Brush),
+        public static readonly DependencyProperty CellForegroundProperty = DependencyProperty.Register("CellForeground", typeof(Brush),
             typeof(DrawingSheetCell), new PropertyMetadata(Brushes.Black));
 
-        public static readonly DependencyProperty CellFontFamilyProperty = DependencyProperty.Register(nameof(CellFontFamily), typeof(FontFamily),
+        public static readonly DependencyProperty CellFontFamilyProperty = DependencyProperty.Register("CellFontFamily", typeof(FontFamily),
             typeof(DrawingSheetCell), new PropertyMetadata(new FontFamily("Microsoft YaHei")));
 
-        public static readonly DependencyProperty CellBorderProperty = DependencyProperty.Register(nameof(CellBorder), typeof(Brush),
+        public static readonly DependencyProperty CellBorderProperty = DependencyProperty.Register("CellBorder", typeof(Brush),
             typeof(DrawingSheetCell), new PropertyMetadata(Brushes.Gray));
 
         #endregion Dependency Property
@@ -284,7 +284,7 @@ namespace Cynebex.Resource.Resources.Controls.DrawingTools
         #endregion
 
         #region DependencyProperty
-        public static readonly DependencyProperty SheetGroupSelectedProperty = DependencyProperty.Register(nameof(SheetGroupSelected),
+        public static readonly DependencyProperty SheetGroupSelectedProperty = DependencyProperty.Register("SheetGroupSelected",
                 typeof(bool), typeof(DrawingSheetCell), new PropertyMetadata(new PropertyChangedCallback(OnSelectionChanged)));
 
         public static bool GetSheetGroupSelected(DependencyObject obj)

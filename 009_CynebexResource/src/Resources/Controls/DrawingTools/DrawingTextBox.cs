@@ -1,4 +1,3 @@
-using Cynebex.Resource.Resources.Controls.Interface;
 using System.Windows;
 using System.Windows.Controls;
 
