@@ -14,14 +14,15 @@ namespace Cynebex.Drawing.Common
     }
 
     /// <summary>
-    /// Pen kinds of the board (Line..Brush) and the toolbar pen kinds that Cynebex.Resource shows.
+    /// Pen kinds of the board (Line..Brush; the Blackboard's pen list picks Line, Dash, Wave by index) and the
+    /// toolbar pen kinds that Cynebex.Resource shows.
     /// </summary>
     public enum PenType
     {
         Line,
-        Light,
         Dash,
         Wave,
+        Light,
         Texture,
         Img,
         Brush,
@@ -48,10 +49,10 @@ namespace Cynebex.Drawing.Common
         POINT,
         OBJECT,
         STROKE,
-        Normal = POINT,
         Pixel,
         Count,
-        Span
+        Span,
+        Normal = POINT
     }
 
     /// <summary>

@@ -44,7 +44,7 @@ namespace Program.Tests.Drawing
         }
 
         [Fact]
-        public void LegacyConfigBinder_AdmitsOnlyTheConfigTypes()
+        public void ConfigBinder_AdmitsOnlyTheConfigTypes()
         {
             var binderType = typeof(AppConfigHelper).GetNestedType("ConfigBinder", BindingFlags.NonPublic);
             var binder = (SerializationBinder)Activator.CreateInstance(binderType, true);
