@@ -7,9 +7,11 @@ using Cynebex.Mqtt;
 namespace Program.Tests.Cynebex
 {
     /// <summary>
-    /// Config (Configs.db) and MqttConfiguration (MqttConfigs.ini) fix their folders under
+    /// Config (Configs.db), MqttConfiguration (MqttConfigs.ini) and Log fix their folders under
     /// %AppData% (XDG_CONFIG_HOME on Linux) in static fields: they are fixed here while
-    /// XDG_CONFIG_HOME points at a temp folder, so the tests leave the user's files alone.
+    /// XDG_CONFIG_HOME points at a temp folder, so the tests leave the user's files alone. The
+    /// shared library's sandbox swaps that variable too: it is done first, so the two swaps never
+    /// overlap and the variable is put back as it was.
     /// </summary>
     internal static class CynebexAppData
     {
@@ -17,6 +19,7 @@ namespace Program.Tests.Cynebex
 
         static CynebexAppData()
         {
+            _ = Program.Tests.GroupDiscussion.AppDataSandbox.MqttConfigPath;
             Directory.CreateDirectory(Root);
             string old = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Root);
@@ -24,6 +27,7 @@ namespace Program.Tests.Cynebex
             {
                 RuntimeHelpers.RunClassConstructor(typeof(Config).TypeHandle);
                 RuntimeHelpers.RunClassConstructor(typeof(MqttConfiguration).TypeHandle);
+                RuntimeHelpers.RunClassConstructor(typeof(global::Cynebex.Log).TypeHandle);
             }
             finally
             {

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Threading.Tasks;
 using Cynebex;
@@ -32,13 +33,16 @@ namespace Program.Tests.Cynebex
         public async Task EventTravelsThroughTheLocalBroker()
         {
             _ = CynebexAppData.Root;
+            var broker = typeof(MqttServer).GetProperty("MqttConfiguration", BindingFlags.NonPublic | BindingFlags.Instance);
+            ((MqttConfiguration)broker.GetValue(MqttServer.Instance)).Port = GroupDiscussion.MqttEventBusTests.FreeTcpPort();
             await MqttServer.Instance.StartAsync();
             var bus = new MqttDistributedEventBus();
             await bus.Initialize();
+
+            // Published before anyone subscribes: the broker keeps it and hands it to the handler.
+            await bus.PublishAsync(new PingEto { Text = "hello", Retain = true });
             var handler = new PingHandler();
             bus.Subscribe(handler);
-
-            await bus.PublishAsync(new PingEto { Text = "hello", Retain = true });
 
             var received = await handler.Received.Task.WaitAsync(TimeSpan.FromSeconds(10));
             Assert.Equal("hello", received.Text);
@@ -65,6 +69,42 @@ namespace Program.Tests.Cynebex
             {
                 Received.TrySetResult(eventData);
                 return Task.CompletedTask;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Log replaces NLog's one configuration: it runs in the collection of the shared library's
+    /// logger test, and puts the earlier configuration back.
+    /// </summary>
+    [Collection("GroupDiscussion")]
+    public class CynebexLogTests
+    {
+        [Fact]
+        public void InfoGoesToTheInfoFileAndErrorsToBothFiles()
+        {
+            _ = CynebexAppData.Root;
+            var previous = NLog.LogManager.Configuration;
+            try
+            {
+                Log.Initialize(useGlobalExceptionHandler: false);
+                string marker = Guid.NewGuid().ToString("N");
+                Log.Debug("debug-" + marker);
+                Log.Info("info-" + marker);
+                Log.Error("error-" + marker);
+
+                string dir = (string)typeof(Log).GetField("LogDir", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                string info = File.ReadAllText(Path.Combine(dir, "all_info.log"));
+                string error = File.ReadAllText(Path.Combine(dir, "all_error.log"));
+                Assert.DoesNotContain("debug-" + marker, info);
+                Assert.Contains("info-" + marker, info);
+                Assert.Contains("error-" + marker, info);
+                Assert.DoesNotContain("info-" + marker, error);
+                Assert.Contains("error-" + marker, error);
+            }
+            finally
+            {
+                NLog.LogManager.Configuration = previous;
             }
         }
     }

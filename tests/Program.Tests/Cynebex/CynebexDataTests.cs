@@ -88,10 +88,16 @@ namespace Program.Tests.Cynebex
             var ioc = new SimpleIoc();
             ioc.Register<ILangDictionary>(() => new TestLangDictionary());
             ServiceLocator.SetLocatorProvider(() => ioc);
-
-            Assert.Equal("打开", Lang.Get("Menu.File.Open"));
-            Assert.Equal("Close", Lang.Get("Menu.File.Close"));
-            Assert.Equal(string.Empty, Lang.Get(" "));
+            try
+            {
+                Assert.Equal("打开", Lang.Get("Menu.File.Open"));
+                Assert.Equal("Close", Lang.Get("Menu.File.Close"));
+                Assert.Equal(string.Empty, Lang.Get(" "));
+            }
+            finally
+            {
+                ServiceLocator.SetLocatorProvider(null);
+            }
         }
 
         private class TestLangDictionary : ILangDictionary

@@ -37,6 +37,10 @@ namespace Program.Tests.Cynebex
                 Assert.True(offline.Load());
                 Assert.Equal(token, offline.Token);
                 Assert.Equal(phone, offline.PhoneNumber);
+
+                var stranger = NewUserInfo(client);
+                stranger.Token = "unknown";
+                Assert.False(stranger.LoadUserInfo());
             }
         }
 
