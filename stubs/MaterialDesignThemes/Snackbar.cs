@@ -56,11 +56,6 @@ namespace MaterialDesignThemes.Wpf
         private readonly List<Snackbar> _snackbars = new List<Snackbar>();
         private bool _showing;
 
-        public SnackbarMessageQueue()
-            : this(TimeSpan.FromSeconds(3))
-        {
-        }
-
         public SnackbarMessageQueue(TimeSpan messageDuration)
         {
             _messageDuration = messageDuration;

@@ -14,11 +14,8 @@ namespace Microsoft.WindowsAPICodePack.Shell
     {
         private ShellObject(string path)
         {
-            ParsingName = path;
             Thumbnail = new ShellThumbnail(path);
         }
-
-        public string ParsingName { get; private set; }
 
         public ShellThumbnail Thumbnail { get; private set; }
 

@@ -13,8 +13,18 @@ namespace Cynebex.Resource.Animation.Resolvers
         public Storyboard Resolve(AnimationPart animationConfig, UIElement ele, bool holdend = false)
         {
             Storyboard sb = new Storyboard();
+            sb.AutoReverse = false;
+            DependencyObject target = ele;
             // Each cycle starts and ends at 0, so repeats join without a jump (as in ShakeResolver).
-            ResolverKeyFrames.Add(sb, ele, "(UIElement.RenderTransform).(TransformGroup.Children)[2].(AngleX)", 0, 0, 0.125, 15, 0.375, -15, 0.5, 0);
+            DoubleAnimationUsingKeyFrames da = new DoubleAnimationUsingKeyFrames();
+            da.KeyFrames.Add(new LinearDoubleKeyFrame(0, KeyTime.FromTimeSpan(TimeSpan.FromSeconds(0))));
+            da.KeyFrames.Add(new LinearDoubleKeyFrame(15, KeyTime.FromTimeSpan(TimeSpan.FromSeconds(0.125))));
+            da.KeyFrames.Add(new LinearDoubleKeyFrame(-15, KeyTime.FromTimeSpan(TimeSpan.FromSeconds(0.375))));
+            da.KeyFrames.Add(new LinearDoubleKeyFrame(0, KeyTime.FromTimeSpan(TimeSpan.FromSeconds(0.5))));
+            sb.Children.Add(da);
+            Storyboard.SetTarget(da, target);
+            // Index 2 of the render transform group is the SkewTransform.
+            Storyboard.SetTargetProperty(da, new PropertyPath("(UIElement.RenderTransform).(TransformGroup.Children)[2].(AngleX)"));
             sb.FillBehavior = FillBehavior.Stop;
             sb.RepeatBehavior = new RepeatBehavior(5);
             return sb;
