@@ -5,7 +5,8 @@
 // content (question bank, teaching resources, media libraries, prices, versions, dictionary) is
 // whatever was put in with Seed. Sign-in accepts only the users registered here (SMS code + WeChat
 // register); the SMS codes it "sends" are kept in SentCodes. Membership and payment answer unpaid.
-// Uploads are a PUT/GET of oss/<objectName>. Replies use the backend's envelope
+// Uploads are a PUT/GET of oss/<objectName>, or a form POST to oss signed with an ossToken policy
+// (stored under its key). Replies use the backend's envelope
 // {success, reCode, reMsg, data}; a missing or unknown token gets 401 (reCode 0, ErrorCode.TokenError),
 // a missing item 404, a refused request success=false (reCode 1, ErrorCode.RequestError).
 using System;
@@ -129,7 +130,11 @@ namespace CloudBackend
                 request.InputStream.CopyTo(input);
                 lock (_store)
                 {
-                    if (path.StartsWith("oss/"))
+                    if (path == "oss" && request.HttpMethod == "POST")
+                    {
+                        reply = FormUpload(request.ContentType, input.ToArray());
+                    }
+                    else if (path.StartsWith("oss/"))
                     {
                         reply = Blob(request.HttpMethod, Uri.UnescapeDataString(path.Substring(4)), input.ToArray());
                     }
@@ -323,7 +328,7 @@ namespace CloudBackend
                 string policy = Convert.ToBase64String(Encoding.UTF8.GetBytes(new JObject
                 {
                     ["expiration"] = DateTime.UtcNow.AddMinutes(30).ToString("yyyy-MM-ddTHH:mm:ssZ"),
-                    ["conditions"] = new JArray(new JArray("starts-with", "$key", dir))
+                    ["conditions"] = new JArray((object)new JArray("starts-with", "$key", dir))
                 }.ToString(Formatting.None)));
                 string signature = Convert.ToBase64String(new HMACSHA1(Encoding.UTF8.GetBytes(_secret)).ComputeHash(Encoding.UTF8.GetBytes(policy)));
                 return new JObject { ["accessId"] = "stand-in", ["dir"] = dir, ["host"] = BaseUri + "oss", ["policy"] = policy, ["signature"] = signature };
@@ -476,6 +481,30 @@ namespace CloudBackend
                 return new byte[0];
             }
             return _blobs.TryGetValue(objectName, out byte[] blob) ? blob : throw new Refused(404, "no such object");
+        }
+
+        /// <summary>
+        /// An object storage form upload: the policy must carry this server's signature and the key
+        /// must lie in the directory the policy names.
+        /// </summary>
+        private byte[] FormUpload(string contentType, byte[] body)
+        {
+            string boundary = "--" + contentType.Substring(contentType.IndexOf("boundary=") + 9).Trim('"');
+            var fields = new Dictionary<string, string>();
+            foreach (string part in Encoding.Latin1.GetString(body).Split(boundary).Skip(1).SkipLast(1))
+            {
+                int head = part.IndexOf("\r\n\r\n");
+                string name = part.Substring(0, head).Split("name=")[1].Split(';', '\r')[0].Trim('"');
+                fields[name] = part.Substring(head + 4, part.Length - head - 6);
+            }
+            string policy = fields["policy"];
+            string signature = Convert.ToBase64String(new HMACSHA1(Encoding.UTF8.GetBytes(_secret)).ComputeHash(Encoding.UTF8.GetBytes(policy)));
+            string dir = (string)JObject.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(policy)))["conditions"][0][2];
+            string key = Encoding.UTF8.GetString(Encoding.Latin1.GetBytes(fields["key"]));
+            if (fields["Signature"] != signature || !key.StartsWith(dir))
+                throw new Refused(403, "policy refused");
+            _blobs[key] = Encoding.Latin1.GetBytes(fields["file"]);
+            return new byte[0];
         }
 
         private List<JObject> Users => Items("users", null);

@@ -1,6 +1,10 @@
+using System.Configuration;
+using System.IO;
+using System.Net.Http;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using CloudBackend;
+using Cynebex.Data;
 using Cynebex.Data.Model;
 using Cynebex.Web;
 using Cynebex.Web.Models;
@@ -32,6 +36,14 @@ namespace Program.Tests.Cynebex
                 Assert.Equal(0.3, user.UserSpace, 3);
                 Assert.True(user.IsBindWechat);
                 Assert.False(user.IsBindDingtalk);
+
+                // A new avatar goes up by a form post signed with a fresh storage token (UserCache's user).
+                typeof(UserCache).GetField("_user", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, user);
+                ConfigurationManager.AppSettings.Set(Client.BaseUriSetting, server.BaseUri.ToString());
+                string face = Path.Combine(CynebexAppData.Root, "face.thumb");
+                File.WriteAllBytes(face, new byte[] { 1, 2, 255 });
+                Assert.True(user.UploadFile(face, out string key));
+                Assert.Equal(new byte[] { 1, 2, 255 }, new HttpClient().GetByteArrayAsync(server.BaseUri + "oss/" + key).Result);
 
                 var offline = NewUserInfo(client);
                 Assert.True(offline.Load());
