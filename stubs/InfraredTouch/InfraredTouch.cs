@@ -46,17 +46,10 @@ namespace Cynebex.Drawing.Common.HID
 
         public ReceiveDataHandler pushReceiveData;
 
-        public double Width { get; private set; }
-        public double Height { get; private set; }
-        public int Interval { get; private set; }
-
         public static ClassDataProcess Instance(double width, double height, int interval)
         {
             if (instance == null)
                 instance = new ClassDataProcess();
-            instance.Width = width;
-            instance.Height = height;
-            instance.Interval = interval;
             return instance;
         }
     }

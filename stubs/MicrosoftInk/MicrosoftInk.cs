@@ -16,8 +16,6 @@ namespace Microsoft.Ink
 
     public class Stroke
     {
-        public Stroke(System.Drawing.Point[] points) { Points = points; }
-        public System.Drawing.Point[] Points { get; }
     }
 
     public class Strokes
@@ -35,7 +33,7 @@ namespace Microsoft.Ink
 
         public Stroke CreateStroke(System.Drawing.Point[] points)
         {
-            var stroke = new Stroke(points);
+            var stroke = new Stroke();
             Strokes.Add(stroke);
             return stroke;
         }

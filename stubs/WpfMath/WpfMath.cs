@@ -12,10 +12,7 @@ namespace WpfMath
 {
     public enum TexStyle
     {
-        Display,
-        Text,
-        Script,
-        ScriptScript
+        Display
     }
 
     public class TexParseException : Exception
@@ -49,7 +46,7 @@ namespace WpfMath
 
         public TexRenderer GetRenderer(TexStyle style, double scale)
         {
-            return new TexRenderer(this, style == TexStyle.Display ? scale : scale * 0.7);
+            return new TexRenderer(this, scale);
         }
     }
 

@@ -56,6 +56,7 @@ namespace Program.Tests.Drawing
             Assert.Throws<SerializationException>(() => Bind(typeof(Dictionary<string, string>)));
             Assert.Throws<SerializationException>(() => Bind(typeof(List<FileInfo>)));
             Assert.Throws<SerializationException>(() => Bind(typeof(FileInfo)));
+            Assert.Throws<SerializationException>(() => binder.BindToType("NoSuchAssembly", "Cynebex.NoSuchType"));
         }
     }
 

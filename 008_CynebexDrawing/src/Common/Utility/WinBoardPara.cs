@@ -44,7 +44,8 @@ namespace Cynebex.Drawing.Common.Utility
         /// <summary>True while a selected element is being moved.</summary>
         public static bool MoveElemnt;
 
-        public static string myDocument = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Cynebex.Drawing") + Path.DirectorySeparatorChar;
+        /// <summary>Created at once: LoadCfg saves the device id here before anything else makes it.</summary>
+        public static string myDocument = Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Cynebex.Drawing")).FullName + Path.DirectorySeparatorChar;
         public static string myCoursewareCache = myDocument;
         public static string myImageShot = myDocument + "ImageShot";
 

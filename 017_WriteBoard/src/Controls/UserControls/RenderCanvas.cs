@@ -352,6 +352,8 @@ namespace Cynebex.Drawing.Controls.UserControls
 
 		protected override void OnMouseDown(MouseButtonEventArgs e)
 		{
+			// The capture raises the board's capture events, which the host's toolbar follows.
+			this.CaptureMouse();
 			if (WinBoardPara.MoveElemnt)
 				return;
 			// 10,000,000 ticks is one second. A mouse event within one second of a stylus or touch
@@ -385,6 +387,7 @@ namespace Cynebex.Drawing.Controls.UserControls
 
 		protected override void OnMouseUp(MouseButtonEventArgs e)
 		{
+			this.ReleaseMouseCapture();
 			if (WinBoardPara.MoveElemnt)
 				return;
 			if (IsTouch && !(WinBoardPara.EditMode == EditMode.Eraser))
