@@ -218,15 +218,7 @@ namespace Ralnebex.GroupDiscussion.ViewModels
         /// </summary>
         public Task HandleEventAsync(RadioEto eventData)
         {
-            RadioAddress = eventData.Address ?? string.Empty;
-            try
-            {
-                ShowRadio(RadioAddress);
-            }
-            catch (Exception ex)
-            {
-                Logger.Error(ex);
-            }
+            ShowRadio(eventData.Address);
             return Task.CompletedTask;
         }
 
@@ -237,41 +229,44 @@ namespace Ralnebex.GroupDiscussion.ViewModels
         {
             Logger.Info("教师端解散小组");
             CustomFun.StopScreenShare();
-            RadioAddress = string.Empty;
-            try
-            {
-                ShowRadio(RadioAddress);
-            }
-            catch (Exception ex)
-            {
-                Logger.Error(ex);
-            }
+            ShowRadio(string.Empty);
             IsConnected = false;
             // Stopped off the MQTT receive thread, which is the one delivering this event.
             Task.Run(() => client.Stop());
             return Task.CompletedTask;
         }
 
+        /// <summary>
+        /// 记下广播地址并全屏播放；空地址关闭播放窗口
+        /// </summary>
         private void ShowRadio(string address)
         {
-            DispatcherHelper.CheckBeginInvokeOnUI(() =>
+            RadioAddress = address ?? string.Empty;
+            try
             {
-                if (string.IsNullOrEmpty(address))
+                DispatcherHelper.CheckBeginInvokeOnUI(() =>
                 {
-                    fullScreenWindow?.Close();
-                    return;
-                }
-                if (fullScreenWindow == null)
-                {
-                    fullScreenWindow = new FullScreenWindow(address);
-                    fullScreenWindow.Closed += (s, e) => fullScreenWindow = null;
-                    fullScreenWindow.Show();
-                }
-                else
-                {
-                    fullScreenWindow.UpdateAddress(address);
-                }
-            });
+                    if (string.IsNullOrEmpty(address))
+                    {
+                        fullScreenWindow?.Close();
+                        return;
+                    }
+                    if (fullScreenWindow == null)
+                    {
+                        fullScreenWindow = new FullScreenWindow(address);
+                        fullScreenWindow.Closed += (s, e) => fullScreenWindow = null;
+                        fullScreenWindow.Show();
+                    }
+                    else
+                    {
+                        fullScreenWindow.UpdateAddress(address);
+                    }
+                });
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex);
+            }
         }
     }
 }

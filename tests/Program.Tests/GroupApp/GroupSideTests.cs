@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Ioc;
@@ -54,14 +53,6 @@ namespace Program.Tests.GroupApp
             }
         }
 
-        private static int FreeUdpPort()
-        {
-            using (var probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
-            {
-                return ((IPEndPoint)probe.Client.LocalEndPoint).Port;
-            }
-        }
-
         /// <summary>
         /// Starts the teacher, then the group as App does, and waits until the group has joined the
         /// broker and subscribed to the teacher's messages.
@@ -84,7 +75,7 @@ namespace Program.Tests.GroupApp
             await teacher.Broker.StartMqttServer();
 
             UdpServer.BroadcastAddress = IPAddress.Loopback;
-            Communication.UdpPort = FreeUdpPort();
+            Communication.UdpPort = UdpDiscoveryTests.FreeUdpPort();
             teacher.Udp = new UdpServer(ClientTypeEnum.RALNEBEX_TEACHER, IPAddress.Loopback, Communication.UdpPort, timeout: 100, mqport: teacher.Broker.MqttConfiguration.Port);
 
             RalnebexGroupDiscussion.Initialize();

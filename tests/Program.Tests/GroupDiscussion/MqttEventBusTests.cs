@@ -15,7 +15,7 @@ namespace Program.Tests.GroupDiscussion
     [Collection("GroupDiscussion")]
     public class MqttEventBusTests
     {
-        private class Handler<T> : IDistributedEventHandler<T> where T : class
+        internal class Handler<T> : IDistributedEventHandler<T> where T : class
         {
             public readonly ConcurrentQueue<T> Events = new ConcurrentQueue<T>();
             public readonly TaskCompletionSource<T> First = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);

@@ -21,14 +21,18 @@ namespace Program.Tests.GroupDiscussion
             return BitConverter.GetBytes((ushort)1).Concat(BitConverter.GetBytes(length)).Concat(body).ToArray();
         }
 
+        internal static int FreeUdpPort()
+        {
+            using (var probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            {
+                return ((IPEndPoint)probe.Client.LocalEndPoint).Port;
+            }
+        }
+
         [Fact]
         public async Task GroupFindsTeacherAndIgnoresBadPackets()
         {
-            int port;
-            using (var probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
-            {
-                port = ((IPEndPoint)probe.Client.LocalEndPoint).Port;
-            }
+            int port = FreeUdpPort();
             var found = new TaskCompletionSource<UdpObject>(TaskCreationOptions.RunContinuationsAsynchronously);
             UdpServer.BroadcastAddress = IPAddress.Loopback;
             var group = new UdpServer(ClientTypeEnum.RALNEBEX_GROUP, port: port);

@@ -26,25 +26,11 @@ namespace Program.Tests.TeacherApp
     {
         private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(8);
 
-        private class GroupHandler : IDistributedEventHandler<GroupEto>
-        {
-            public readonly TaskCompletionSource<GroupEto> Received = new TaskCompletionSource<GroupEto>(TaskCreationOptions.RunContinuationsAsynchronously);
-
-            public Task HandleEventAsync(GroupEto eventData)
-            {
-                Received.TrySetResult(eventData);
-                return Task.CompletedTask;
-            }
-        }
-
         public TeacherServiceTests()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(AppDataSandbox.MqttConfigPath));
             File.WriteAllText(AppDataSandbox.MqttConfigPath, "Port=" + MqttEventBusTests.FreeTcpPort());
-            using (var probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
-            {
-                Communication.UdpPort = ((IPEndPoint)probe.Client.LocalEndPoint).Port;
-            }
+            Communication.UdpPort = UdpDiscoveryTests.FreeUdpPort();
             UdpServer.BroadcastAddress = IPAddress.Loopback;
             Unregister();
             RalnebexGroupDiscussion.Initialize();
@@ -90,7 +76,7 @@ namespace Program.Tests.TeacherApp
                 connected.TrySetResult(e);
                 return Task.CompletedTask;
             };
-            var handler = new GroupHandler();
+            var handler = new MqttEventBusTests.Handler<GroupEto>();
             ServiceLocator.Current.GetInstance<IDistributedEventBus>().Subscribe(handler);
 
             var announcement = HearTeacher();
@@ -111,7 +97,7 @@ namespace Program.Tests.TeacherApp
                 Assert.Equal("127.0.0.1", connect.Ip);
 
                 await new MqttDistributedEventBus(group).PublishAsync(new GroupEto { GroupName = "第7组", IP = "127.0.0.1", ClientId = "group-7" });
-                var groupEto = await handler.Received.Task.WaitAsync(Timeout);
+                var groupEto = await handler.First.Task.WaitAsync(Timeout);
                 Assert.Equal("第7组", groupEto.GroupName);
                 Assert.Equal("group-7", groupEto.ClientId);
             }
