@@ -330,8 +330,7 @@ namespace CloudBackend
                     ["expiration"] = DateTime.UtcNow.AddMinutes(30).ToString("yyyy-MM-ddTHH:mm:ssZ"),
                     ["conditions"] = new JArray((object)new JArray("starts-with", "$key", dir))
                 }.ToString(Formatting.None)));
-                string signature = Convert.ToBase64String(new HMACSHA1(Encoding.UTF8.GetBytes(_secret)).ComputeHash(Encoding.UTF8.GetBytes(policy)));
-                return new JObject { ["accessId"] = "stand-in", ["dir"] = dir, ["host"] = BaseUri + "oss", ["policy"] = policy, ["signature"] = signature };
+                return new JObject { ["accessId"] = "stand-in", ["dir"] = dir, ["host"] = BaseUri + "oss", ["policy"] = policy, ["signature"] = Sign(policy) };
             }
             if (p.EndsWith("qrCode"))
             {
@@ -498,14 +497,15 @@ namespace CloudBackend
                 fields[name] = part.Substring(head + 4, part.Length - head - 6);
             }
             string policy = fields["policy"];
-            string signature = Convert.ToBase64String(new HMACSHA1(Encoding.UTF8.GetBytes(_secret)).ComputeHash(Encoding.UTF8.GetBytes(policy)));
             string dir = (string)JObject.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(policy)))["conditions"][0][2];
             string key = Encoding.UTF8.GetString(Encoding.Latin1.GetBytes(fields["key"]));
-            if (fields["Signature"] != signature || !key.StartsWith(dir))
+            if (fields["Signature"] != Sign(policy) || !key.StartsWith(dir))
                 throw new Refused(403, "policy refused");
             _blobs[key] = Encoding.Latin1.GetBytes(fields["file"]);
             return new byte[0];
         }
+
+        private string Sign(string policy) => Convert.ToBase64String(HMACSHA1.HashData(Encoding.UTF8.GetBytes(_secret), Encoding.UTF8.GetBytes(policy)));
 
         private List<JObject> Users => Items("users", null);
 

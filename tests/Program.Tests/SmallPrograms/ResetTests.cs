@@ -13,10 +13,15 @@ namespace Program.Tests.SmallPrograms
         // reached by reflection rather than InternalsVisibleTo.
         private static readonly Assembly Reset = Assembly.Load("Ralnebex.GroupDiscussion.Reset");
 
-        private static DirectoryInfo GetAppDirectory()
+        /// <summary>Runs Reset's GetAppDirectory with the given ini file content (none when null).</summary>
+        private static DirectoryInfo GetAppDirectory(string ini)
         {
             var method = Reset.GetType("Ralnebex.GroupDiscussion.Reset.Program")
                 .GetMethod("GetAppDirectory", BindingFlags.NonPublic | BindingFlags.Static);
+            if (ini == null)
+                File.Delete(IniPath);
+            else
+                File.WriteAllText(IniPath, ini);
             try
             {
                 return (DirectoryInfo)method.Invoke(null, null);
@@ -25,44 +30,31 @@ namespace Program.Tests.SmallPrograms
             {
                 throw e.InnerException;
             }
+            finally
+            {
+                File.Delete(IniPath);
+            }
         }
 
         [Fact]
         public void AppDirectoryComesFromIniCurrentVersion()
         {
-            File.WriteAllText(IniPath, "[Other]\nCurrentVersion=9.9.9\n[StartUp]\n; comment\ncurrentversion = 1.2.3\n");
-            try
-            {
-                var dir = GetAppDirectory();
-                Assert.Equal(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "app-1.2.3"), dir.FullName);
-                Assert.Equal(new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).FullName.TrimEnd('/', '\\'), dir.Parent.FullName);
-            }
-            finally
-            {
-                File.Delete(IniPath);
-            }
+            var dir = GetAppDirectory("[Other]\nCurrentVersion=9.9.9\n[StartUp]\n; comment\ncurrentversion = 1.2.3\n");
+            Assert.Equal(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "app-1.2.3"), dir.FullName);
+            Assert.Equal(new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).FullName.TrimEnd('/', '\\'), dir.Parent.FullName);
         }
 
         [Fact]
         public void AppDirectoryFallsBackToAssemblyVersionWithoutIni()
         {
-            File.Delete(IniPath);
             var version = Reset.GetName().Version;
-            Assert.Equal("app-" + version, GetAppDirectory().Name);
+            Assert.Equal("app-" + version, GetAppDirectory(null).Name);
         }
 
         [Fact]
         public void MalformedVersionThrows()
         {
-            File.WriteAllText(IniPath, "[StartUp]\nCurrentVersion=abc\n");
-            try
-            {
-                Assert.ThrowsAny<ArgumentException>(() => GetAppDirectory());
-            }
-            finally
-            {
-                File.Delete(IniPath);
-            }
+            Assert.ThrowsAny<ArgumentException>(() => GetAppDirectory("[StartUp]\nCurrentVersion=abc\n"));
         }
     }
 }

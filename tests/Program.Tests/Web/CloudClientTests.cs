@@ -299,7 +299,7 @@ namespace Program.Tests.Web
             F.Server.Seed("translate/language", new { name = "en", desc = "English" });
             F.Server.Seed("translate", new { text = "苹果", from = "zh", to = "en", result = "apple" });
             F.Server.Seed("dictionary/examples", new { source = "apple", target = "苹果", sourceTerm = "apple", targetTerm = "苹果" });
-            var client = new Client(null) { BaseUri = F.Server.BaseUri };
+            var client = F.NewClient();
             var cancel = new CancellationTokenSource();
             Assert.Equal("English", ((List<LanguageVo>)(await client.GetLanguageSupportUsingGETAsync(token)).Data).Single().Desc);
             Assert.Equal("apple", (await client.TranslateUsingGETAsync("苹果", "zh", "en", token, cancel.Token)).Data);
