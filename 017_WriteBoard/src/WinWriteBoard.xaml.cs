@@ -11,6 +11,7 @@ using Cynebex.Drawing.Common.Utility;
 using Cynebex.Drawing.Controls.PaintControls.PenVisual;
 using Cynebex.Drawing.Controls.SubjectTools;
 using Cynebex.Drawing.Controls.UserControls;
+using Microsoft.Ink;
 using Image = System.Windows.Controls.Image;
 
 namespace Cynebex.Drawing

@@ -1,6 +1,6 @@
 // Stand-in for IAWinFX.dll/IACore.dll (Windows Ink Analysis, types in System.Windows.Ink), which no
-// NuGet package serves. Only the members the recognisers call. It keeps the strokes given to it,
-// but there is no shape or handwriting analyser behind it: Analyze() is never Successful and no
+// NuGet package serves. Only the members the recognisers call. There is no shape or handwriting
+// analyser behind it: the strokes given to it are not kept, Analyze() is never Successful and no
 // alternate is offered.
 using System;
 using System.Collections;
@@ -35,12 +35,10 @@ namespace System.Windows.Ink
 
     public class InkAnalyzer : IDisposable
     {
-        private readonly Dictionary<Stroke, StrokeType> strokes = new Dictionary<Stroke, StrokeType>();
-
-        public void AddStroke(Stroke stroke, int languageId) { strokes[stroke] = StrokeType.Unspecified; }
-        public void SetStrokeType(Stroke stroke, StrokeType type) { strokes[stroke] = type; }
+        public void AddStroke(Stroke stroke, int languageId) { }
+        public void SetStrokeType(Stroke stroke, StrokeType type) { }
         public AnalysisStatus Analyze() { return new AnalysisStatus { Successful = false }; }
         public AnalysisAlternateCollection GetAlternates() { return new AnalysisAlternateCollection(); }
-        public void Dispose() { strokes.Clear(); }
+        public void Dispose() { }
     }
 }

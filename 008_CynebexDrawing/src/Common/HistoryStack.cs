@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Media;
+using Microsoft.Ink;
 using System.Windows;
 
 namespace Cynebex.Drawing.Common

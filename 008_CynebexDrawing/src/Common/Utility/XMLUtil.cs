@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Text;
 using System.Xml.Linq;
 
 namespace Cynebex.Drawing.Common.Utility
@@ -56,7 +55,7 @@ namespace Cynebex.Drawing.Common.Utility
                 case "annotation-xml":
                     return "";
                 default: // math, mrow, mstyle, semantics, mpadded, mtd...
-                    return Join(kids.Count > 0 || e.IsEmpty ? kids : null) ?? e.Value.Trim();
+                    return kids.Count > 0 ? Join(kids) : e.Value.Trim();
             }
         }
 
@@ -67,10 +66,7 @@ namespace Cynebex.Drawing.Common.Utility
 
         private static string Join(System.Collections.Generic.List<XElement> kids)
         {
-            if (kids == null) return null;
-            var sb = new StringBuilder();
-            foreach (var k in kids) sb.Append(Convert(k));
-            return sb.ToString();
+            return string.Concat(kids.Select(Convert));
         }
 
         private static string Fence(string f)

@@ -17,8 +17,11 @@ namespace Ralnebex.GroupDiscussion.Blackboard.Themes
             set { SetValue(CornerRadiusProperty, value); }
         }
 
+        /// <summary>
+        /// ButtonAssist.CornerRadius, owned by this button too, so the template reads the one value.
+        /// </summary>
         public static readonly DependencyProperty CornerRadiusProperty =
-            DependencyProperty.Register("CornerRadius", typeof(CornerRadius), typeof(ButtonHint), new PropertyMetadata(default(CornerRadius)));
+            ButtonAssist.CornerRadiusProperty.AddOwner(typeof(ButtonHint));
 
         /// <summary>
         /// 获取或设置是否以醒目背景显示（模板在为 true 时使用红色背景）
