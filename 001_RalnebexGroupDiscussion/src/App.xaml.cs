@@ -1,5 +1,6 @@
 using GalaSoft.MvvmLight.Threading;
 using Ralnebex.GroupDiscussion.ViewModels;
+using System;
 using System.Windows;
 
 namespace Ralnebex.GroupDiscussion
@@ -14,6 +15,7 @@ namespace Ralnebex.GroupDiscussion
         public App()
         {
             DispatcherHelper.Initialize();
+            RalnebexShared.LoadDXGI();
             RalnebexGroupDiscussion.Initialize();
             Logger.Info("教师端启动");
             Communication.InitTeacher();
@@ -22,6 +24,14 @@ namespace Ralnebex.GroupDiscussion
         private void App_Exit(object sender, ExitEventArgs e)
         {
             ViewModelLocator.Cleanup();
+            try
+            {
+                RalnebexShared.UnLoadDXGI();
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex);
+            }
         }
     }
 }
