@@ -26,7 +26,7 @@ namespace Ralnebex.GroupDiscussion
             // failure is only logged so startup continues.
             try
             {
-                IPHelper.NetFwAddAppsPolicy2(AppDomain.CurrentDomain.FriendlyName, AppDomain.CurrentDomain.BaseDirectory + AppDomain.CurrentDomain.FriendlyName);
+                IPHelper.NetFwAddAppsPolicy2(AppDomain.CurrentDomain.FriendlyName, Environment.ProcessPath);
                 IPHelper.NetFwAddAppsPolicy2("odinscreensender", AppDomain.CurrentDomain.BaseDirectory + "odinscreensender.exe");
             }
             catch (Exception ex)

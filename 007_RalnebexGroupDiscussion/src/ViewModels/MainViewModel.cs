@@ -248,6 +248,8 @@ namespace Ralnebex.GroupDiscussion.ViewModels
                 {
                     if (string.IsNullOrEmpty(address))
                     {
+                        // The empty address stops the player's decoder before the window closes.
+                        fullScreenWindow?.UpdateAddress(string.Empty);
                         fullScreenWindow?.Close();
                         return;
                     }

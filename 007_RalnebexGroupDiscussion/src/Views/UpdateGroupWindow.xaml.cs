@@ -8,8 +8,10 @@ namespace Ralnebex.GroupDiscussion.Views
     public partial class UpdateGroupWindow : Window
     {
         /// <summary>
-        /// The window holds only its XAML and has no code-behind logic.
+        /// 确定 applies the name through its command and closes the window, as 取消 does.
         /// </summary>
         public UpdateGroupWindow() => InitializeComponent();
+
+        private void CloseClick(object sender, RoutedEventArgs e) => Close();
     }
 }
