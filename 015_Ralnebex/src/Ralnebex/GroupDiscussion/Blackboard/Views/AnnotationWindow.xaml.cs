@@ -2,6 +2,7 @@ using Ralnebex.GroupDiscussion.Blackboard.Models;
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 
 namespace Ralnebex.GroupDiscussion.Blackboard.Views
 {
@@ -13,6 +14,10 @@ namespace Ralnebex.GroupDiscussion.Blackboard.Views
         public AnnotationWindow()
         {
             InitializeComponent();
+            // The toolbar's minimise ends the overlay, as its close does, so that closing reports
+            // HideAnnotation and the board's toolbar comes back. Added before BoardView's binding,
+            // so this one runs.
+            CommandBindings.Add(new CommandBinding(SystemCommands.MinimizeWindowCommand, (s, e) => Close()));
         }
 
         protected override void OnContentRendered(EventArgs e)

@@ -2,6 +2,7 @@ using Ralnebex.GroupDiscussion.Blackboard.Models;
 using Ralnebex.GroupDiscussion.Blackboard.Utils;
 using System;
 using System.Windows;
+using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Media.Animation;
 using Forms = System.Windows.Forms;
@@ -18,6 +19,9 @@ namespace Ralnebex.GroupDiscussion.Blackboard.Views
         public BlackboardWindow(int? parentHandle, int? right)
         {
             InitializeComponent();
+            // The toolbar's close hides the board, as its minimise does (closing is always cancelled,
+            // and hiding is reported). Added before BoardView's binding, so this one runs.
+            CommandBindings.Add(new CommandBinding(SystemCommands.CloseWindowCommand, (s, e) => Hide()));
             // A positive right value reserves that many pixels on the right, hides the pack-up and
             // splitter controls, and stores the margin in a static for other code to read.
             if (right > 0)
