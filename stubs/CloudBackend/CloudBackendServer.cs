@@ -6,7 +6,7 @@
 // whatever was put in with Seed. Sign-in accepts only the users registered here (SMS code + WeChat
 // register); the SMS codes it "sends" are kept in SentCodes. Membership and payment answer unpaid.
 // Uploads are a PUT/GET of oss/<objectName>, or a form POST to oss signed with an ossToken policy
-// (stored under its key). Replies use the backend's envelope
+// (stored under its key); a profile's headImg key is kept as its oss/ address. Replies use the backend's envelope
 // {success, reCode, reMsg, data}; a missing or unknown token gets 401 (reCode 0, ErrorCode.TokenError),
 // a missing item 404, a refused request success=false (reCode 1, ErrorCode.RequestError).
 using System;
@@ -223,6 +223,10 @@ namespace CloudBackend
                     return user;
                 case "PUT user/info":
                     user.Merge(body);
+                    if (body["headImg"] != null)
+                    {
+                        user["headImg"] = BaseUri + "oss/" + (string)body["headImg"]; // the address this storage serves the key at
+                    }
                     user["member"] = false; // membership is never granted here
                     return null;
                 case "PUT user/phone":

@@ -44,6 +44,10 @@ namespace Program.Tests.Cynebex
                 File.WriteAllBytes(face, new byte[] { 1, 2, 255 });
                 Assert.True(user.UploadFile(face, out string key));
                 Assert.Equal(new byte[] { 1, 2, 255 }, new HttpClient().GetByteArrayAsync(server.BaseUri + "oss/" + key).Result);
+                // The changed avatar is set by its key, then reloaded into the cached face (as ChangeThumbNailCommand does).
+                client.UpdateUserInfoUsingPUT(new UpdateUserInfoReq(user.UserName, headImg: key), token);
+                Assert.True(user.LoadUserInfo());
+                Assert.Equal(new byte[] { 1, 2, 255 }, File.ReadAllBytes(Path.Combine(Config.CacheDir, "UserFace.jpg")));
 
                 var offline = NewUserInfo(client);
                 Assert.True(offline.Load());
