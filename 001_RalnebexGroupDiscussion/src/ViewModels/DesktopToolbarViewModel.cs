@@ -7,6 +7,7 @@ using Ralnebex.GroupDiscussion.Models;
 using Ralnebex.GroupDiscussion.ScreenShare;
 using Ralnebex.GroupDiscussion.Timer;
 using Ralnebex.GroupDiscussion.Views;
+using System.Linq;
 using System.Windows;
 
 namespace Ralnebex.GroupDiscussion.ViewModels
@@ -230,6 +231,8 @@ namespace Ralnebex.GroupDiscussion.ViewModels
             LazyExcute();
             if (IsSameScreenChecked)
             {
+                try
+                {
                 CustomFun.StopScreenShare();
 
                 // An empty Address and ClientId tell every client that the broadcast has ended.
@@ -240,7 +243,7 @@ namespace Ralnebex.GroupDiscussion.ViewModels
                     {
                         MainViewModel mainViewModel = mainWindow.DataContext as MainViewModel;
 
-                        foreach (var item1 in mainViewModel.GetClientlst())
+                        foreach (var item1 in mainViewModel.GetClientlst().ToList())
                         {
                             await distributedEventBus.PublishAsync(new ReScreenShareEto { IP = item1.Value, ClientId = item1.Key });
 
@@ -251,6 +254,12 @@ namespace Ralnebex.GroupDiscussion.ViewModels
 
                 }
                 IsSameScreenChecked = false;
+                }
+                catch (System.Exception ex)
+                {
+                    Logger.Error(ex);
+                    IsSameScreenChecked = false;
+                }
 
             }
             else
