@@ -822,7 +822,7 @@ namespace Ralnebex.GroupDiscussion.ViewModels
 			//发送空的关闭RadioEto
 			await distributedEventBus.PublishAsync(new RadioEto() { Address = "", ClientId = "" });
 			//重启拉流
-			foreach (var clientId in Clientlst)
+			foreach (var clientId in Clientlst.ToList())
 			{
 				await distributedEventBus.PublishAsync(new ReScreenShareEto() { IP = clientId.Value, ClientId = clientId.Key });
 			}
