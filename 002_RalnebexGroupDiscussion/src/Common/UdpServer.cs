@@ -74,7 +74,7 @@ namespace Ralnebex.GroupDiscussion.Common
                     IsBackground = true
                 };
                 timerthread.Start();
-                Console.WriteLine(ip.ToString());
+                Console.WriteLine(ip?.ToString());
             }
             else
             {
