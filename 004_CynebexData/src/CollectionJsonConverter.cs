@@ -90,10 +90,20 @@ namespace Cynebex.Data
             if (collections != null)
             {
                 writer.WriteStartObject();
-                foreach (var item in collections)
+                foreach (var group in collections.GroupBy(i => i.GetType().Name))
                 {
-                    writer.WritePropertyName(item.GetType().Name);
-                    serializer.Serialize(writer, item);
+                    writer.WritePropertyName(group.Key);
+                    if (group.Count() == 1)
+                    {
+                        serializer.Serialize(writer, group.First());
+                        continue;
+                    }
+                    writer.WriteStartArray();
+                    foreach (var item in group)
+                    {
+                        serializer.Serialize(writer, item);
+                    }
+                    writer.WriteEndArray();
                 }
                 writer.WriteEndObject();
             }

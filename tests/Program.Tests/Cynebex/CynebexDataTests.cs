@@ -80,6 +80,9 @@ namespace Program.Tests.Cynebex
             var back = JsonConvert.DeserializeObject<Board>(json);
             Assert.Equal(2.0, Assert.IsType<Circle>(back.Shapes[0]).Radius);
             Assert.Equal(5.0, Assert.IsType<Square>(back.Shapes[1]).Side);
+
+            var two = JsonConvert.DeserializeObject<Board>(JsonConvert.SerializeObject(new Board { Shapes = { new Circle { Radius = 1 }, new Circle { Radius = 3 } } }));
+            Assert.Equal(new[] { 1.0, 3.0 }, two.Shapes.ConvertAll(s => ((Circle)s).Radius));
         }
 
         [Fact]
