@@ -303,7 +303,7 @@ namespace Cynebex.Data
                 {
                     // Objects and arrays are deserialized in full. Scalars are converted with
                     // Value<T>.
-                    if (jsonObject1.HasValues)
+                    if (jsonObject1 is JContainer)
                     {
                         return JsonConvert.DeserializeObject<T>(jsonObject1.ToString());
                     }

@@ -31,6 +31,9 @@ namespace Program.Tests.Cynebex
             Assert.True(Config.WriteConfig(name, new Dictionary<string, int> { ["Width"] = 3 }));
             Assert.Equal(3, Config.ReadConfig<Dictionary<string, int>>(name)["Width"]);
             Assert.Equal("none", Config.ReadConfig(name + "-missing", "none"));
+            Assert.True(Config.WriteConfig(name + "-empty", new List<int>()));
+            Assert.Empty(Config.ReadConfig<List<int>>(name + "-empty"));
+            Assert.Equal(3, Config.ReadConfig<Dictionary<string, int>>(name)["Width"]);
 
             string file = Path.Combine(Config.CacheDir, "Configs.db");
             File.WriteAllText(file, "{broken");
