@@ -88,16 +88,19 @@ namespace Cynebex.Data.Model
 
             try
             {
-                // The source stream is not disposed here, so the chosen file stays open until the
-                // stream is collected.
-                Image tmpimg = Image.FromStream(new FileStream(filename, FileMode.Open, FileAccess.Read));
                 string name = Guid.NewGuid().ToString("N");
                 var p = Path.Combine(Config.TempDir, name + ".thumb");
+                // The source stream and both images are disposed once the thumbnail is saved, so
+                // the chosen file is not left open.
+                using (var fs = new FileStream(filename, FileMode.Open, FileAccess.Read))
+                using (Image tmpimg = Image.FromStream(fs))
                 // The thumbnail is a fixed 128x128 and does not keep the source aspect ratio.
-                Image img = tmpimg.GetThumbnailImage(128, 128, _thumbnailImageAbort, IntPtr.Zero);
-                // Saved under a new GUID name, so repeated uploads never overwrite each other in
-                // the temp folder or in the storage directory.
-                img.Save(p);
+                using (Image img = tmpimg.GetThumbnailImage(128, 128, _thumbnailImageAbort, IntPtr.Zero))
+                {
+                    // Saved under a new GUID name, so repeated uploads never overwrite each other in
+                    // the temp folder or in the storage directory.
+                    img.Save(p);
+                }
                 if (UploadFile(p, out string key))
                 {
                     // The update request carries every profile field with the current values, so

@@ -80,18 +80,19 @@ namespace Ralnebex.Data.Model
                         string uuidName = Guid.NewGuid().ToString("N");
                         string thumbnailPath = Path.Combine(Config.TempDir, uuidName + ".thumb");
 
-                        System.IO.FileStream fstream = new System.IO.FileStream(
-                           fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                        System.Drawing.Image image
-                            = System.Drawing.Image.FromStream(fstream);
+                        using (System.IO.FileStream fstream = new System.IO.FileStream(
+                           fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+                        using (System.Drawing.Image image
+                            = System.Drawing.Image.FromStream(fstream))
 
                         // The size is fixed at 128x128 whatever the source aspect ratio, so
                         // non-square pictures are stretched.
-                        System.Drawing.Image thumbnailImage =
+                        using (System.Drawing.Image thumbnailImage =
                             image.GetThumbnailImage(128, 128,
-                            _thumbnailImageAbort, IntPtr.Zero);
-
-                        thumbnailImage.Save(thumbnailPath);
+                            _thumbnailImageAbort, IntPtr.Zero))
+                        {
+                            thumbnailImage.Save(thumbnailPath);
+                        }
 
                         string strImg;
 
