@@ -661,7 +661,7 @@ namespace Cynebex.Data
         }
 
         /// <summary>
-        /// This includes the current process, which may be killed before the loop finishes.
+        /// This includes the current process, which is killed after the others.
         /// </summary>
         public static void CloseAll()
         {
@@ -671,9 +671,17 @@ namespace Cynebex.Data
                 var processes = Process.GetProcessesByName(p.ProcessName);//获取指定的进程名  
                 foreach (var process in processes)//遍历有相同名字运行的进程    
                 {
+                    if (process.Id == p.Id)
+                    {
+                        continue;
+                    }
+
                     process.CloseMainWindow();
                     process.Kill();
                 }
+
+                p.CloseMainWindow();
+                p.Kill();
             }
             catch (Exception ex)
             {
