@@ -31,9 +31,12 @@ namespace Cynebex.Utils
             Image image;
             using (var stream = new FileStream(fileInfo.FullName, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
-                // The stream is closed after loading, which this code relies on the image no
-                // longer needing.
-                image = Image.FromStream(stream, true);
+                // The loaded image is copied into a new bitmap, so it no longer needs the stream
+                // once the stream is closed.
+                using (var loaded = Image.FromStream(stream, true))
+                {
+                    image = new Bitmap(loaded);
+                }
             }
             try
             {
