@@ -51,8 +51,12 @@ namespace Ralnebex.GroupDiscussion.Views
 
         private void M_GlobalHook_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            // Hook coordinates are screen pixels and are used unconverted as window coordinates.
-            GetCurrentElement(new Point(e.Location.X, e.Location.Y));
+            // Hook coordinates are screen pixels and are converted to window coordinates.
+            if (PresentationSource.FromVisual(this) == null)
+            {
+                return;
+            }
+            GetCurrentElement(PointFromScreen(new Point(e.Location.X, e.Location.Y)));
         }
 
         private void GetCurrentElement(Point point)
