@@ -86,10 +86,10 @@ namespace Cynebex.Drawing.Common
         public override void Redo(Panel board)
         {
             //全部删除优化
-            if (board.Children.Count == pvl.Count)
+            if (board.Children.Count == pvl.Count && board.Children.Cast<UIElement>().All(c => c is BaseElement && pvl.Any(p => p.ID == ((BaseElement)c).Id)))
             {
-                // When the count equals the board's child count the whole board is taken to be the
-                // deleted set and cleared in one step instead of searching by Id.
+                // When every child on the board belongs to the deleted set the board is cleared in
+                // one step instead of searching by Id.
                 foreach (var v in board.Children)
                 {
                     if (v.GetType().BaseType == typeof(BaseElement))

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
 using System.Windows.Controls;
 using WriteBoard.Controls.PaintControls.PenVisual;
 
@@ -59,9 +61,9 @@ namespace WriteBoard.Common
 
         public override void Redo(Panel b)
         {
-            // When the board holds exactly as many children as stored properties, every child is
-            // disposed and the board cleared, without matching IDs.
-            if (b.Children.Count == pvl.Count)
+            // When every child on the board belongs to the deleted set, every child is disposed
+            // and the board cleared in one step instead of matching IDs one by one.
+            if (b.Children.Count == pvl.Count && b.Children.Cast<UIElement>().All(c => c is BaseElement && pvl.Any(p => p.ID == ((BaseElement)c).Id)))
             {
                 foreach (Object obj in b.Children)
                 {
