@@ -87,6 +87,15 @@ namespace Cynebex.Drawing.Common
         }
 
         /// <summary>
+        /// 克隆用构造函数
+        /// </summary>
+        /// <param name="changeType">改变类型</param>
+        private HistoryChange(ChangeType changeType) : this()
+        {
+            ElementChangeType = changeType;
+        }
+
+        /// <summary>
         /// 构造函数1，
         /// </summary>
         /// <param name="baseElement">画笔对象</param>
@@ -359,14 +368,18 @@ namespace Cynebex.Drawing.Common
         /// <returns>返回一个HistoryBase</returns>
         public override HistoryBase Clone()
         {
-            // The clone copies only the "before" snapshots, the command ID and the type; the
-            // change type and "after" snapshots are not carried over, so the clone's Undo and Redo
-            // do nothing.
-            HistoryChange tmpHisChange = new HistoryChange { CommandID = CommandID, _type = this._type }; foreach (PropertyVisualBase pvb in pvbBeforeList)
+            // The clone copies the "before" and "after" snapshots, the command ID, the type and
+            // the change type, so the clone's Undo and Redo act like the original's.
+            HistoryChange tmpHisChange = new HistoryChange(ElementChangeType) { CommandID = CommandID, _type = this._type }; foreach (PropertyVisualBase pvb in pvbBeforeList)
             {
                 // Each snapshot is deep-cloned so disposing the original does not empty the
                 // clone's lists.
                 tmpHisChange.pvbBeforeList.Add((PropertyVisualBase)pvb.Clone());
+            }
+            if (pvbAfterList != null)
+            {
+                foreach (PropertyVisualBase pvb in pvbAfterList)
+                    tmpHisChange.pvbAfterList.Add((PropertyVisualBase)pvb.Clone());
             }
             return tmpHisChange;
         }
