@@ -1007,8 +1007,12 @@ namespace Cynebex.Drawing.Common
         /// <returns>返回bool</returns>
         public override bool Compare(IPropertyVisualBase ph)
         {
-            // Always returns true for any snapshot of any type.
-            return true;
+            // Type-only comparison, like the other snapshot types.
+            if (ph.GetType() == typeof(PrpertyVisualGraphical))
+            {
+                return true;
+            }
+            return false;
         }
         /// <summary>
         /// 创建方法

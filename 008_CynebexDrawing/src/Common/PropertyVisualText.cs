@@ -544,10 +544,10 @@ namespace Cynebex.Drawing.Common
 
 
         /// <summary>
-        /// Always reports a match, even against a record of another type.
+        /// Reports a match only against a record of the same type.
         /// </summary>
         public override bool Compare(IPropertyVisualBase ph) {
-           return true; 
+           return ph.GetType() == this.GetType();
         }
 
         /// <summary>
@@ -592,7 +592,7 @@ namespace Cynebex.Drawing.Common
 
 
         public override bool Compare(IPropertyVisualBase ph) {
-            return true;
+            return ph.GetType() == this.GetType();
         }
 
         /// <summary>
