@@ -596,11 +596,12 @@ namespace Cynebex.Drawing.Common
         }
 
         /// <summary>
-        /// Id is not set on this element and Draw is not called, unlike the other records. The
+        /// Draw is not called on this element, unlike the other records. The
         /// caller gets an element that has not been drawn.
         /// </summary>
         public override object CreateBaseElement() {
             NoBookElement PPTScreenShot = new NoBookElement() {
+                Id = this.ID,
                 Url  = Url,
                 MoveX = this.MoveX,
                 TopMost = this.TopMost,

@@ -60,6 +60,7 @@ namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
         {
             return new PropertyVisualNoBook
             {
+                ID = this.Id,
                 Url = Url,
                 MoveX = MoveX,
                 MoveY = MoveY,
