@@ -143,7 +143,7 @@ namespace Cynebex.Drawing.Common
                     // Every entry is read back and deserialized just to be disposed.
                     for (int i = 0; i < historyList.Count; i++)
                     {
-                        historyList[i].Dispose();
+                        historyList[i]?.Dispose();
                     }
                     historyList.Clear();
                     historyList = null;
