@@ -64,7 +64,7 @@ namespace Cynebex.Drawing.Common.Utility
                 Bitmap bitmap = new Bitmap((int)rc.Width, (int)rc.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
                 using (var graphics = Graphics.FromImage(bitmap))
                 {
-                    graphics.CopyFromScreen((int) leftTop.X, (int) leftTop.Y, 0, 0, rc.Size, CopyPixelOperation.SourceCopy);
+                    graphics.CopyFromScreen(rc.X, rc.Y, 0, 0, rc.Size, CopyPixelOperation.SourceCopy);
                 }
                 return bitmap;
             }

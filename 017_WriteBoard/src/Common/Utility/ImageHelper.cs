@@ -60,15 +60,14 @@ namespace WriteBoard.Common.Utility
         {
             try
             {
-                // Copying starts at the main window's screen origin but uses the size of the whole
-                // virtual desktop, so the area past the screen edges comes out as whatever
-                // CopyFromScreen returns there; this throws if there is no main window.
+                // Copying covers the whole virtual desktop from its origin; this throws if there is
+                // no main window.
                 System.Windows.Point p = System.Windows.Application.Current.MainWindow.PointToScreen(new System.Windows.Point(0, 0));
                 System.Drawing.Rectangle rect = SystemInformation.VirtualScreen;
                 System.Drawing.Bitmap image = new System.Drawing.Bitmap(rect.Width, rect.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
                 using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(image))
                 {
-                    g.CopyFromScreen((int)p.X, (int)(p.Y), 0, 0, new System.Drawing.Size(rect.Width, rect.Height));
+                    g.CopyFromScreen(rect.X, rect.Y, 0, 0, new System.Drawing.Size(rect.Width, rect.Height));
                 }
                 return image;
             }
