@@ -33,11 +33,11 @@ namespace Cynebex.Drawing.Controls.CustomControls
         /// <summary>
         /// 抓取图标上面的间距高度
         /// </summary>
-        public static readonly DependencyProperty ButtonRowHeightProperty = DependencyProperty.Register("ButtonRowHeight", typeof(System.Windows.GridLength), typeof(CustomRadio), new PropertyMetadata(new GridLength(15)));
+        public static readonly DependencyProperty ButtonRowHeightProperty = DependencyProperty.Register("ButtonRowHeight", typeof(System.Windows.GridLength), typeof(CustomButton), new PropertyMetadata(new GridLength(15)));
         /// <summary>
         /// 指定文字描述下的间距
         /// </summary>
-        public static readonly DependencyProperty ButtonRowHeight2Property = DependencyProperty.Register("ButtonRowHeight2", typeof(System.Windows.GridLength), typeof(CustomRadio), new PropertyMetadata(new GridLength(3)));
+        public static readonly DependencyProperty ButtonRowHeight2Property = DependencyProperty.Register("ButtonRowHeight2", typeof(System.Windows.GridLength), typeof(CustomButton), new PropertyMetadata(new GridLength(3)));
 
         static CustomButton()
         {
