@@ -160,10 +160,14 @@ namespace Cynebex.Drawing.Controls.CustomControls
         private static ICommand _MouseUpCommand = null;
         private static void OnMouseupCommand(RoamControl e)
         {
+            if (!e.BordPreMousedown)
+            {
+                return;
+            }
 
             e.BordPreMousedown = false;
             // The final board position is read from the ink element's Canvas offsets. A mouse up
-            // without a prior mouse down throws here, because historyRoam is still null.
+            // without a prior mouse down returns above, so historyRoam is set here.
             e.historyRoam.NowX = Canvas.GetLeft(e.ExtraElement.InkElement);
             e.historyRoam.NowY = Canvas.GetTop(e.ExtraElement.InkElement);
             e.ExtraElement.undoManager.AddHistory(e.historyRoam);
