@@ -367,8 +367,8 @@ namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
       if (rt.Bounds != Rect.Empty)
         if (this.PathGeometryClip.Bounds.Left > 1 || this.PathGeometryClip.Bounds.Top > 1)
         {
-          xx = -PathGeometryClip.Bounds.Left;
-          yy = -PathGeometryClip.Bounds.Top;
+          xx -= PathGeometryClip.Bounds.Left;
+          yy -= PathGeometryClip.Bounds.Top;
           this.PathGeometryClip = Geometry.Combine(rt, new RectangleGeometry(), GeometryCombineMode.Union, new TranslateTransform(xx, yy));
         }
 

@@ -265,8 +265,8 @@ namespace WriteBoard.Controls.PaintControls.PenVisual
                 // away from the origin.
                 if (PathGeometryClip.Bounds.Left > 1 || PathGeometryClip.Bounds.Top > 1)
                 {
-                    dx = -PathGeometryClip.Bounds.Left;
-                    dy = -PathGeometryClip.Bounds.Top;
+                    dx -= PathGeometryClip.Bounds.Left;
+                    dy -= PathGeometryClip.Bounds.Top;
                     PathGeometryClip = Geometry.Combine(clip2, new RectangleGeometry(), GeometryCombineMode.Union, new TranslateTransform(dx, dy));
                 }
             }
