@@ -244,7 +244,7 @@ namespace Cynebex.Drawing.Controls.PaintControls.PenVisual {
                 dc.PushTransform( ImgTransformMatrixForm );
                 dc.DrawDrawing( drawingGroup );
                 double _angle = Math.Abs( _cirecleangle ) > 360 ? 360 : ( Math.Abs( _cirecleangle ) == 359 ? 360 : Math.Abs( _cirecleangle ) );
-                this._cirecleangle = _angle;
+                this._cirecleangle = _cirecleangle < 0 ? -_angle : _angle;
 
                 ft1 = new FormattedText(
                     (FindResource("Angle")as string) + ":" +( int )_angle+"°"
