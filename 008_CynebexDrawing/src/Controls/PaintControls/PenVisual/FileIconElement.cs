@@ -66,7 +66,7 @@ namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
         {
             // The glyph is drawn at size 40 at the origin, so the name line below starts at y = 40
             // to sit under it.
-            dc.DrawText(new FormattedText(img, CultureInfo.CurrentCulture,
+            dc.DrawText(new FormattedText(img ?? string.Empty, CultureInfo.CurrentCulture,
                 FlowDirection.LeftToRight, new Typeface(RalnebexInkCanvas.RalnebexFontFly,
                     FontStyles.Normal, FontWeights.Normal, FontStretches.Normal), 40, new SolidColorBrush(PenColor)), new Point(0, 0));
             // The name wraps at the element width instead of being trimmed.

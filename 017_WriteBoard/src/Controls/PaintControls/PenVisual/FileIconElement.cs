@@ -55,7 +55,7 @@ namespace WriteBoard.Controls.PaintControls.PenVisual
         {
             // The glyph is drawn at size 40 from the origin, which is why the name below starts at
             // y = 40.
-            dc.DrawText(new FormattedText(img, System.Globalization.CultureInfo.CurrentCulture,
+            dc.DrawText(new FormattedText(img ?? string.Empty, System.Globalization.CultureInfo.CurrentCulture,
                     System.Windows.FlowDirection.LeftToRight,
                     new Typeface(RalnebexInkCanvas.RalnebexFontFly, System.Windows.FontStyles.Normal,
                         System.Windows.FontWeights.Normal, System.Windows.FontStretches.Normal),
