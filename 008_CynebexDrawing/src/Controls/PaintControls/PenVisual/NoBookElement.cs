@@ -49,7 +49,7 @@ namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
             // than MaxTextWidth.
             dc.DrawText(new FormattedText(Url, CultureInfo.CurrentCulture, FlowDirection.LeftToRight, new Typeface("Microsoft YaHei"), 10, new SolidColorBrush(Color.FromRgb(102, 102, 102)))
             {
-                MaxTextWidth = 238,
+                MaxTextWidth = 182,
                 Trimming = TextTrimming.CharacterEllipsis,
                 TextAlignment = TextAlignment.Center
             }, new Point(4, 131));

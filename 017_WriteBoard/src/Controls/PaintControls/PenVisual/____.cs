@@ -145,9 +145,8 @@ namespace WriteBoard.Controls.PaintControls.PenVisual
 
             FormattedText text = new FormattedText(Url, CultureInfo.CurrentCulture, FlowDirection.LeftToRight, new Typeface("Microsoft YaHei"), 10, new SolidColorBrush(Color.FromRgb(102, 102, 102)))
             {
-                // This width is wider than the 190 card, so centered text can extend past the
-                // card's border.
-                MaxTextWidth = 238,
+                // The text is centred under the 182-wide thumbnail and stays inside the card.
+                MaxTextWidth = 182,
                 Trimming = TextTrimming.CharacterEllipsis,
                 TextAlignment = TextAlignment.Center
             };
