@@ -409,18 +409,16 @@ namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
                 }
                 // When only a gap was laid, no visual is added, but the position still moves
                 // forward.
-                if (figures.Count == 0)
+                if (figures.Count > 0)
                 {
-                    LastPoint = startPoint;
-                    return;
+                    newGeometry.Figures = figures;
+                    var dv = new DrawingVisual();
+                    using (DrawingContext dc = dv.RenderOpen())
+                    {
+                        dc.DrawGeometry(null, mypen, newGeometry);
+                    }
+                    Children.Add(dv);
                 }
-                newGeometry.Figures = figures;
-                var dv = new DrawingVisual();
-                using (DrawingContext dc = dv.RenderOpen())
-                {
-                    dc.DrawGeometry(null, mypen, newGeometry);
-                }
-                Children.Add(dv);
             }
 
 

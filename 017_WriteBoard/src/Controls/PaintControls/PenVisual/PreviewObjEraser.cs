@@ -74,20 +74,18 @@ namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
                     np.Y = pp.Y;
                     this.PointList.Add(np);
                 }
-                if (pfc.Count==0)
+                // With no dash drawn, only the gap is consumed; the hit test still runs for this
+                // move.
+                if (pfc.Count > 0)
                 {
-                    // With no dash drawn, only the gap is consumed; the hit test is skipped for
-                    // this move.
-                    this.LastPoint = np;
-                    return;
+                    pg.Figures = pfc;
+                    var dv = new DrawingVisual();
+                    using (var dc = dv.RenderOpen())
+                    {
+                        dc.DrawGeometry(null, this.mypen, pg);
+                    }
+                    Children.Add(dv);
                 }
-                pg.Figures = pfc;
-                var dv = new DrawingVisual();
-                using (var dc = dv.RenderOpen())
-                {
-                    dc.DrawGeometry(null, this.mypen, pg);
-                }
-                Children.Add(dv);
             }
 
             // 转换为hittest要求的坐标,并求那部分为擦除所需
