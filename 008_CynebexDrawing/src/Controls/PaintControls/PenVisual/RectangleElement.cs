@@ -34,9 +34,9 @@ namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
             GetPath(_clip, _path);
             if (_path == "")
             {
-                // This re-parses the clip's text form, using the current culture, into a separate
+                // This re-parses the clip's text form, using the invariant culture, into a separate
                 // StreamGeometry for drawing.
-                this.drawGeometry = Geometry.Combine((StreamGeometry)StaticClass.geometryConverter.ConvertFromString(this.PathGeometryClip.ToString()),
+                this.drawGeometry = Geometry.Combine((StreamGeometry)StaticClass.geometryConverter.ConvertFromString(this.PathGeometryClip.ToString(CultureInfo.InvariantCulture)),
                 new RectangleGeometry(), GeometryCombineMode.Union, null);
             }
             else
