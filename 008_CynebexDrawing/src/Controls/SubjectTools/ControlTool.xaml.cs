@@ -241,7 +241,7 @@ namespace Cynebex.Drawing.Controls.SubjectTools
                         height = 10;
                         //写数字
                         var text = new FormattedText((i / 10 + 1).ToString(), System.Globalization.CultureInfo.CurrentCulture, FlowDirection.LeftToRight, new Typeface("Arial"), 10, Brushes.Black);
-                        d.DrawText(text, new Point(i * MillimeterToPixel(1) - text.Width / 2 + 30, height + 2 + 25));
+                        d.DrawText(text, new Point(i * MillimeterToPixel(1) - text.Width / 2 + 40, height + 2 + 25));
 
                         // On centimetre ticks this line is drawn twice, once here and once just
                         // below.

@@ -218,9 +218,8 @@ namespace WriteBoard.Controls.SubjectTools
                     {
                         topY = 10;
                         FormattedText ft = new FormattedText((i/10+1).ToString(), System.Globalization.CultureInfo.CurrentCulture, System.Windows.FlowDirection.LeftToRight, new Typeface("Arial"), 10, System.Windows.Media.Brushes.Black);
-                        // Centimetre labels are centred at +30 while their ticks sit at +40, so
-                        // each label stands 10 px left of its tick.
-                        d.DrawText(ft, new System.Windows.Point(i * MillimeterToPixel(1) - ft.Width / 2 + 30, topY + 2 + 25));
+                        // Centimetre labels are centred at +40, on their ticks.
+                        d.DrawText(ft, new System.Windows.Point(i * MillimeterToPixel(1) - ft.Width / 2 + 40, topY + 2 + 25));
                         p.X = i * MillimeterToPixel(1) + 40;
                         p.Y = 25;
                         p2.X = i * MillimeterToPixel(1) + 40;
