@@ -300,7 +300,7 @@ namespace Cynebex.Drawing.Controls.SubjectTools
                     //让角度变化量在-180到180之间
                     if (Math.Abs(vvalue) > 180)
                     {
-                        vvalue = vvalue > 0 ? 360 - vvalue : 360 + vvalue;
+                        vvalue = vvalue > 0 ? vvalue - 360 : 360 + vvalue;
                     }
                     protractor.RotateAngle = protractor.RotateAngle + vvalue;
                     curtainlastX = CurrentPointX;
@@ -320,7 +320,7 @@ namespace Cynebex.Drawing.Controls.SubjectTools
                     //让角度变化量在-180到180之间
                     if (Math.Abs(vvalue) > 180)
                     {
-                        vvalue = vvalue > 0 ? 360 - vvalue : 360 + vvalue;
+                        vvalue = vvalue > 0 ? vvalue - 360 : 360 + vvalue;
                     }
                     compasses.RotateAngle = compasses.RotateAngle + vvalue;
                     curtainlastX = CurrentPointX;
@@ -359,7 +359,7 @@ namespace Cynebex.Drawing.Controls.SubjectTools
                     //让角度变化量在-180到180之间
                     if (Math.Abs(vvalue) > 180)
                     {
-                        vvalue = vvalue > 0 ? 360 - vvalue : 360 + vvalue;
+                        vvalue = vvalue > 0 ? vvalue - 360 : 360 + vvalue;
                     }
                     compasses.RotateAngle = compasses.RotateAngle + vvalue;
                     compassCircleAngle += vvalue;
