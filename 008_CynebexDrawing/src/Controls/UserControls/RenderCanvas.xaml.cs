@@ -163,11 +163,11 @@ namespace Cynebex.Drawing.Controls.UserControls
             {
                 try
                 {
-                    for (int i = 0; i < CanNextStroke.Keys.Count; i++)
+                    for (int i = 0; i < this.Dispatcher.Invoke(() => CanNextStroke.Keys.Count); i++)
                     {
-                        var list = CanNextStroke.Keys.ToList();
+                        var list = this.Dispatcher.Invoke(() => CanNextStroke.Keys.ToList());
                         var index = i;
-                        var point = CanNextStroke[list[index]].LastPoint;
+                        var point = this.Dispatcher.Invoke(() => CanNextStroke[list[index]].LastPoint);
                         await this.Dispatcher.BeginInvoke(new Action(() =>
                         {
                             if (list.Count > index)
@@ -1320,9 +1320,10 @@ namespace Cynebex.Drawing.Controls.UserControls
                 if (CanNextStroke.ContainsKey(device))
                 {
                     CanNextStroke.Remove(device);
-                    RemoveUnActiveDevice();
-                    // Mouse entries are removed first so the group lookup sees only real contacts.
+                    // The group lookup runs before mouse entries are removed, so the lifted device
+                    // is still found in its group.
                     InputDevice endDevice = CheckEraserUp(device);
+                    RemoveUnActiveDevice();
                     if (endDevice != null)
                     {
                         if (LastStroke.ContainsKey(endDevice))

@@ -1540,11 +1540,12 @@ namespace Cynebex.Drawing.Controls.UserControls
             else if (CanNextStroke.ContainsKey(device))
 			{
                 CanNextStroke.Remove(device);
-                RemoveUnActiveDevice();
                     // When the last finger of an eraser group lifts, its final point is added and
                     // the eraser preview removed. The handlers then receive the eraser device
-                    // through curDevice.
+                    // through curDevice. The group lookup runs before inactive devices are removed,
+                    // so the lifted device is still found in its group.
                     InputDevice newDevice = CheckEraserUp(device);
+                RemoveUnActiveDevice();
 					if (newDevice != null)
 					{
                         if (LastStroke.ContainsKey(newDevice))
@@ -1656,7 +1657,7 @@ namespace Cynebex.Drawing.Controls.UserControls
 		/// <summary>
 		/// Every 150 ms, each stylus device still down is finished at its last point once it is no
 		/// longer over a RenderCanvas. This catches lifts that never raised StylusUp. It reads
-		/// CanNextStroke off the UI thread, and InkUp itself runs on the dispatcher.
+		/// CanNextStroke through the dispatcher, and InkUp itself runs on the dispatcher.
 		/// </summary>
 		public void ResetStylus()
 		{
@@ -1664,11 +1665,11 @@ namespace Cynebex.Drawing.Controls.UserControls
 			{
                 try
                 {
-                    for (int i = 0; i < CanNextStroke.Keys.Count; i++)
+                    for (int i = 0; i < Dispatcher.Invoke(() => CanNextStroke.Keys.Count); i++)
                     {
                         int index = i;
-                        List<InputDevice> newl = CanNextStroke.Keys.ToList();
-                        Point p = CanNextStroke[newl[index]].LastPoint;
+                        List<InputDevice> newl = Dispatcher.Invoke(() => CanNextStroke.Keys.ToList());
+                        Point p = Dispatcher.Invoke(() => CanNextStroke[newl[index]].LastPoint);
                         Dispatcher.BeginInvoke(new Action(() =>
                         {
                             // By the time the action runs, the key list snapshot may be shorter
