@@ -29,8 +29,8 @@ namespace Cynebex.Drawing
             }
             // The incoming value is a delta factor that is multiplied into TotalScale and clamped
             // to the range 0.5–4. When clamped, Scale becomes the factor that exactly reaches the
-            // bound: with TotalScale 3 and value 2, Scale becomes 4/3. In that case the default
-            // pen size is not rescaled.
+            // bound: with TotalScale 3 and value 2, Scale becomes 4/3. The default pen size is
+            // rescaled by Scale as well.
             set
             {
                 double old = TotalScale;
@@ -49,7 +49,7 @@ namespace Cynebex.Drawing
                     flag = false;
                 }
                 _Scale = value;
-                if (flag)
+                if (flag || _Scale != 1)
                 {
                     DefaultDrawingAttributes.Height *= _Scale;
                     DefaultDrawingAttributes.Width *= _Scale;

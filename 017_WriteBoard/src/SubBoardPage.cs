@@ -73,8 +73,8 @@ namespace WriteBoard
                     IsChangePenWidth = false;
                 }
                 _Scale = value;
-                // Pen width follows the zoom only when no limit was hit.
-                if (IsChangePenWidth)
+                // Pen width follows the zoom, by the held step when a limit was hit.
+                if (IsChangePenWidth || _Scale != 1)
                 {
                     this.DefaultDrawingAttributes.Height *= _Scale;
                     this.DefaultDrawingAttributes.Width *= _Scale;
