@@ -247,15 +247,17 @@ namespace Cynebex.Drawing
                 resultimgEncoder.Frames.Add(BitmapFrame.Create(resizeresult));
                 try
                 {
-                    // FileMode.Create overwrites an existing file. Write errors are swallowed and
-                    // the window closes either way.
+                    // FileMode.Create overwrites an existing file. Write errors are shown to the
+                    // user and the window stays open.
                     using (FileStream fs = File.Open(path, FileMode.Create))
                     {
                         resultimgEncoder.Save(fs);
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(this, ex.Message);
+                    return;
                 }
                 this.Close();
             }
