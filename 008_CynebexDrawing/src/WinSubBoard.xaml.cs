@@ -361,8 +361,12 @@ namespace Cynebex.Drawing
                 }
 
             }
-            // If every point was filtered out, sp is empty; the Stroke constructor throws on an
-            // empty point collection.
+            // If every point was filtered out, sp is empty and the stroke is dropped, as the
+            // Stroke constructor throws on an empty point collection.
+            if (sp.Count == 0)
+            {
+                return;
+            }
             Stroke stroke = new Stroke(sp);
             stroke.DrawingAttributes.Color = curInk.DefaultDrawingAttributes.Color;
             stroke.DrawingAttributes.Height = curInk.DefaultDrawingAttributes.Height;

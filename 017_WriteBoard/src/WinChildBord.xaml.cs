@@ -357,7 +357,12 @@ namespace WriteBoard
                 }
                 points.Add(new StylusPoint(p.X, p.Y, p.PressureFactor));
             }
-            // The Stroke constructor throws if every point was filtered out.
+            // The Stroke constructor throws if every point was filtered out, so such a stroke is
+            // dropped.
+            if (points.Count == 0)
+            {
+                return;
+            }
             var nStroke = new Stroke(points);
             nStroke.DrawingAttributes.Color = curInk.DefaultDrawingAttributes.Color;
             nStroke.DrawingAttributes.Height = curInk.DefaultDrawingAttributes.Height;
