@@ -1078,7 +1078,7 @@ namespace Cynebex.Drawing
                         // would spin the protractor nearly a full turn.
                         if (Math.Abs(angle) > 180)
                         {
-                            angle = angle > 0 ? 360 - angle : angle + 360;
+                            angle = angle > 0 ? angle - 360 : angle + 360;
                         }
 
                         protractor.RotateAngle = protractor.RotateAngle + angle;
@@ -1129,10 +1129,10 @@ namespace Cynebex.Drawing
 
                         // GetAngle can return a value beyond ±180 when the pointer crosses the
                         // wrap point. It is folded into the short way round so that the rotation
-                        // is a small step; for example, 350 becomes 10 and -350 becomes 10.
+                        // is a small step; for example, 350 becomes -10 and -350 becomes 10.
                         if (Math.Abs(angle) > 180)
                         {
-                            angle = angle > 0 ? 360 - angle : angle + 360;
+                            angle = angle > 0 ? angle - 360 : angle + 360;
                         }
                         compasses.RotateAngle = compasses.RotateAngle + angle;
                         compassCircleAngle += angle;
@@ -1184,7 +1184,7 @@ namespace Cynebex.Drawing
 
                         if (Math.Abs(angle4) > 180)
                         {
-                            angle4 = angle4 > 0 ? 360 - angle4 : angle4 + 360;
+                            angle4 = angle4 > 0 ? angle4 - 360 : angle4 + 360;
                         }
                         compasses.RotateAngle = compasses.RotateAngle + angle4;
                         curtainlastX = lastX;

@@ -1087,7 +1087,7 @@ namespace Cynebex.Drawing
                             // round, so a wrap-around between events does not make a full jump.
                             if (Math.Abs(angle) > 180)
                             {
-                                angle = angle > 0 ? 360 - angle : angle + 360;
+                                angle = angle > 0 ? angle - 360 : angle + 360;
                             }
                             protractor.RotateAngle = (protractor.RotateAngle + angle);
                             curtainlastX = x;
@@ -1139,7 +1139,7 @@ namespace Cynebex.Drawing
                             var angle = MyMath.GetAngle(pt, start, end);
                             if (Math.Abs(angle) > 180)
                             {
-                                angle = angle > 0 ? 360 - angle : angle + 360;
+                                angle = angle > 0 ? angle - 360 : angle + 360;
                             }
                             compasses.RotateAngle = (compasses.RotateAngle + angle);
                             // The total swept angle gives the arc's span, which can pass 360 over
@@ -1188,7 +1188,7 @@ namespace Cynebex.Drawing
                             var angle = MyMath.GetAngle(pt, start, end);
                             if (Math.Abs(angle) > 180)
                             {
-                                angle = angle > 0 ? 360 - angle : angle + 360;
+                                angle = angle > 0 ? angle - 360 : angle + 360;
                             }
                             compasses.RotateAngle = (compasses.RotateAngle + angle);
                             curtainlastX = x;
