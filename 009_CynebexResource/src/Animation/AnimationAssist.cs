@@ -24,7 +24,7 @@ namespace Cynebex.Resource.Animation
         /// <summary>
         /// 动画
         /// </summary>
-        public static Storyboard GetAn1mation(DependencyObject obj)
+        public static Storyboard GetAnimation(DependencyObject obj)
         {
             // Attached-property reader for Animation.
             return (Storyboard)obj.GetValue(AnimationProperty);
