@@ -27,11 +27,11 @@ namespace Cynebex.Resource.Animation.Resolvers
 
 
             PathGeometry pg = new PathGeometry();
-            var p1 = new EllipseGeometry() { Center = oldPoint, RadiusX = roundTri, RadiusY = roundTri };
-            var p2 = new EllipseGeometry() { Center = oldPoint, RadiusX = roundTri * 0.75, RadiusY = roundTri * 0.75 };
-            var p3 = new EllipseGeometry() { Center = oldPoint, RadiusX = roundTri * 0.5, RadiusY = roundTri * 0.5 };
-            var p4 = new EllipseGeometry() { Center = oldPoint, RadiusX = roundTri * 0.25, RadiusY = roundTri * 0.25 };
-            var p5 = new EllipseGeometry() { Center = oldPoint, RadiusX = 0, RadiusY = 0 };
+            var p1 = new EllipseGeometry() { Center = new Point(0, 0), RadiusX = roundTri, RadiusY = roundTri };
+            var p2 = new EllipseGeometry() { Center = new Point(0, 0), RadiusX = roundTri * 0.75, RadiusY = roundTri * 0.75 };
+            var p3 = new EllipseGeometry() { Center = new Point(0, 0), RadiusX = roundTri * 0.5, RadiusY = roundTri * 0.5 };
+            var p4 = new EllipseGeometry() { Center = new Point(0, 0), RadiusX = roundTri * 0.25, RadiusY = roundTri * 0.25 };
+            var p5 = new EllipseGeometry() { Center = new Point(0, 0), RadiusX = 0, RadiusY = 0 };
 
             // Adding the circles from smallest to largest is what makes the motion spiral outward.
             pg.AddGeometry(p5);
@@ -55,8 +55,8 @@ namespace Cynebex.Resource.Animation.Resolvers
 
             Storyboard.SetTarget(aptx, ele);
             Storyboard.SetTarget(apty, ele);
-            // The path's points are absolute canvas coordinates centred on (Left, Top); used as an
-            // offset they add on top of the element's position rather than replacing it.
+            // The path's points are offsets centred on the origin; they add on top of the
+            // element's position rather than replacing it.
             Storyboard.SetTargetProperty(aptx, new PropertyPath("(UIElement.RenderTransform).(TransformGroup.Children)[3].(TranslateTransform.X)"));
             Storyboard.SetTargetProperty(apty, new PropertyPath("(UIElement.RenderTransform).(TransformGroup.Children)[3].(TranslateTransform.Y)" ));
 
