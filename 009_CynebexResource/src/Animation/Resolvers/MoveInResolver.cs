@@ -19,10 +19,9 @@ namespace Cynebex.Resource.Animation.Resolvers
 			// The starting offset is the negative width, relative to the laid-out position rather
 			// than the canvas edge.
 			DoubleKeyFrame item = new LinearDoubleKeyFrame(-ele.DesiredSize.Width, KeyTime.FromTimeSpan(TimeSpan.FromSeconds(0.0)));
-			// The end value is an offset of left, not 0. For example, with left = 200 the
-			// animation ends 200 units right of the laid-out spot, and then snaps back because
-			// FillBehavior is Stop.
-			DoubleKeyFrame item2 = new LinearDoubleKeyFrame(left, KeyTime.FromTimeSpan(TimeSpan.FromSeconds(2.5)));
+			// The end value is an offset of 0, so the animation ends on the laid-out spot
+			// regardless of left, and nothing moves when FillBehavior Stop releases it.
+			DoubleKeyFrame item2 = new LinearDoubleKeyFrame(0.0, KeyTime.FromTimeSpan(TimeSpan.FromSeconds(2.5)));
 			DoubleAnimationUsingKeyFrames doubleAnimationUsingKeyFrames = new DoubleAnimationUsingKeyFrames();
 			doubleAnimationUsingKeyFrames.KeyFrames.Add(item);
 			doubleAnimationUsingKeyFrames.KeyFrames.Add(item2);
