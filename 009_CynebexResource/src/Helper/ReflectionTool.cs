@@ -85,7 +85,14 @@ namespace Cynebex.Resource.Helper
                 // loaded.
                 foreach (FileInfo file in dllFiles)
                 {
-                    objType = getObjectType(file.FullName, objFullName);//查找dll
+                    try
+                    {
+                        objType = getObjectType(file.FullName, objFullName);//查找dll
+                    }
+                    catch (BadImageFormatException)
+                    {
+                        continue;
+                    }
                     if (objType != null)
                     {
                         break;
