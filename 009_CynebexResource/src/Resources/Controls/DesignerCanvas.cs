@@ -218,7 +218,7 @@ namespace Cynebex.Resource.Resources.Controls
             designedItem.Height = rec.Height;
             // A rect at the origin means no position was given, and the item is centred with
             // jitter, unless its width is 1280 or its height is 720. In that case it stays at 0,0.
-            // The fixed position is still set from rec below, so it is 0,0 either way.
+            // The fixed position is set below from where the item is placed.
             if (rec.Left == 0 && rec.Top == 0)
             {
                 if (rec.Width != 1280 && rec.Height != 720)
@@ -255,8 +255,8 @@ namespace Cynebex.Resource.Resources.Controls
 
             designedItem.IsSelected = isSelected;
             designedItem.Content = content;
-            designedItem.FixedLeft = rec.Left;
-            designedItem.FixedTop = rec.Top;
+            designedItem.FixedLeft = double.IsNaN(GetLeft(designedItem)) ? rec.Left : GetLeft(designedItem);
+            designedItem.FixedTop = double.IsNaN(GetTop(designedItem)) ? rec.Top : GetTop(designedItem);
             // Deselects every selected item. This includes the new one when isSelected is true,
             // because it is already in Children by this point.
             DeselectAll();
