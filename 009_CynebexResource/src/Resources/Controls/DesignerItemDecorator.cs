@@ -109,6 +109,15 @@ namespace Cynebex.Resource.Resources.Controls
         public DesignerItemDecorator()
         {
             Unloaded += DesignerItemDecorator_Unloaded;
+            Loaded += DesignerItemDecorator_Loaded;
+        }
+
+        private void DesignerItemDecorator_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (ShowDecorator && adorner == null)
+            {
+                ShowAdorner();
+            }
         }
 
         /// <summary>
@@ -240,6 +249,7 @@ namespace Cynebex.Resource.Resources.Controls
                     pathAnimationAdorner = new PathAnimationAdorner(contentControl);
                     // The path overlay binds to the item's model, not to the item control itself.
                     pathAnimationAdorner.DataContext = contentControl.DataContext;
+                    pathAnimationAdorner.IsHitTestVisible = ShowPathDecorator;
                     adornerLayer.Add(pathAnimationAdorner);
 
                     // ShowDecorator can be false here only if it changed between the callback and
