@@ -298,13 +298,13 @@ namespace Program.Tests.Web
             string token = F.SignUp();
             F.Server.Seed("translate/language", new { name = "en", desc = "English" });
             F.Server.Seed("translate", new { text = "苹果", from = "zh", to = "en", result = "apple" });
-            F.Server.Seed("dictionary/examples", new { source = "apple", target = "苹果", sourceTerm = "apple", targetTerm = "苹果" });
+            F.Server.Seed("dictionary/examples", new { source = "苹果", target = "apple", sourceTerm = "苹果", targetTerm = "apple" });
             var client = F.NewClient();
             var cancel = new CancellationTokenSource();
             Assert.Equal("English", ((List<LanguageVo>)(await client.GetLanguageSupportUsingGETAsync(token)).Data).Single().Desc);
             Assert.Equal("apple", (await client.TranslateUsingGETAsync("苹果", "zh", "en", token, cancel.Token)).Data);
-            var examples = await client.DictionaryExamplesUsingGETAsync("zh", "apple", "en", "苹果", token, cancel.Token);
-            Assert.Equal("苹果", examples.Data.List.Single().TargetTerm);
+            var examples = await client.DictionaryExamplesUsingGETAsync("zh", "苹果", "en", "apple", token, cancel.Token);
+            Assert.Equal("apple", examples.Data.List.Single().TargetTerm);
         }
 
         [Fact]

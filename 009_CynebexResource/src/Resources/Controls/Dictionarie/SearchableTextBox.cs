@@ -41,7 +41,7 @@ namespace Cynebex.Resource.Resources.Controls.Dictionarie
         private static void IsPPTModeChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var SearchableTextBox = d as SearchableTextBox;
-            if (SearchableTextBox != null)
+            if (SearchableTextBox != null && SearchableTextBox._PART_Insert != null && SearchableTextBox._PART_Word != null)
             {
                 if ((bool)e.NewValue)
                 {
@@ -123,6 +123,7 @@ namespace Cynebex.Resource.Resources.Controls.Dictionarie
             _PART_Insert = this.GetTemplateChild(PART_Insert) as Button;
             _PART_Word = this.GetTemplateChild(PART_Word) as Button;
             SubscribeEvents();
+            IsPPTModeChangedCallback(this, new DependencyPropertyChangedEventArgs(IsPPTModeProperty, !IsPPTMode, IsPPTMode));
             // The language list is loaded only at run time. The translate handlers index
             // LangSupport[0] and LangSupport[1], so they need at least two entries.
             if (!DesignerProperties.GetIsInDesignMode(this))
@@ -183,8 +184,15 @@ namespace Cynebex.Resource.Resources.Controls.Dictionarie
         #region Private
         private async Task LoadLanguageSupport()
         {
-            var rsp = await client.GetLanguageSupportUsingGETAsync(UserCache.Data.Token);
-            LangSupport = (List<LanguageVo>)rsp.Data;
+            try
+            {
+                var rsp = await client.GetLanguageSupportUsingGETAsync(UserCache.Data.Token);
+                LangSupport = (List<LanguageVo>)rsp.Data;
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.Message);
+            }
         }
 
         private async Task LoadTransLate(string Text, string from, string to)
@@ -212,7 +220,7 @@ namespace Cynebex.Resource.Resources.Controls.Dictionarie
                     _PART_Listbox.Items.Add(result);
                     // The source side is the non-ASCII text, whether that is the input or the
                     // result, so the pair matches the direction chosen above.
-                    var rsp = await client.DictionaryExamplesUsingGETAsync(from, IsChinaString(Text) ? result : Text, to, IsChinaString(Text) ? Text : result, UserCache.Data.Token, CancellationToken.Token);
+                    var rsp = await client.DictionaryExamplesUsingGETAsync(from, IsChinaString(Text) ? Text : result, to, IsChinaString(Text) ? result : Text, UserCache.Data.Token, CancellationToken.Token);
                     if (rsp.Data != null)
                     {
 
@@ -304,11 +312,19 @@ namespace Cynebex.Resource.Resources.Controls.Dictionarie
         {
             // This runs on every key press, and LoadTransLate cancels the earlier request each
             // time.
+            if (LangSupport == null || LangSupport.Count < 2)
+            {
+                return;
+            }
             await LoadTransLate(_PART_Textbox.Text.Trim(), LangSupport[0].Name, LangSupport[1].Name);
         }
 
         private async void _PART_Search_Click(object sender, RoutedEventArgs e)
         {
+            if (LangSupport == null || LangSupport.Count < 2)
+            {
+                return;
+            }
             await LoadTransLate(_PART_Textbox.Text.Trim(), LangSupport[0].Name, LangSupport[1].Name);
         }
 
