@@ -52,18 +52,30 @@ namespace Cynebex.Resource.Resources.Controls.Dictionarie
             _PART_Words = GetTemplateChild(PART_Words) as TextBlock;
             _PART_TabControl = GetTemplateChild(PART_TabControl) as TabControl;
 
-            // The list is read from the DataContext through dynamic binding, not from the List
-            // property, so it resolves at run time and fails there if the context has no List
-            // member.
+            // The list is taken from the List property; when that is unset it is read from the
+            // DataContext through dynamic binding, and a context with no List member yields no
+            // cards.
             dynamic dataContext = this.DataContext;
+            dynamic list = this.List;
+            if (list == null && dataContext != null)
+            {
+                try
+                {
+                    list = dataContext.List;
+                }
+                catch (Microsoft.CSharp.RuntimeBinder.RuntimeBinderException)
+                {
+                    list = null;
+                }
+            }
             int i = 0;
             // Every call rebuilds the whole document from the list, so clearing first keeps a
             // re-applied template from showing each sentence twice.
             _PART_RichTextbox.Document.Blocks.Clear();
 
-            if (dataContext.List != null)
+            if (list != null)
             {
-                foreach (var item in dataContext.List)
+                foreach (var item in list)
                 {
                     // Numbering starts at 1 because the counter is pre-incremented before each
                     // card is built.
