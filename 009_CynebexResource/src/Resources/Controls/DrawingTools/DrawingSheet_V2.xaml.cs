@@ -532,6 +532,9 @@ namespace Cynebex.Resource.Resources.Controls.DrawingTools
                 // definitions.
                 bg.ColumnDefinitions.RemoveAt(column);
 
+                //更改数据中的列数
+                SetColumn(this, bg.ColumnDefinitions.Count);
+
                 SaveSheetData();
             }
         }
