@@ -63,7 +63,7 @@ namespace Cynebex.Resource.Resources.Controls
             // A drag with no movement counts as a click and switches the item into edit mode.
             if (e.HorizontalChange == 0 && e.VerticalChange == 0)
             {
-                _designerItem.AllowEdit();//允许编辑
+                _designerItem?.AllowEdit();//允许编辑
             }
         }
 
