@@ -678,9 +678,9 @@ namespace Cynebex.Resource.Resources.Controls
             const double x = 0;
             const double y = 0;
             const double thickness = 0;
-            // The end ellipses are centred this far in from the top and bottom edges: 1 unit at h
-            // = 100.
-            var v = Math.Abs(h / 100);
+            // The end ellipses are centred this far in from the top and bottom edges: their
+            // half-height, 12.5 at h = 100.
+            var v = Math.Abs(h / 8);
             var path1 = new PathGeometry
             {
                 Figures = new PathFigureCollection
