@@ -110,9 +110,11 @@ namespace Cynebex.Resource.Resources.Controls
                     var handled1 = re1.IsMatch(textBox.Text.Substring(offSet, s[0].AddedLength));
                     if (!handled1)
                     {
-                        // Setting Text here raises TextChanged again, but that change has no added
-                        // text, so this does not loop.
+                        // The handler is detached while Text is set, so the resulting change is not
+                        // checked again.
+                        textBox.TextChanged -= _TextBoxTemplate_TextChanged;
                         textBox.Text = textBox.Text.Remove(offSet, s[0].AddedLength);
+                        textBox.TextChanged += _TextBoxTemplate_TextChanged;
                         textBox.Select(offSet, 0);
                     }
                 }
