@@ -668,6 +668,11 @@ namespace Cynebex.Resource.Resources.Controls
             State = RalnebexTimeState.Stop;
             dispatcherTimer?.Stop();
             VisualStateManager.GoToState(this, "NoFullScreen", false);
+            if (FullScreen)
+            {
+                FullScreen = false;
+                Window.GetWindow(this).WindowState = WindowState.Normal;
+            }
             // Splits the preset back into digits. For example, 330 s is 5 min 30 s, giving digits
             // 0,5,3,0. TimeSpan.Minutes drops hours, which is fine because the digits cap at
             // 59:59.
@@ -774,6 +779,11 @@ namespace Cynebex.Resource.Resources.Controls
         {
             State = RalnebexTimeState.Stop;
             dispatcherTimer?.Stop();
+            if (FullScreen)
+            {
+                FullScreen = false;
+                Window.GetWindow(this).WindowState = WindowState.Normal;
+            }
             Hour = 0;
             Minute = 0;
             Second = 0;
