@@ -59,8 +59,8 @@ namespace Cynebex.Resource.Resources.Controls
                         _angle = 0;
                     }
                 }
-                // This runs even when _canvas is null and throws in that case.
-                _canvas.SelectedItems.ForEach(p =>
+                // This is skipped when _canvas is null.
+                _canvas?.SelectedItems.ForEach(p =>
                 {
                     if (!_angleCache.ContainsKey(p))
                     {
@@ -79,29 +79,33 @@ namespace Cynebex.Resource.Resources.Controls
 
                 });
             }
+            if (_designerItem == null) return;
             // The anchor is the edge being dragged, taken from FixedLeft/FixedTop plus the actual
             // size for the right and bottom edges.
-            switch (this.HorizontalAlignment)
+            if (_canvas != null)
             {
-                case HorizontalAlignment.Left:
-                    var leftProp = _designerItem.FixedLeft;
-                    DesignerCanvas.SetHAnchorProperty(_canvas, leftProp);
-                    break;
-                case HorizontalAlignment.Right:
-                    var rightProp = _designerItem.FixedLeft + _designerItem.ActualWidth;
-                    DesignerCanvas.SetHAnchorProperty(_canvas, rightProp);
-                    break;
-            }
-            switch (this.VerticalAlignment)
-            {
-                case VerticalAlignment.Top:
-                    var topProp = _designerItem.FixedTop;
-                    DesignerCanvas.SetVAnchorProperty(_canvas, topProp);
-                    break;
-                case VerticalAlignment.Bottom:
-                    var bottomProp = _designerItem.FixedTop + _designerItem.ActualHeight;
-                    DesignerCanvas.SetVAnchorProperty(_canvas, bottomProp);
-                    break;
+                switch (this.HorizontalAlignment)
+                {
+                    case HorizontalAlignment.Left:
+                        var leftProp = _designerItem.FixedLeft;
+                        DesignerCanvas.SetHAnchorProperty(_canvas, leftProp);
+                        break;
+                    case HorizontalAlignment.Right:
+                        var rightProp = _designerItem.FixedLeft + _designerItem.ActualWidth;
+                        DesignerCanvas.SetHAnchorProperty(_canvas, rightProp);
+                        break;
+                }
+                switch (this.VerticalAlignment)
+                {
+                    case VerticalAlignment.Top:
+                        var topProp = _designerItem.FixedTop;
+                        DesignerCanvas.SetVAnchorProperty(_canvas, topProp);
+                        break;
+                    case VerticalAlignment.Bottom:
+                        var bottomProp = _designerItem.FixedTop + _designerItem.ActualHeight;
+                        DesignerCanvas.SetVAnchorProperty(_canvas, bottomProp);
+                        break;
+                }
             }
             _canvas?.UpdatePositionBegin();
 
@@ -160,6 +164,11 @@ namespace Cynebex.Resource.Resources.Controls
                     // MinHeight or MinWidth.
                     minDeltaVertical = Math.Min(minDeltaVertical, designerItem.ActualHeight - designerItem.MinHeight);
                     minDeltaHorizontal = Math.Min(minDeltaHorizontal, designerItem.ActualWidth - designerItem.MinWidth);
+                    _canvas.SelectedItems.ForEach(p =>
+                    {
+                        minDeltaVertical = Math.Min(minDeltaVertical, p.ActualHeight - p.MinHeight);
+                        minDeltaHorizontal = Math.Min(minDeltaHorizontal, p.ActualWidth - p.MinWidth);
+                    });
 
                     double? dragDeltaVertical = null;
                     switch (this.VerticalAlignment)
@@ -261,7 +270,7 @@ namespace Cynebex.Resource.Resources.Controls
                         }
                         // Keeps the ratio exact only for unrotated items; rotated items depend on
                         // the balanced deltas from CheckAspectRatio.
-                        if (designerItem.KeepAspectRatio && __angle == 0)
+                        if (designerItem.KeepAspectRatio && __angle == 0 && p == designerItem)
                         {
                             p.Height = p.Width * aspectRatio;
                         }
@@ -276,8 +285,9 @@ namespace Cynebex.Resource.Resources.Controls
 
         private void ResizeThumb_DragCompleted(object sender, DragCompletedEventArgs e)
         {
+            if (_designerItem == null) return;
             _designerItem.GuidesVisibility = Visibility.Collapsed;
-            _canvas.SelectedItems.ForEach(p => { p.IsShowingAdorner = true; });
+            _canvas?.SelectedItems.ForEach(p => { p.IsShowingAdorner = true; });
 
             _canvas?.UpdatePosition();
 
