@@ -33,7 +33,7 @@ namespace Cynebex.Resource.Resources.Controls
         private void RotateThumb_DragCompleted(object sender, DragCompletedEventArgs e)
         {
             // ToList copies the selection before the adorners are shown again.
-            _canvas.SelectedItems.ToList().ForEach(p => { p.IsShowingAdorner = true; });
+            _canvas?.SelectedItems.ToList().ForEach(p => { p.IsShowingAdorner = true; });
             _canvas?.UpdatePosition();
         }
 
