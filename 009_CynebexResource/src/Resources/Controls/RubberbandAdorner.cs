@@ -193,9 +193,10 @@ namespace Cynebex.Resource.Resources.Controls
         /// </summary>
         private void UpdateBaseElementSelection()
         {
+            var baseElements = new List<BaseElement>();
+            var grouped = false;
             try
             {
-                var baseElements = new List<BaseElement>();
 
                 Rect rubberBand = new Rect(startPoint.Value, endPoint.Value);
 
@@ -282,6 +283,7 @@ namespace Cynebex.Resource.Resources.Controls
                 // The container goes back on the canvas at the group's old position and size, so
                 // nothing moves visually.
                 designerCanvas.AddElement(contentControl, new Rect(leftmin, topmin, width, height), false, false);
+                grouped = true;
                 viewBox.SizeChanged +=
                     (s, e) =>
                     {
@@ -311,6 +313,19 @@ namespace Cynebex.Resource.Resources.Controls
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                if (!grouped)
+                {
+                    foreach (var baseElement in baseElements)
+                    {
+                        var parentGrid = baseElement.Parent as Grid;
+                        if (parentGrid != null)
+                        {
+                            parentGrid.Children.Remove(baseElement);
+                        }
+                        baseElement.Margin = baseElement.PreviousMargin;
+                        designerCanvas.Children.Add(baseElement);
+                    }
+                }
             }
         }
 
