@@ -12,8 +12,8 @@ namespace Cynebex.Resource.Resources.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // A null value throws here; matching is case-insensitive because of ToLower.
-            switch ((value as string).ToLower())
+            // A null or non-string value falls to the default; matching is case-insensitive because of ToLower.
+            switch ((value as string ?? string.Empty).ToLower())
             {
                 case "doc":
                 case "docx":
