@@ -733,6 +733,12 @@ namespace Ralnebex.GroupDiscussion.Controls
 
             VisualStateManager.GoToState(this, "NoFullScreen", false);
 
+            if (FullScreen)
+            {
+                FullScreen = false;
+                Window.GetWindow(this).WindowState = WindowState.Normal;
+            }
+
             TimeSpan ts1 = TimeSpan.FromSeconds(countDownsec);
 
             // Splits whole minutes into tens and units. For example, 330 seconds gives 5 minutes
@@ -836,6 +842,12 @@ namespace Ralnebex.GroupDiscussion.Controls
         {
             State = RalnebexTimeState.Stop;
             dispatcherTimer?.Stop();
+
+            if (FullScreen)
+            {
+                FullScreen = false;
+                Window.GetWindow(this).WindowState = WindowState.Normal;
+            }
 
             Hour = 0;
             Minute = 0;
