@@ -75,6 +75,10 @@ namespace Ralnebex.GroupDiscussion
             if (handlerFactories.TryGetValue(eventType, out var factories))
             {
                 factories.Add(factory);
+                if (factories.Count == 1)
+                {
+                    mqttService.SubscribeAsync(eventType.FullName);
+                }
             }
             else
             {

@@ -91,6 +91,20 @@ namespace Program.Tests.GroupDiscussion
                 var timerEto = await timerEtos.First.Task.WaitAsync(timeout);
                 Assert.Equal(TimerState.Timeout, timerEto.State);
                 Assert.Equal(TimeSpan.FromSeconds(65), timerEto.Time);
+
+                // After its last handler leaves, a type's topic is subscribed again for the next handler.
+                var resubscribed = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+                teacher.Subscribed += topic =>
+                {
+                    if (topic == typeof(ShowTimerEto).FullName)
+                        resubscribed.TrySetResult(true);
+                };
+                groupBus.Unsubscribe(timerEtos);
+                var laterTimerEtos = new Handler<ShowTimerEto>();
+                groupBus.Subscribe(laterTimerEtos);
+                await resubscribed.Task.WaitAsync(timeout);
+                await teacherBus.PublishAsync(new ShowTimerEto { State = TimerState.Started });
+                Assert.Equal(TimerState.Started, (await laterTimerEtos.First.Task.WaitAsync(timeout)).State);
             }
             finally
             {
