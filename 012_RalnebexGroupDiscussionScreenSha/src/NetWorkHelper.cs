@@ -305,6 +305,13 @@ namespace Ralnebex.GroupDiscussion.ScreenShare
         /// </summary>
         private NetStateType Compare(List<NetWork> l1, ref NetWork n1)
         {
+            foreach (NetWork n0 in l1)
+            {
+                if (n1.CompareTo(n0) == 1)
+                {
+                    return NetStateType.None;
+                }
+            }
             foreach (NetWork n2 in l1)
             {
                 if (n2.NetWorkName == n1.NetWorkName)
