@@ -74,7 +74,7 @@ namespace Ralnebex.GroupDiscussion.ScreenShare
                     {
                         outPutData = _regex.Replace(outPutData, ",");
                         var parts = outPutData.Split(',');
-                        if (parts[1].EndsWith(":" + port) || parts[1].Contains(":" + port))
+                        if (parts[1].EndsWith(":" + port))
                         {
                             Logger.Info(":" + port + "端口的进程ID：" + parts[4]);
                             Process.GetProcessById(Int32.Parse(parts[4])).Kill();
