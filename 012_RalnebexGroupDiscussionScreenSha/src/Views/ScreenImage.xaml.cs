@@ -187,6 +187,10 @@ namespace Ralnebex.GroupDiscussion.ScreenShare.Views
                 ScreenImage screenImage = d as ScreenImage;
                 if (!string.IsNullOrEmpty(e.NewValue?.ToString()))
                 {
+                    if (!string.IsNullOrEmpty(e.OldValue?.ToString()) && !screenImage.IsStopDecoder)
+                    {
+                        screenImage.StreamStopCallbackFun();
+                    }
                     // Cleared before starting so frames from the new stream are not dropped by the
                     // stop flag of the previous one.
                     screenImage.IsStopDecoder = false;
@@ -215,7 +219,7 @@ namespace Ralnebex.GroupDiscussion.ScreenShare.Views
             // Starts a decoder and keeps the index it returns, which SetPlayAudio and
             // StopMultiDecoder use to address this stream.
             usestride = false;
-            videoDataCallback = new VideoDataCallback(VideoDataCallbackFun);
+            videoDataCallback = videoDataCallback ?? new VideoDataCallback(VideoDataCallbackFun);
             //调用解码;
             var hModule = LoadDLL("RalnebexDecoder.dll");
             if (hModule != IntPtr.Zero)
