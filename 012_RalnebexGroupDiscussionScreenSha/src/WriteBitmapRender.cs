@@ -61,6 +61,8 @@ namespace Ralnebex.GroupDiscussion.ScreenShare
 
                     // Writes to BackBuffer and AddDirtyRect must happen between Lock and Unlock.
                     wbSource.Lock();
+                    try
+                    {
                     for (int i = 0; i < h; i++)
                     {
                         // Source rows are packed at w*3 bytes, while destination rows are
@@ -71,7 +73,11 @@ namespace Ralnebex.GroupDiscussion.ScreenShare
                         CustomFun.CopyMemory(a, b, (uint)(w * 3));
                     }
                     wbSource.AddDirtyRect(imageSourceRect);
+                    }
+                    finally
+                    {
                     wbSource.Unlock();
+                    }
 
                 }
             }
@@ -104,7 +110,7 @@ namespace Ralnebex.GroupDiscussion.ScreenShare
                 {
                     for (int i = 0; i < h; i++)
                     {
-                        IntPtr a = wbSource.BackBuffer + i * w * 3;
+                        IntPtr a = wbSource.BackBuffer + i * wbSource.BackBufferStride;
                         IntPtr b = data + i * width * 3;
                         CustomFun.CopyMemory(a, b, (uint)(w * 3));
                     }
@@ -135,7 +141,7 @@ namespace Ralnebex.GroupDiscussion.ScreenShare
             wbSource.Lock();
             for (int i = 0; i < h; i++)
             {
-                IntPtr a = wbSource.BackBuffer + i * w * 3;
+                IntPtr a = wbSource.BackBuffer + i * wbSource.BackBufferStride;
                 IntPtr b = data + i * w * 3;
                 CustomFun.CopyMemory(a, b, (uint)(w * 3));
             }
