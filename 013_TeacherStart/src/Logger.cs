@@ -49,6 +49,7 @@ internal static class Logger
             {
                 fileName += "-" + Name;
             }
+            Directory.CreateDirectory(_logDir);
             var file = new FileInfo(Path.Combine(_logDir, fileName + ".log"));
 
             if (file.Exists && file.LastWriteTime.Date != DateTime.Today) // 非当天时间，进行覆盖写

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using Program.Tests.GroupDiscussion;
 using Xunit;
 
 namespace Program.Tests.SmallPrograms
@@ -55,6 +56,17 @@ namespace Program.Tests.SmallPrograms
         public void MalformedVersionThrows()
         {
             Assert.ThrowsAny<ArgumentException>(() => GetAppDirectory("[StartUp]\nCurrentVersion=abc\n"));
+        }
+
+        [Fact]
+        public void LoggerFlushCreatesItsLogFolder()
+        {
+            var logger = Reset.GetType("Logger");
+            AppDataSandbox.Fix("reset-appdata", logger);
+            string dir = (string)logger.GetField("_logDir", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            logger.GetMethod("Info").Invoke(null, new object[] { "closing" });
+            logger.GetMethod("Flush").Invoke(null, null);
+            Assert.Contains("[Info]closing", File.ReadAllText(Assert.Single(Directory.GetFiles(dir, "*.log"))));
         }
     }
 }
