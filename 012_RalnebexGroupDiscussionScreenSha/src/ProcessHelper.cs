@@ -160,9 +160,9 @@ namespace Ralnebex.GroupDiscussion.ScreenShare
         public static void KillProcess(string processname, string path)
         {
             Process[] localByName = Process.GetProcesses();
-            try
+            foreach (Process process in localByName)
             {
-                foreach (Process process in localByName)
+                try
                 {
                     // Only the first process matching both name and full path is killed.
                     if (process.ProcessName == processname && process.MainModule.FileName == path)
@@ -171,10 +171,10 @@ namespace Ralnebex.GroupDiscussion.ScreenShare
                         break;
                     }
                 }
-            }
-            catch (Exception e)
-            {
-                Logger.Error("杀死进程出错：" + e.Message + " 进程：" + processname + e.StackTrace);
+                catch (Exception e)
+                {
+                    Logger.Error("杀死进程出错：" + e.Message + " 进程：" + processname + e.StackTrace);
+                }
             }
         }
         /// <summary>

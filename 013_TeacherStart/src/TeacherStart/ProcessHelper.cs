@@ -12,7 +12,16 @@ namespace TeacherStart
             // ignoring case.
             foreach (var process in Process.GetProcessesByName(Path.GetFileNameWithoutExtension(path)))
             {
-                if (process.MainModule.FileName.Equals(path, StringComparison.OrdinalIgnoreCase))
+                string fileName;
+                try
+                {
+                    fileName = process.MainModule.FileName;
+                }
+                catch (Exception)
+                {
+                    continue;
+                }
+                if (fileName.Equals(path, StringComparison.OrdinalIgnoreCase))
                 {
                     Logger.Info($"Kill {path}");
                     process.Kill();
@@ -27,9 +36,15 @@ namespace TeacherStart
         {
             foreach (var process in Process.GetProcessesByName(Path.GetFileNameWithoutExtension(path)))
             {
-                if (process.MainModule.FileName.Equals(path, StringComparison.OrdinalIgnoreCase))
+                try
                 {
-                    return true;
+                    if (process.MainModule.FileName.Equals(path, StringComparison.OrdinalIgnoreCase))
+                    {
+                        return true;
+                    }
+                }
+                catch (Exception)
+                {
                 }
             }
             return false;
@@ -86,10 +101,10 @@ namespace TeacherStart
         public static void KillProcess(string processname,string path)
         {
             Process[] processes = Process.GetProcesses();
-            // Any exception ends the scan and is logged, so later candidates are left running.
-            try
+            // An exception on one process is logged and the scan goes on with the next.
+            foreach (Process process in processes)
             {
-                foreach (Process process in processes)
+                try
                 {
                     if (process.ProcessName == processname && process.MainModule.FileName == path)
                     {
@@ -99,10 +114,10 @@ namespace TeacherStart
                         return;
                     }
                 }
-            }
-            catch (Exception ex)
-            {
-                Logger.Error("杀死进程出错：" + ex.Message+" 进程："+processname+ex.StackTrace);
+                catch (Exception ex)
+                {
+                    Logger.Error("杀死进程出错：" + ex.Message+" 进程："+processname+ex.StackTrace);
+                }
             }
         }
     }
