@@ -35,8 +35,10 @@ namespace Ralnebex.GroupDiscussion.Blackboard.Views
             {
                 From = Slider.Value,
                 To = Slider.Minimum,
-                Duration = new Duration(TimeSpan.FromMilliseconds(300))
+                Duration = new Duration(TimeSpan.FromMilliseconds(300)),
+                FillBehavior = FillBehavior.Stop
             };
+            Slider.Value = Slider.Minimum;
             // A running animation holds the value until a new animation or a clear replaces it, so
             // later direct sets of Value do not show.
             Slider.BeginAnimation(Slider.ValueProperty, animation);
