@@ -11,6 +11,6 @@ namespace Cynebex.Drawing.Common.HID
 		public int cbSize;
 		public Guid interfaceClassGuid;
 		public int flags;
-		public int reserved;
+		public IntPtr reserved;
 	}
 }
