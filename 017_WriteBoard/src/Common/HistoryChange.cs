@@ -25,7 +25,7 @@ namespace WriteBoard.Common
         public List<PropertyVisualBase> pvbAfterList;
         /// <summary>
         /// Readonly and set only by the parameterised constructors, so the parameterless
-        /// constructor and Clone leave it as None, and their Undo and Redo do nothing.
+        /// constructor leaves it as None, and its Undo and Redo do nothing.
         /// </summary>
         readonly ChangeType ElementChangeType;
 
@@ -306,15 +306,21 @@ namespace WriteBoard.Common
 
         public override HistoryBase Clone()
         {
-            HistoryChange hc = new HistoryChange
+            HistoryChange hc = new HistoryChange(new List<BaseElement>(), ElementChangeType)
                                    {
                                        CommandID = CommandID,
                                        _type = _type
                                    };
-            // Only the before-state is copied; the clone has no after-state and its change type is
-            // None.
+            // The before-state, the after-state (when captured) and the change type are copied.
             foreach (PropertyVisualBase pvb in pvbBeforeList)
                 hc.pvbBeforeList.Add((PropertyVisualBase)pvb.Clone());
+
+            if (pvbAfterList != null)
+            {
+                hc.pvbAfterList = new List<PropertyVisualBase>();
+                foreach (PropertyVisualBase pvb in pvbAfterList)
+                    hc.pvbAfterList.Add((PropertyVisualBase)pvb.Clone());
+            }
 
             return hc;
         }
