@@ -275,9 +275,8 @@ namespace Cynebex.Drawing.Common
         {
             if (disposing)
             {
-                // Assumes PointList is set; disposing a snapshot whose list is null throws, and a
-                // second Dispose after this throws too.
-                PointList.Clear();
+                // A snapshot whose list is already null, as after a first Dispose, is passed over.
+                PointList?.Clear();
                 PointList = null;
             }
         }
@@ -384,8 +383,8 @@ namespace Cynebex.Drawing.Common
         {
             if (disposing)
             {
-                // Throws when PointList is already null, including on a second Dispose.
-                PointList.Clear();
+                // Passes over a PointList that is already null, as on a second Dispose.
+                PointList?.Clear();
                 PointList = null;
             }
         }
@@ -504,7 +503,7 @@ namespace Cynebex.Drawing.Common
             {
                 // The brush array is only dropped, not cleared, so a clone keeps its own copy
                 // intact.
-                PointList.Clear();
+                PointList?.Clear();
                 PointList = null;
                 brushData = null;
             }
@@ -615,8 +614,8 @@ namespace Cynebex.Drawing.Common
         {
             if (disposing)
             {
-                // Throws if the list is already null.
-                PointList.Clear();
+                // Passes over a list that is already null.
+                PointList?.Clear();
                 PointList = null;
             }
         }
@@ -725,8 +724,8 @@ namespace Cynebex.Drawing.Common
         {
             if (disposing)
             {
-                // Throws if PointList is already null.
-                PointList.Clear();
+                // Passes over a PointList that is already null.
+                PointList?.Clear();
                 PointList = null;
             }
         }
@@ -834,8 +833,8 @@ namespace Cynebex.Drawing.Common
         {
             if (disposing)
             {
-                // Throws if the list is already null.
-                PointList.Clear();
+                // Passes over a list that is already null.
+                PointList?.Clear();
                 PointList = null;
             }
         }
@@ -944,8 +943,8 @@ namespace Cynebex.Drawing.Common
         {
             if (disposing)
             {
-                // Throws if PointList is already null.
-                PointList.Clear();
+                // Passes over a PointList that is already null.
+                PointList?.Clear();
                 PointList = null;
             }
         }

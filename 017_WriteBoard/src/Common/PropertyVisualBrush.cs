@@ -100,7 +100,7 @@ namespace WriteBoard.Common
             {
                 // Clears the list and drops the image bytes. Any later Clone would find PointList
                 // null.
-                PointList.Clear();
+                PointList?.Clear();
                 PointList = null;
                 brushData = null;
             }

@@ -108,7 +108,7 @@ namespace WriteBoard.Common
             {
                 // Runs only when disposing is true. Leaves PointList null, so Clone and
                 // CreateBaseElement must not follow.
-                PointList.Clear();
+                PointList?.Clear();
                 PointList = null;
             }
         }

@@ -104,7 +104,7 @@ namespace WriteBoard.Common
             {
                 // Runs only when disposing is true. After this PointList is null, so the record
                 // must not be cloned or drawn again.
-                PointList.Clear();
+                PointList?.Clear();
                 PointList = null;
             }
         }

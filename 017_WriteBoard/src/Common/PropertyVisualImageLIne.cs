@@ -110,7 +110,7 @@ namespace WriteBoard.Common
             {
                 // Runs only when disposing is true. PointList is null afterwards, so later Clone
                 // or CreateBaseElement calls cannot be used.
-                PointList.Clear();
+                PointList?.Clear();
                 PointList = null;
             }
         }

@@ -119,7 +119,7 @@ namespace WriteBoard.Common
             {
                 // Runs only from Dispose() or Close(). Afterwards PointList is null, so Clone or
                 // CreateBaseElement must not be called on this record.
-                PointList.Clear();
+                PointList?.Clear();
                 PointList = null;
             }
         }

@@ -109,7 +109,7 @@ namespace WriteBoard.Common
             {
                 // Clears the list and then drops it. After this the record cannot be cloned or
                 // recreated.
-                PointList.Clear();
+                PointList?.Clear();
                 PointList = null;
             }
         }

@@ -106,7 +106,7 @@ namespace WriteBoard.Common
             {
                 // Runs only when disposing is true. After this PointList is null and the record
                 // must not be reused.
-                PointList.Clear();
+                PointList?.Clear();
                 PointList = null;
             }
         }
