@@ -37,8 +37,8 @@ namespace WriteBoard.Common
 
        public override object CreateBaseElement()
        {
-           // Id, IsLocked, Width, Height and Clip are not passed on to the element.
-           var t = new NoBookElement() { Url = Url, MoveX = MoveX, TopMost = TopMost, MoveY = MoveY };
+           // IsLocked, Width, Height and Clip are not passed on to the element.
+           var t = new NoBookElement() { Id = ID, Url = Url, MoveX = MoveX, TopMost = TopMost, MoveY = MoveY };
            t.DrawingVisualTranForm.Matrix = DrawingvisualTransformMatrix;
            // Unlike the other elements, Draw is not called here, so the caller must render it.
            return t;

@@ -161,10 +161,11 @@ namespace WriteBoard.Controls.PaintControls.PenVisual
 
         public override PropertyVisualBase GetProperty()
         {
-            // Neither the Id nor the size is saved, only the position, the Url and the layer
-            // flags.
+            // The size is not saved, only the Id, the position, the Url and the layer flags.
             PropertyVisualNoBook pro = new PropertyVisualNoBook
             {
+                ID = Id,
+
                 MoveX = MoveX,
 
                 MoveY = MoveY,
