@@ -32,13 +32,13 @@ namespace WriteBoard.Common
        }
 
        /// <summary>
-       /// Any object counts as equal, whatever its type.
+       /// Only a record of the same type counts as equal.
        /// </summary>
        public override bool Compare(IPropertyVisualBase ph)
        {
            
 
-           return true;
+           return ph.GetType() == GetType();
        }
 
        public override object CreateBaseElement()

@@ -31,8 +31,8 @@ namespace WriteBoard.Common
 
        public override bool Compare(IPropertyVisualBase ph)
        {
-           // Any object counts as equal, whatever its type.
-           return true;
+           // Only a record of the same type counts as equal.
+           return ph.GetType() == GetType();
        }
 
        public override object CreateBaseElement()

@@ -55,9 +55,8 @@ namespace WriteBoard.Common
         /// <returns></returns>
         public override bool Compare(IPropertyVisualBase ph)
         {
-            // Returns true for any argument, including records of other types. Callers cannot use
-            // this result to tell types apart.
-            return true;
+            // Returns true only when the argument is also a graphical record.
+            return ph is PrpertyVisualGraphical;
         }
 
         /// <summary>
