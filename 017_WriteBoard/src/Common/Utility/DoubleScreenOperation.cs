@@ -152,12 +152,12 @@ namespace Cynebex.Drawing.Common.Utility
             return -1;
         }
         /// <summary>
-        /// An unmatched point gives index -1 here and the array access throws.
+        /// An unmatched point gives index -1 here, and the main screen's left is returned.
         /// </summary>
         public static int ScreenLeft(Point p)
         {
             int index = ScreenIndex(p);
-            return (int)Screens[index].Left;
+            return index < 0 ? (int)MainScreenLeft : (int)Screens[index].Left;
         }
         public static bool IsMainScreen(int index)
         {
@@ -341,9 +341,9 @@ namespace Cynebex.Drawing.Common.Utility
                 NativeMethods.YORect rt;
                 NativeMethods.GetWindowRect(w.Value, out rt);
                 int index = ScreenIndex(new Point(rt.Left * 96 / WinBoardPara.DPI + 10, rt.Top * 96 / WinBoardPara.DPI));
-                // ScreenIndex returns -1 for a window lying off all screens, and this access then
-                // throws.
-                if (Screens[index].IsMainScreen)
+                // ScreenIndex returns -1 for a window lying off all screens; such a window is moved
+                // to the main screen.
+                if (index >= 0 && Screens[index].IsMainScreen)
                 {
                     SetWindowToSecondScreen(w.Value);
                 }
@@ -362,7 +362,7 @@ namespace Cynebex.Drawing.Common.Utility
             NativeMethods.YORect rt;
             NativeMethods.GetWindowRect(WindowList[type], out rt);
             int index = ScreenIndex(new Point(rt.Left * 96 / WinBoardPara.DPI + 10, rt.Top * 96 / WinBoardPara.DPI));
-            if (Screens[index].IsMainScreen)
+            if (index < 0 || Screens[index].IsMainScreen)
             {
                 SetWindowToMainScreen(WindowList[type]);
             }
