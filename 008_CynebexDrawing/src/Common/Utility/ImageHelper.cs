@@ -43,6 +43,7 @@ namespace Cynebex.Drawing.Common.Utility
         {
             MemoryStream ms = new MemoryStream(); //创建内存流，以便保存临时图片
             image.Save(ms, ImageFormat.Bmp);
+            ms.Position = 0;
             BitmapImage bitmapImage = new BitmapImage();
             bitmapImage.BeginInit();
             bitmapImage.CacheOption = BitmapCacheOption.OnLoad;

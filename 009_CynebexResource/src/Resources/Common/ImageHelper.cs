@@ -44,6 +44,7 @@ namespace Cynebex.Resource.Resources.Common
             var ms = new MemoryStream();
             //将Image对象保存到内存流中
             image.Save(ms, ImageFormat.Bmp);
+            ms.Position = 0;
             //创建BitmapImage对象
             var bitmapImage = new BitmapImage();
             //BitmapImage开始初始化

@@ -40,9 +40,10 @@ namespace WriteBoard.Common.Utility
         public static BitmapImage GetBitmapImage(System.Drawing.Image image)
         {
             var stream = new MemoryStream();
-            // The image is encoded as BMP into memory; the stream is not rewound, but OnLoad
+            // The image is encoded as BMP into memory and the stream is rewound; OnLoad
             // caching decodes the whole image during EndInit.
             image.Save(stream, ImageFormat.Bmp);
+            stream.Position = 0;
             var bitmapImage = new BitmapImage();
             bitmapImage.BeginInit();
             bitmapImage.CacheOption = BitmapCacheOption.OnLoad;
