@@ -134,12 +134,12 @@ namespace WriteBoard.Controls.CustomControls
                 "SelectBackColor", typeof(Brush), typeof(CustomButton), new PropertyMetadata(new SolidColorBrush(Color.FromArgb(0, 0, 0, 0))));
 
         /// <summary>
-        /// This property and ButtonRowHeight2 are registered with CustomRadio as owner, yet are
-        /// exposed through CustomButton wrappers. Their defaults are 15 and 3 px.
+        /// This property and ButtonRowHeight2 are registered with CustomButton as owner. Their
+        /// defaults are 15 and 3 px.
         /// </summary>
         public static readonly DependencyProperty ButtonRowHeightProperty =
             DependencyProperty.Register(
-                "ButtonRowHeight", typeof(GridLength), typeof(CustomRadio), new PropertyMetadata(new GridLength(15)));
+                "ButtonRowHeight", typeof(GridLength), typeof(CustomButton), new PropertyMetadata(new GridLength(15)));
 
         public GridLength ButtonRowHeight
         {
@@ -150,7 +150,7 @@ namespace WriteBoard.Controls.CustomControls
 
         public static readonly DependencyProperty ButtonRowHeight2Property =
             DependencyProperty.Register(
-                "ButtonRowHeight2", typeof(GridLength), typeof(CustomRadio), new PropertyMetadata(new GridLength(3)));
+                "ButtonRowHeight2", typeof(GridLength), typeof(CustomButton), new PropertyMetadata(new GridLength(3)));
         public GridLength ButtonRowHeight2
         {
             get { return (GridLength)GetValue(ButtonRowHeight2Property); }
