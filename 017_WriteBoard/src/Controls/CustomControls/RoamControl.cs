@@ -131,6 +131,8 @@ namespace WriteBoard.Controls.CustomControls
         /// </summary>
         private static void OnMouseupCommand(RoamControl e)
         {
+            if (!e.BordPreMousedown || e.historyRoam == null)
+                return;
             e.BordPreMousedown = false;
             e.historyRoam.NowX = Canvas.GetLeft(e.ExtraElement.InkElement);
             e.historyRoam.NowY = Canvas.GetTop(e.ExtraElement.InkElement);
