@@ -243,8 +243,8 @@ namespace WriteBoard.Controls.PaintControls.PenVisual
 
                 double angle = Math.Abs(_cirecleangle) > 360 ? 360 : (Math.Abs(_cirecleangle) == 359 ? 360 : Math.Abs(_cirecleangle));
                 // The stored angle is normalised here, so a saved element later records the
-                // absolute, capped value.
-                _cirecleangle = angle;
+                // capped value with its sign kept.
+                _cirecleangle = _cirecleangle < 0 ? -angle : angle;
                 ft1 = new FormattedText((FindResource("Angle") as string) + ":" + ((int)angle).ToString() + "°",
                 System.Globalization.CultureInfo.CurrentCulture, FlowDirection.LeftToRight, new Typeface("Microsoft YaHei"), 12, new SolidColorBrush(PenColor));
                 dc.DrawText(ft1, new Point((CenterPoint.X - 30), (CenterPoint.Y + 10)));
