@@ -218,6 +218,7 @@ namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
             Stroke st = new Stroke(new StylusPointCollection(new List<Point> { PointList.Last(), p }));
             st.DrawingAttributes.Width = EraserWidth.Last().Width;
             st.DrawingAttributes.Height = EraserWidth.Last().Height;
+            st.DrawingAttributes.StylusTip = StylusTip.Rectangle;
             st.DrawingAttributes.FitToCurve = true;
 
             Geometry newpgt2 = st.GetGeometry();

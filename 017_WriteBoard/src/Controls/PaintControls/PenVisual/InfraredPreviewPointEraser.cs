@@ -69,6 +69,7 @@ namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
             Stroke s = new Stroke(sps);
             s.DrawingAttributes.Width = EraserWidth.Last().Width;
             s.DrawingAttributes.Height = EraserWidth.Last().Height;
+            s.DrawingAttributes.StylusTip = StylusTip.Rectangle;
             s.DrawingAttributes.FitToCurve = true;
             // An ink stroke with a rectangular width and height gives a rectangle-swept path,
             // unlike the round pen of the point eraser.
