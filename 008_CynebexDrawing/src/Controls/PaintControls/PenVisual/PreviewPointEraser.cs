@@ -313,6 +313,9 @@ namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
             // Same rectangle shifted into WriteBoard coordinates for element hit tests.
             RectangleGeometry eraserArea = new RectangleGeometry(new Rect(start.X - InkCanvas.WriteBoard.Left, start.Y - InkCanvas.WriteBoard.Top, Math.Abs(p.X - PointList[0].X), Math.Abs(p.Y - PointList[0].Y)));
 
+            // The list is rebuilt on each move, so it holds only elements hit by the current
+            // rectangle.
+            EraserBEList.Clear();
             foreach (object obj in InkCanvas.WriteBoard.InkElement.Children)
             {
                 if (obj.GetType().BaseType == typeof(BaseElement))

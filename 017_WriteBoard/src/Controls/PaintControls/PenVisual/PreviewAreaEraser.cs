@@ -55,13 +55,14 @@ namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
             // Same rectangle, moved into InkElement coordinates for hit testing.
             var rg = new RectangleGeometry(new Rect(lt.X - InkCanvas.WriteBoard.Left, lt.Y - InkCanvas.WriteBoard.Top, Math.Abs(p.X - PointList[0].X),Math.Abs(p.Y - PointList[0].Y)));
             //开始擦除
+            EraserBEList.Clear();
             foreach (var element in InkCanvas.WriteBoard.InkElement.Children)
             {
                 if (element.GetType().BaseType == typeof (BaseElement))
                 {
                     var be = (BaseElement)element;
-                    // Elements already collected are never removed from the list while dragging,
-                    // even if the rectangle shrinks.
+                    // The list is rebuilt on each move, so it holds only elements hit by the
+                    // current rectangle.
                     if (!EraserBEList.Contains(be))
                     {
                         if (be.HitTest(rg))
