@@ -733,7 +733,7 @@ namespace WriteBoard.Controls.PaintControls.PenVisual
             // With no stored path, the draw geometry is rebuilt from the clip's own text form.
             // Otherwise the saved path string is parsed. Either way, the result becomes a
             // PathGeometry through the union with an empty rectangle.
-            if (_path == "") drawGeometry = Geometry.Combine(StaticClass.geometryConverter.ConvertFromString(PathGeometryClip.ToString()) as StreamGeometry, new RectangleGeometry(), GeometryCombineMode.Union, null);
+            if (_path == "") drawGeometry = Geometry.Combine(StaticClass.geometryConverter.ConvertFromString(PathGeometryClip.ToString(CultureInfo.InvariantCulture)) as StreamGeometry, new RectangleGeometry(), GeometryCombineMode.Union, null);
             else drawGeometry = Geometry.Combine(StaticClass.geometryConverter.ConvertFromString(_path) as StreamGeometry, new RectangleGeometry(), GeometryCombineMode.Union, null);
         }
 
