@@ -296,7 +296,7 @@ namespace WriteBoard.Controls.SubjectTools
                         double an = MyMath.GetAngle(ep, c, sp);
                         if (Math.Abs(an) > 180)
                         {
-                            an = an > 0 ? 360 - an : an + 360;
+                            an = an > 0 ? an - 360 : an + 360;
                         }
                         // The angle is added as a delta per move, so the last mouse position must
                         // be refreshed on every step.
@@ -353,7 +353,7 @@ namespace WriteBoard.Controls.SubjectTools
                             // GetAngle can report a wrap-around turn near ±360; folding it into
                             // -180..180 keeps a small drag from being read as almost a full turn
                             // and from jumping the recorded arc angle.
-                            an = an > 0 ? 360 - an : an + 360;
+                            an = an > 0 ? an - 360 : an + 360;
                         }
                         compasses.RotateAngle += an;
                         // compassCircleAngle is reset to zero on every mouse-down, so it holds
@@ -406,7 +406,7 @@ namespace WriteBoard.Controls.SubjectTools
                         double anp = MyMath.GetAngle(roccpp, cp, spp);
                         if (Math.Abs(anp) > 180)
                         {
-                            anp = anp > 0 ? 360 - anp : anp + 360;
+                            anp = anp > 0 ? anp - 360 : anp + 360;
                         }
                         compasses.RotateAngle += anp;
                         curtainlastX = ax;
