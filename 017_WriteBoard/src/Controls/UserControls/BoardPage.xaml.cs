@@ -10,11 +10,11 @@ namespace Cynebex.Drawing.Controls.UserControls
     public partial class BoardPage : UserControl
     {
         /// <summary>
-        /// InitializeComponent is never called, so mCV and ShapePanel are never created.
+        /// InitializeComponent loads the XAML content, creating mCV and ShapePanel.
         /// </summary>
         public BoardPage()
         {
-
+            InitializeComponent();
         }
     }
 }
