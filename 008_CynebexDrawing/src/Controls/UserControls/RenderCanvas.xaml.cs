@@ -907,6 +907,10 @@ namespace Cynebex.Drawing.Controls.UserControls
                         default:
                             break;
                     }
+                    if (pv == null && !LastStroke.ContainsKey(device))
+                    {
+                        break;
+                    }
                     // A device that already has a preview reuses it with its points cleared. The
                     // freshly built pv is then discarded.
                     if (LastStroke.ContainsKey(device))
@@ -1044,6 +1048,10 @@ namespace Cynebex.Drawing.Controls.UserControls
                             break;
                         default:
                             break;
+                    }
+                    if (pv == null && !LastStroke.ContainsKey(device))
+                    {
+                        break;
                     }
                     if (LastStroke.ContainsKey(device))
                     {

@@ -1082,14 +1082,15 @@ namespace Cynebex.Drawing.Controls.UserControls
 					}
                     // A device that is already drawing keeps its preview object and has its points
                     // cleared. The preview just built is then discarded.
+                    if (dv == null && !LastStroke.ContainsKey(device))
+                        break;
                     if (LastStroke.ContainsKey(device))
                     {
                         LastStroke[device].PointList.Clear();
                     }
 				else
 				{
-                        // dv may be null for shapes without a preview. That null would then be
-                        // added to LastStroke.
+                        // dv is null for pen types without a preview; no entry is added for them.
                         LastStroke.Add(device, dv);
 					Debug.Print("添加点");
 					}
@@ -1245,6 +1246,8 @@ namespace Cynebex.Drawing.Controls.UserControls
 							dv = new PreviewTwosides(p);
 							break;
 					}
+                    if (dv == null && !LastStroke.ContainsKey(device))
+                        break;
                     if (LastStroke.ContainsKey(device))
                     {
                         LastStroke[device].PointList.Clear();
