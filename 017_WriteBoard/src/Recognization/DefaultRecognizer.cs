@@ -21,12 +21,13 @@ namespace Cynebex.Drawing.Recognization
         /// </summary>
         public string[] Recognize(StrokeCollection strokes)
         {
+            InkAnalyzer analyzer = null;
             try
             {
                 if (strokes == null || strokes.Count == 0)
                     return Constants.EmptyAlternates;
 
-                var analyzer = new InkAnalyzer();
+                analyzer = new InkAnalyzer();
                 // All strokes are merged into one, so the analyzer judges the whole sketch as a
                 // single drawing.
                 var combinedStroke = GetCombinedStore(strokes);
@@ -51,6 +52,11 @@ namespace Cynebex.Drawing.Recognization
             catch (System.Exception ex)
             {
                 System.Console.WriteLine(ex.Message);
+            }
+            finally
+            {
+                if (analyzer != null)
+                    analyzer.Dispose();
             }
             return Constants.EmptyAlternates;
         }

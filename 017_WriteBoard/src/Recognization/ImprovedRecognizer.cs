@@ -24,7 +24,7 @@ namespace Cynebex.Drawing.Recognization
                 return Constants.EmptyAlternates;
 
             var combinedStroke = GetCombinedStore(strokes);
-            var analyzer = new InkAnalyzer();
+            using var analyzer = new InkAnalyzer();
 
             analyzer.AddStroke(combinedStroke, Constants.ChsLanguageId);
             // Writing asks for handwriting recognition, so the alternates are candidate text in
@@ -40,7 +40,6 @@ namespace Cynebex.Drawing.Recognization
             }
             else
             {
-                analyzer.Dispose();
                 return Constants.EmptyAlternates;
             }
         }
