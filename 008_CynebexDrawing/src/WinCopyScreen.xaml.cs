@@ -107,9 +107,12 @@ namespace Cynebex.Drawing
         {
             InitializeComponent();
             System.Drawing.Bitmap bmp = GetScreenSnapshot();
-            ImageSource source = BitmapToBitmapSource(bmp);
-            source.Freeze();
-            this.xgrid.Background = new ImageBrush(source);
+            if (bmp != null)
+            {
+                ImageSource source = BitmapToBitmapSource(bmp);
+                source.Freeze();
+                this.xgrid.Background = new ImageBrush(source);
+            }
         }
         /// <summary>
         /// this() runs first, so the screen is captured before NoEdit and the panel offset are set.

@@ -47,10 +47,13 @@ namespace WriteBoard
             System.Drawing.Bitmap backImg = GetScreenSnapshot();
 
 
-            ImageSource source = BitmapToBitmapSource(backImg);
-            // Freezing makes the image immutable so the brush can share it.
-            source.Freeze();
-            xgrid.Background = new ImageBrush(source);
+            if (backImg != null)
+            {
+                ImageSource source = BitmapToBitmapSource(backImg);
+                // Freezing makes the image immutable so the brush can share it.
+                source.Freeze();
+                xgrid.Background = new ImageBrush(source);
+            }
         }
 
         public WinCopyScreen(bool imageshot, double left = 0)
@@ -58,9 +61,12 @@ namespace WriteBoard
             InitializeComponent();
             System.Drawing.Bitmap backImg = GetScreenSnapshot();
 
-            ImageSource source = BitmapToBitmapSource(backImg);
-            source.Freeze();
-            xgrid.Background = new ImageBrush(source);
+            if (backImg != null)
+            {
+                ImageSource source = BitmapToBitmapSource(backImg);
+                source.Freeze();
+                xgrid.Background = new ImageBrush(source);
+            }
             NoEdit = imageshot;
             ScreenShotLeft = left;
         }
@@ -255,7 +261,7 @@ namespace WriteBoard
                 //导出的图宽高不为偶数时会出现绿线，因为解码分为yuv420p，需要宽高为2的倍数  ，故强制
                 var jpgenc = new JpegBitmapEncoder();
                 jpgenc.Frames.Add(BitmapFrame.Create(newBitmapSource));
-                // Write errors are swallowed, and the window closes either way.
+                // On a write error the message is shown and the window stays open.
                 try
                 {
                     using (FileStream fs = File.Open(path, FileMode.Create))
@@ -263,9 +269,10 @@ namespace WriteBoard
                         jpgenc.Save(fs);
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
+                    MessageBox.Show(ex.Message);
+                    return;
                 }
                 this.Close();
             }
