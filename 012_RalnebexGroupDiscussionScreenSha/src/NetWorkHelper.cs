@@ -389,7 +389,7 @@ namespace Ralnebex.GroupDiscussion.ScreenShare
 
         }
 
-        private void c()
+        private void PollNetworkChanges()
         {
             while (BackgroundThreadIsRunning)
             {

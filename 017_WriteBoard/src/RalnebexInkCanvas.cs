@@ -1339,7 +1339,7 @@ namespace Cynebex.Drawing
 
         private static readonly object lockobj = new object();
         private static micautLib.MathInputControl _mipControl;
-        private void am(String ss)
+        private void AddFomuleAtCentre(String ss)
         {
             this.WriteBoard.AddFomule(ss, this.ActualWidth / 2, this.ActualHeight / 2);
         }

@@ -1311,10 +1311,10 @@ namespace Cynebex.Drawing
 
                         var x = curXYP.X;
                         var y = curXYP.Y;
-                        var asdfd = RotateAnglePoint3(-compasses.RotateAngle, x, y);
+                        var pivotAfterRotation = RotateAnglePoint3(-compasses.RotateAngle, x, y);
 
-                        compasses.Margin = new Thickness(compasses.Margin.Left + asdfd.X - lasp.X,
-                            compasses.Margin.Top + asdfd.Y - lasp.Y,
+                        compasses.Margin = new Thickness(compasses.Margin.Left + pivotAfterRotation.X - lasp.X,
+                            compasses.Margin.Top + pivotAfterRotation.Y - lasp.Y,
                             -548,
                             -548);
 
@@ -1327,11 +1327,11 @@ namespace Cynebex.Drawing
 
                         var x = curXYP.X;
                         var y = curXYP.Y;
-                        var asdfd = RotateAnglePoint3(-compasses.RotateAngle, x, y);
+                        var pivotAfterRotation = RotateAnglePoint3(-compasses.RotateAngle, x, y);
 
                         var a = compasses.RotateAngle;
-                        compasses.Margin = new Thickness(compasses.Margin.Left + asdfd.X - lasp.X,
-                            compasses.Margin.Top + asdfd.Y - lasp.Y,
+                        compasses.Margin = new Thickness(compasses.Margin.Left + pivotAfterRotation.X - lasp.X,
+                            compasses.Margin.Top + pivotAfterRotation.Y - lasp.Y,
                             -548,
                             -548);
                         // The rotation is put back after the margin changes, in case that changes

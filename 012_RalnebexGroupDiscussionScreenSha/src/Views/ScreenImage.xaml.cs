@@ -88,9 +88,9 @@ namespace Ralnebex.GroupDiscussion.ScreenShare.Views
                 }
 
                 var temprd3d = new D3dRnder();
-                ImageSource Rrouce = temprd3d.SetDevice(100, 100, "YV12");
+                ImageSource yv12Source = temprd3d.SetDevice(100, 100, "YV12");
                 temprd3d.Dispose();
-                if (Rrouce == null)
+                if (yv12Source == null)
                 {
                     throw new Exception();
                 }

@@ -128,8 +128,8 @@ namespace Cynebex.Resource.Resources.Controls
                 {
                     // The parent is scaled by the same ratio, e.g. going from 100 to 150 makes a
                     // 200-wide parent 300.
-                    var qwwe = e.NewSize.Width / e.PreviousSize.Width;
-                    (Parent as DesignedItembase).Width = (Parent as DesignedItembase).Width*qwwe;
+                    var widthRatio = e.NewSize.Width / e.PreviousSize.Width;
+                    (Parent as DesignedItembase).Width = (Parent as DesignedItembase).Width*widthRatio;
                 }
             }
         }
