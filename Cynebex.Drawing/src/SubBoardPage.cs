@@ -36,16 +36,16 @@ namespace Cynebex.Drawing
                 double old = TotalScale;
                 TotalScale *= value;
                 Boolean flag = true;
-                if (TotalScale > 4)
+                if (TotalScale > MaxScale)
                 {
-                    TotalScale = 4;
-                    value = 4 / old;
+                    TotalScale = MaxScale;
+                    value = MaxScale / old;
                     flag = false;
                 }
-                else if (TotalScale < 0.5)
+                else if (TotalScale < MinScale)
                 {
-                    TotalScale = 0.5;
-                    value = 0.5 / old;
+                    TotalScale = MinScale;
+                    value = MinScale / old;
                     flag = false;
                 }
                 _Scale = value;
