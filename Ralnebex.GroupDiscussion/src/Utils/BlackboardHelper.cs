@@ -196,22 +196,22 @@ namespace Ralnebex.GroupDiscussion.Utils
                             // The patterns are tested in order and only the first match raises.
                             // For example, 13 (binary 1101) contains both 5 and 9 and raises only
                             // annotation shown.
-                            if ((5 & (int)memoryShareMessageTypes) == 5)
+                            if (memoryShareMessageTypes.HasFlag(MemoryShareMessageTypes.ShowAnnotation))
                             {
                                 // Events are raised on the receiver thread with a null sender, so
                                 // UI handlers must marshal to the dispatcher.
                                 AnnotationIsVisibleChanged?.Invoke(null, true);
 
                             }
-                            else if ((9 & (int)memoryShareMessageTypes) == 9)
+                            else if (memoryShareMessageTypes.HasFlag(MemoryShareMessageTypes.HideAnnotation))
                             {
                                 AnnotationIsVisibleChanged?.Invoke(null, false);
                             }
-                            else if ((6 & (int)memoryShareMessageTypes) == 6)
+                            else if (memoryShareMessageTypes.HasFlag(MemoryShareMessageTypes.ShowBlackboard))
                             {
                                 BlackboardIsVisibleChanged?.Invoke(null, true);
                             }
-                            else if ((10 & (int)memoryShareMessageTypes) == 10)
+                            else if (memoryShareMessageTypes.HasFlag(MemoryShareMessageTypes.HideBlackboard))
                             {
                                 BlackboardIsVisibleChanged?.Invoke(null, false);
                             }
