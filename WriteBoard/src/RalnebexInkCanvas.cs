@@ -1203,13 +1203,13 @@ namespace Cynebex.Drawing
                 // (300,300) is the protractor's pivot within its 600-wide control. The rotated red
                 // and blue points and the pivot move by the tool margin and the board pan, then
                 // map into InkElement coordinates, so the angle is drawn where the tool shows it.
-                var Point = new System.Windows.Point(Protractor.Margin.Left + (double)300 - (double)WriteBoard.Left, Protractor.Margin.Top + (double)300 - (double)WriteBoard.Top);
+                var Point = new System.Windows.Point(Protractor.Margin.Left + (double)300 - WriteBoard.Left, Protractor.Margin.Top + (double)300 - WriteBoard.Top);
                 var Point2 = MyMath.PointRotate(new System.Windows.Point(300, 300), Protractor.RedPoint, Protractor.RotateAngle);
                 var Point3 = MyMath.PointRotate(new System.Windows.Point(300, 300), Protractor.BluePoint, Protractor.RotateAngle);
-                Point2.X = Point2.X + (double)Protractor.Margin.Left - (double)WriteBoard.Left;
-                Point2.Y = Point2.Y + (double)Protractor.Margin.Top - (double)WriteBoard.Top;
-                Point3.X = Point3.X + (double)Protractor.Margin.Left - (double)WriteBoard.Left;
-                Point3.Y = Point3.Y + (double)Protractor.Margin.Top - (double)WriteBoard.Top;
+                Point2.X = Point2.X + Protractor.Margin.Left - WriteBoard.Left;
+                Point2.Y = Point2.Y + Protractor.Margin.Top - WriteBoard.Top;
+                Point3.X = Point3.X + Protractor.Margin.Left - WriteBoard.Left;
+                Point3.Y = Point3.Y + Protractor.Margin.Top - WriteBoard.Top;
 
                 Point2 = container.RootGrid.TranslatePoint(Point2, InkElement);
                 Point = container.RootGrid.TranslatePoint(Point, InkElement);

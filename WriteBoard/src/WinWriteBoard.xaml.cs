@@ -1364,7 +1364,7 @@ namespace Cynebex.Drawing
                     continue;
                 if (it.GetType() == typeof(RenderCanvas) || it.GetType() == typeof(Canvas))
                     continue;
-                if (it == (UserControl)obj)
+                if (it == obj)
                 {
                     ((UIElement)it).SetValue(Panel.ZIndexProperty, 1000);
                 }

@@ -249,7 +249,7 @@ namespace Cynebex.Data.Model
                     UserSpaceDetail = used + "B/" + total + "G";
                 }
                 // A zero TotalSize gives infinity or NaN here rather than an exception.
-                v = (double)(used / (double)rsp1.Data.TotalSize);
+                v = used / (double)rsp1.Data.TotalSize;
                 // Kept at a minimum of 0.01, so a near-empty space still shows a small, visible
                 // share.
                 if (v < 0.01)

@@ -105,7 +105,7 @@ namespace Cynebex.Resource.Resources.Controls
                     // screen whose left edge lies within 800 units of the owner's Left is taken.
                     // Example: with two 1920-wide screens and Left at 1912, the first edge 0 is
                     // too far, and the second edge 1920 matches.
-                    if (Math.Abs((double)(Left - line)) <= 800)
+                    if (Math.Abs(Left - line) <= 800)
                         break;
                     line = line + scr.WorkingArea.Width;
                 }

@@ -27,12 +27,12 @@ namespace Cynebex.Drawing.Common.Utility
             d = xp - c.X;
             e = yb - c.Y;//垂直差
             g = yp - c.Y;
-            double l = (double)Math.Sqrt(b * b + e * e) * (double)Math.Sqrt(d * d + g * g);
+            double l = Math.Sqrt(b * b + e * e) * Math.Sqrt(d * d + g * g);
             // Returns -1 when p coincides with c; callers cannot tell this from a real angle of -1
             // degrees.
             if (l == 0)
                 return -1;
-            t = (double)Math.Acos((b * d + e * g) / l);
+            t = Math.Acos((b * d + e * g) / l);
             // Acos only gives 0 to 180, so the sign is set by which side of c the point lies on,
             // giving a range of -180 to 180.
             if (p.X > c.X) a = 0 - 180 * t / Math.PI;
@@ -54,10 +54,10 @@ namespace Cynebex.Drawing.Common.Utility
             d = p.X - c.X;
             g = p.Y - c.Y;
             double t,
-               l = (double)Math.Sqrt(b * b + e * e) * (double)Math.Sqrt(d * d + g * g);
+               l = Math.Sqrt(b * b + e * e) * Math.Sqrt(d * d + g * g);
             if (l == 0)
                 return -1;
-            t = (double)Math.Acos((b * d + e * g) / l);
+            t = Math.Acos((b * d + e * g) / l);
             if (p.X < first.X) a = 0 - 180 * t / Math.PI;
             else a = 180 * t / Math.PI;
             return a;

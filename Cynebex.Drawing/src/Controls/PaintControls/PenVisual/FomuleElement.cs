@@ -29,7 +29,7 @@ namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
 
             //公示的编辑器有两种，一种固定字体Element，这种时候ft为0，通过外部传入尺寸获得合适字体（可能模糊）
             if (ft == 0)
-                this.FontSize = (double)(eleHeight - 40) * 4 / 3 + 1;
+                this.FontSize = (eleHeight - 40) * 4 / 3 + 1;
             else
                 //一种固定字体FormulaControl，根据渲染后rendersize获得尺寸
                 this.FontSize = ft;
