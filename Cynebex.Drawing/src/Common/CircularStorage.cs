@@ -75,8 +75,7 @@ namespace Cynebex.Drawing.Common
 			using (var memoryStream = new MemoryStream(ReadBytes(position + sizeof(int), length)))
 			{
 				var formatter = new BinaryFormatter();
-				var item = formatter.Deserialize(memoryStream) as T;
-				return item;
+				return formatter.Deserialize(memoryStream) as T;
 			}
 		}
 

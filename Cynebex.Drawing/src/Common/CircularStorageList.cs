@@ -42,8 +42,7 @@ namespace Cynebex.Drawing.Common
 			    int hash = _hashList[index];
 			    long position = _hash2Position[hash];
                 // Returns null if the record has already been overwritten in the ring.
-                T t = _circularStorage.Read(position);
-                return t;
+                return _circularStorage.Read(position);
 			}
 			set { throw new NotImplementedException(); }
 		}

@@ -155,8 +155,7 @@ namespace Cynebex.Drawing.Common.Utility
                                                                 tb.FontStretch),
                                                             tb.FontSize,
                                                             Brushes.Black);
-            Size size = new Size(formattedText.Width, formattedText.Height);
-            return size;
+            return new Size(formattedText.Width, formattedText.Height);
         }
 
         /// <summary>

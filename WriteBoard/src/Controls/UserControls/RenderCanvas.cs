@@ -568,9 +568,7 @@ namespace Cynebex.Drawing.Controls.UserControls
 				y.Add(point.Y);
 			}
 
-			Rect size = new Rect(x.Min(), y.Min(), x.Max() - x.Min(), y.Max() - y.Min());
-
-			return size;
+			return new Rect(x.Min(), y.Min(), x.Max() - x.Min(), y.Max() - y.Min());
 		}
 		/// <summary>
 		/// 检查面积

@@ -79,8 +79,7 @@ namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
 
         List<Point> GetPoints(double w, double h, double left, double top)
         {
-            var p = new List<Point>();
-            return p;
+            return new List<Point>();
         }
     }
 }

@@ -87,8 +87,7 @@ namespace Ralnebex.GroupDiscussion.Blackboard.Models
                 bitmap.UriSource = new System.Uri(uri);
                 bitmap.EndInit();
 
-                ImageBrush brush = new ImageBrush(bitmap);
-                return brush;
+                return new ImageBrush(bitmap);
             }
             catch (System.Exception e)
             {
@@ -122,8 +121,7 @@ namespace Ralnebex.GroupDiscussion.Blackboard.Models
                 bitmap.UriSource = new System.Uri(fileName);
                 bitmap.EndInit();
 
-                ImageBrush brush = new ImageBrush(bitmap);
-                return brush;
+                return new ImageBrush(bitmap);
             }
             catch (System.Exception e)
             {
