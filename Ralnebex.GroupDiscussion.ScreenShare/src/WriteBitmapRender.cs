@@ -63,20 +63,20 @@ namespace Ralnebex.GroupDiscussion.ScreenShare
                     wbSource.Lock();
                     try
                     {
-                    for (int i = 0; i < h; i++)
-                    {
-                        // Source rows are packed at w*3 bytes, while destination rows are
-                        // BackBufferStride apart, which may be wider. Example: w 1920 copies 5760
-                        // bytes per row, h rows.
-                        IntPtr a = wbSource.BackBuffer + i * wbSource.BackBufferStride;
-                        IntPtr b = data + i * w * 3;
-                        CustomFun.CopyMemory(a, b, (uint)(w * 3));
-                    }
-                    wbSource.AddDirtyRect(imageSourceRect);
+                        for (int i = 0; i < h; i++)
+                        {
+                            // Source rows are packed at w*3 bytes, while destination rows are
+                            // BackBufferStride apart, which may be wider. Example: w 1920 copies 5760
+                            // bytes per row, h rows.
+                            IntPtr a = wbSource.BackBuffer + i * wbSource.BackBufferStride;
+                            IntPtr b = data + i * w * 3;
+                            CustomFun.CopyMemory(a, b, (uint)(w * 3));
+                        }
+                        wbSource.AddDirtyRect(imageSourceRect);
                     }
                     finally
                     {
-                    wbSource.Unlock();
+                        wbSource.Unlock();
                     }
 
                 }

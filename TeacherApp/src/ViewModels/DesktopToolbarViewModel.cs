@@ -233,27 +233,27 @@ namespace Ralnebex.GroupDiscussion.ViewModels
             {
                 try
                 {
-                CustomFun.StopScreenShare();
+                    CustomFun.StopScreenShare();
 
-                // An empty Address and ClientId tell every client that the broadcast has ended.
-                await distributedEventBus.PublishAsync(new RadioEto { Address = "", ClientId = "" });
-                foreach (Window item in Application.Current.Windows)
-                {
-                    if (item is MainWindow mainWindow)
+                    // An empty Address and ClientId tell every client that the broadcast has ended.
+                    await distributedEventBus.PublishAsync(new RadioEto { Address = "", ClientId = "" });
+                    foreach (Window item in Application.Current.Windows)
                     {
-                        MainViewModel mainViewModel = mainWindow.DataContext as MainViewModel;
-
-                        foreach (var item1 in mainViewModel.GetClientlst().ToList())
+                        if (item is MainWindow mainWindow)
                         {
-                            await distributedEventBus.PublishAsync(new ReScreenShareEto { IP = item1.Value, ClientId = item1.Key });
+                            MainViewModel mainViewModel = mainWindow.DataContext as MainViewModel;
 
+                            foreach (var item1 in mainViewModel.GetClientlst().ToList())
+                            {
+                                await distributedEventBus.PublishAsync(new ReScreenShareEto { IP = item1.Value, ClientId = item1.Key });
+
+                            }
+                            mainWindow.WindowState = WindowState.Maximized;
+                            break;
                         }
-                        mainWindow.WindowState = WindowState.Maximized;
-                        break;
-                    }
 
-                }
-                IsSameScreenChecked = false;
+                    }
+                    IsSameScreenChecked = false;
                 }
                 catch (System.Exception ex)
                 {
