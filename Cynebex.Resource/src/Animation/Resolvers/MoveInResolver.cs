@@ -15,12 +15,11 @@ namespace Cynebex.Resource.Animation.Resolvers
 			Storyboard storyboard = new Storyboard();
 			storyboard.AutoReverse = false;
 			DependencyObject dependencyObject = ele;
-			double left = Canvas.GetLeft(ele);
 			// The starting offset is the negative width, relative to the laid-out position rather
 			// than the canvas edge.
 			DoubleKeyFrame item = new LinearDoubleKeyFrame(-ele.DesiredSize.Width, KeyTime.FromTimeSpan(TimeSpan.FromSeconds(0.0)));
 			// The end value is an offset of 0, so the animation ends on the laid-out spot
-			// regardless of left, and nothing moves when FillBehavior Stop releases it.
+			// regardless of Canvas.Left, and nothing moves when FillBehavior Stop releases it.
 			DoubleKeyFrame item2 = new LinearDoubleKeyFrame(0.0, KeyTime.FromTimeSpan(TimeSpan.FromSeconds(2.5)));
 			DoubleAnimationUsingKeyFrames doubleAnimationUsingKeyFrames = new DoubleAnimationUsingKeyFrames();
 			doubleAnimationUsingKeyFrames.KeyFrames.Add(item);
