@@ -35,25 +35,19 @@ namespace Cynebex.Drawing
             {
                 double old = TotalScale;
                 TotalScale *= value;
-                Boolean flag = true;
                 if (TotalScale > MaxScale)
                 {
                     TotalScale = MaxScale;
                     value = MaxScale / old;
-                    flag = false;
                 }
                 else if (TotalScale < MinScale)
                 {
                     TotalScale = MinScale;
                     value = MinScale / old;
-                    flag = false;
                 }
                 _Scale = value;
-                if (flag || _Scale != 1)
-                {
-                    DefaultDrawingAttributes.Height *= _Scale;
-                    DefaultDrawingAttributes.Width *= _Scale;
-                }
+                DefaultDrawingAttributes.Height *= _Scale;
+                DefaultDrawingAttributes.Width *= _Scale;
             }
         }
 

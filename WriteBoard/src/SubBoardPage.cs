@@ -59,26 +59,20 @@ namespace WriteBoard
                 // held at 4, and the step becomes 4/3.
                 var totalScale = TotalScale;
                 TotalScale *= value;
-                var IsChangePenWidth = true;
                 if (TotalScale > MaxScale)
                 {
                     TotalScale = MaxScale;
                     value = MaxScale / totalScale;
-                    IsChangePenWidth = false;
                 }
                 else if (TotalScale < MinScale)
                 {
                     TotalScale = MinScale;
                     value = MinScale / totalScale;
-                    IsChangePenWidth = false;
                 }
                 _Scale = value;
                 // Pen width follows the zoom, by the held step when a limit was hit.
-                if (IsChangePenWidth || _Scale != 1)
-                {
-                    this.DefaultDrawingAttributes.Height *= _Scale;
-                    this.DefaultDrawingAttributes.Width *= _Scale;
-                }
+                this.DefaultDrawingAttributes.Height *= _Scale;
+                this.DefaultDrawingAttributes.Width *= _Scale;
             }
         }
         private double _Scale = 1;
