@@ -100,6 +100,7 @@ namespace Cynebex.Drawing.Controls.PaintControls.PenVisual
                 DrawingvisualTransformMatrix = this.DrawingVisualTranForm.Matrix,
                 penThickness = this.PenThickness,
                 TopMost = this.TopMost,
+                ZIndex = this.Zindex,
                 Clip = this.PathGeometryClip.ToString(System.Globalization.CultureInfo.CreateSpecificCulture("en-GB"))
             };
             // Points are copied so the stored property does not share the element's list.

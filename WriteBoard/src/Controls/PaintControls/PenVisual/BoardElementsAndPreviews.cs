@@ -495,6 +495,8 @@ namespace WriteBoard.Controls.PaintControls.PenVisual
 
                 TopMost = TopMost,
 
+                ZIndex = Zindex,
+
                 Clip = PathGeometryClip.ToString(CultureInfo.CreateSpecificCulture("en-GB")),
             };
 
