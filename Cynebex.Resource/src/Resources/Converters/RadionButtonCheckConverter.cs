@@ -6,7 +6,8 @@ namespace Cynebex.Resource.Resources.Converters
 {
     /// <summary>
     /// Used for radio buttons: Convert checks a button when the bound value's text equals the
-    /// parameter, and ConvertBack maps a checked button back to the parameter parsed as an int.
+    /// parameter, and ConvertBack maps a checked button back to the parameter parsed as an int;
+    /// an unchecked button leaves the source as it is.
     /// </summary>
     public class RadionButtonCheckConverter : IValueConverter
     {
@@ -17,12 +18,11 @@ namespace Cynebex.Resource.Resources.Converters
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            // An unchecked button yields 0, so 0 should not double as a real option's parameter.
             if (value as bool? == true)
             {
                 return int.Parse(parameter.ToString());
             }
-            return 0;
+            return Binding.DoNothing;
         }
     }
 }
