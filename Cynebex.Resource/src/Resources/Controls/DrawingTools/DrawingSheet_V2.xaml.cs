@@ -150,7 +150,7 @@ namespace Cynebex.Resource.Resources.Controls.DrawingTools
             return (double)obj.GetValue(CellFontSizeProperty);
         }
 
-        public static void SetCellFontSize(DependencyObject obj, FontFamily value)
+        public static void SetCellFontSize(DependencyObject obj, double value)
         {
             obj.SetValue(CellFontSizeProperty, value);
         }
