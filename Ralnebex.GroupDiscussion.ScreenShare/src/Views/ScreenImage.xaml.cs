@@ -308,7 +308,7 @@ namespace Ralnebex.GroupDiscussion.ScreenShare.Views
                             {
                                 d3dSource = new WriteBitmapRender();
                             }
-                            ImgScreen.Source = d3dSource.SetDevice(w, h);
+                            ImgScreen.Source = d3dSource.SetDevice(w, h, "NV12");
                         }
                     }
                     else if (d3dSource == null)
